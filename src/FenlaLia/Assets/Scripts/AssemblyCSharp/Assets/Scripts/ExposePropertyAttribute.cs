@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+[AttributeUsage(AttributeTargets.Property)]
+public class ExposePropertyAttribute : System.Attribute
+{
+	public ExposePropertyAttribute ()
+	{
+	}
+
+}

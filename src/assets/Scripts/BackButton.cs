@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class BackButton : MonoBehaviour
+{
+	public bool enableAutomaticNavigation = true;
+	
+	void OnButtonClicked(BaseThreeStateButton btn)
+	{
+		if (enableAutomaticNavigation)
+		{
+			MenuHandler.GetInstance().NavigateBack();
+		}
+	}
+
+}

@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+
+namespace AssemblyCSharp.Reference
+{
+   public static class SkillLevel_Flashbang
+    {
+        const string NAME = "Flashbang";
+        const int TIER = 3;
+        const int MAXIMUM_LEVEL = 1;
+        const string STORY = "\"Here's to alcohol: the cause of, and answer to, all of life's problems.\" \n (Matt Groening)";
+        const string DESCRIPTION = "Throws a flash grenade in front of the opponent, blinds them. \n ";
+
+
+        static Dictionary<int, float[]> parameters = new Dictionary<int, float[]>();
+        static Dictionary<int, string> rankSpecifications = new Dictionary<int, string>();
+
+        private static bool ready = false;
+        private static bool readyRank = false;
+
+        static string[] PROPERTIES_IN_DESCRIPTION = new string[] { "DurationTime", "Cooldown", "GlobalCooldown" };
+        public static string[] FIELDS_IN_EDITOR = new string[] { "DurationOnField", "Cooldown", "GlobalCooldown", "DurationTime" };
+
+        /// <summary>
+        /// d1 0 - duration on field, d2 1 - duration push, d3 2 - time catch up,
+        /// d4 3 - distance push, d5 4 - price of skillpoint, d6 5 - cooldown, d7 6 - type, d8 7 - price EXP,
+        /// </summary>
+        static void FillValues()
+        {
+            parameters.Add(0, new float[] { 8,     6,   1,            5,      10, 3, 3, 150 });
+            parameters.Add(1, new float[] { 8,     6,   1,            5,      10, 3, 3, 150 });
+            parameters.Add(2, new float[] { 8,     14,   5,           7,      10, -1, 1,100 }); 
+            parameters.Add(3, new float[] { 8,     14,   5,           9,      10, -1, 1,100 }); 
+            parameters.Add(4, new float[] { 8,     14,   1,           3,      10, -1, 1,100 }); 
+
+            ready = true;
+        }
+
+        static void FillRanks()
+        {
+            rankSpecifications.Add(0, "Rank 1: Increases the effectiveness of this skill.");
+            rankSpecifications.Add(1, "Rank 2: Increases the effectiveness of this skill.");
+            rankSpecifications.Add(2, "Rank 1: Increases the effectiveness of this skill.");
+            rankSpecifications.Add(3, "Rank 2: Increases the effectiveness of this skill.");
+            rankSpecifications.Add(4, "Rank 1: Increases the effectiveness of this skill.");
+            rankSpecifications.Add(5, "Rank 2: Increases the effectiveness of this skill.");
+
+            readyRank = true;
+        }
+
+        public static SkillParameters GetSkillParams(int level)
+        {
+            if (!ready)
+                FillValues();
+            if (!readyRank)
+                FillRanks();
+
+            return new SkillParameters { Description = DESCRIPTION, RankDescription = rankSpecifications[level], MaximumLevel = MAXIMUM_LEVEL, Name = NAME, Tier = TIER, Params = parameters[level], PropertiesInDescription = PROPERTIES_IN_DESCRIPTION, Story = STORY, LevelPrice = (int)parameters[level][7], LevelMeasure = (int)parameters[level][6] };
+
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class AIReactionTimeMaxCommand : CommandBase
+    {
+        public AIReactionTimeMaxCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentAIInfo.ReactionTimeMax = float.Parse(args[0]);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class AIReactionTimeMinCommand : CommandBase
+    {
+        public AIReactionTimeMinCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentAIInfo.ReactionTimeMin = float.Parse(args[0]);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class AITimeToWait : CommandBase
+    {
+        public AITimeToWait(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentAIInfo.TimeToWait = float.Parse(args[0]);
+        }
+    }
+}

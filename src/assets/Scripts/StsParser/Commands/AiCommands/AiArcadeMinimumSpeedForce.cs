@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class AIarcadeMinimumSpeedForceCommand : CommandBase
+    {
+        public AIarcadeMinimumSpeedForceCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentAIInfo.ArcadeMinimumSpeedForce = float.Parse(args[0]);
+        }
+    }
+}

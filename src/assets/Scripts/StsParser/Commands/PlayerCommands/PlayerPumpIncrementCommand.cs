@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class PlayerPumpIncrementCommand : CommandBase
+    {
+        public PlayerPumpIncrementCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentPlayerInfo.PumpIncrementValue = float.Parse(args[0]);
+        }
+    }
+}

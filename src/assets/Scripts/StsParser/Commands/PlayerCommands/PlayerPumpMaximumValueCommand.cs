@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class PlayerPumpMaximumValueCommand : CommandBase
+    {
+        public PlayerPumpMaximumValueCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentPlayerInfo.PumpMaximumValue = float.Parse(args[0]);
+        }
+    }
+}

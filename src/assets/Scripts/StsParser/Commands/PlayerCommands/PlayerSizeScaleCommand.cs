@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class PlayerSizeScaleCommand : CommandBase
+    {
+        public PlayerSizeScaleCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentPlayerInfo.SizeScale = float.Parse(args[0]);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class PlayerSpeedMitigationModifierCommand : CommandBase
+    {
+        public PlayerSpeedMitigationModifierCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentPlayerInfo.SpeedMitigationModifier = float.Parse(args[0]);
+        }
+    }
+}

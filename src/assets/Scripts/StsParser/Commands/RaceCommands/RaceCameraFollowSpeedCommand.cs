@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class RaceCameraFollowSpeedCommand : CommandBase
+    {
+        public RaceCameraFollowSpeedCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentRaceInfo.CameraFollowSpeed = float.Parse(args[0]);
+        }
+    }
+}

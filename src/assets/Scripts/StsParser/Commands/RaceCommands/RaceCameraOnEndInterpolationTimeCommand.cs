@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class RaceCameraOnEndInterpolationTimeCommand : CommandBase
+    {
+        public RaceCameraOnEndInterpolationTimeCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentRaceInfo.CameraOnEndInterpolationTime = float.Parse(args[0]);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class RaceCameraOnStartInterpolationTimeCommand : CommandBase
+    {
+        public RaceCameraOnStartInterpolationTimeCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentRaceInfo.CameraOnStartIntarpolationTime = float.Parse(args[0]);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class RaceCoinShellCommingOutTimeCommand : CommandBase
+    {
+        public RaceCoinShellCommingOutTimeCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentRaceInfo.CoinShellCommingOutTime = float.Parse(args[0]);
+        }
+    }
+}

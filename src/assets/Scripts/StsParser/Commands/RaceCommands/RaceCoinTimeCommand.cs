@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class RaceCoinTimeCommand : CommandBase
+    {
+        public RaceCoinTimeCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentRaceInfo.CoinTime = float.Parse(args[0]);
+        }
+    }
+}

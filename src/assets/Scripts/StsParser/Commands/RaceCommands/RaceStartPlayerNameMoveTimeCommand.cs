@@ -1,0 +1,15 @@
+namespace AssemblyCSharp.StsParser
+{
+    public class RaceStartPlayerNameMoveTimeCommand : CommandBase
+    {
+        public RaceStartPlayerNameMoveTimeCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
+
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentRaceInfo.StartPlayerNameMoveTime = float.Parse(args[0]);
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace AssemblyCSharp.Reference {
+	public static class SkillLevel_Sprint {
+		
+		private const string NAME = "Sprint";
+		private const int TIER = 0;
+		private const int MAXIMUM_LEVEL = 2; 
+		private const string STORY = "A little sprint won't hurt any snails, right?";
+		private const string DESCRIPTION = "Slightly increases the speed of your snail. \n ";
+		
+		private static Dictionary<int, float[]> parameters = new Dictionary<int, float[]> ();
+		private static Dictionary<int, string> rankSpecifications = new Dictionary<int, string> ();
+		
+		private static bool ready = false;
+		private static bool readyRank = false;
+		
+		private static string[] PROPERTIES_IN_DESCRIPTION = new string[] { "IncreaseSpeed", "Cooldown", "DurationPush" };
+			
+		public static string[] FIELDS_IN_EDITOR = new string[] { "DurationPush", "DurationOnField", "Cooldown", "GlobalCooldown", "IncreaseSpeed", "StackingTime", "MaximumStacks" };
+		
+		private static void FillValues() {
+			parameters.Add (0, new float[] { 
+				3, 8, 6, 1, 30, 100, 3,
+				-1, 
+				1,
+				1000, 
+			});
+			parameters.Add (1, new float[] { 
+				3, 8, 6, 1, 30, 100, 3,	
+				-1, 
+				1,
+				1000, 
+			});
+			parameters.Add (2, new float[] { 
+				5, 8, 6, 1, 30, 100, 3,	
+				-1, 
+				1,
+				2000, 
+			});
+			parameters.Add (3, new float[] { 
+				2, 8, 12, 1, 40, 100, 3,	
+				-1, 
+				1,
+				100, 
+			});
+			parameters.Add (4, new float[] { 
+				2, 8, 6, 1, 30, 100, 3,	
+				-1, 
+				1,
+				100, 
+			});
+			parameters.Add (5, new float[] { 
+				2, 8, 1200, 5, 30, 100, 3,	
+				-1, 
+				1,
+				100, 
+			});
+			parameters.Add (100, new float[] { 
+				3, 8, 20, 5, 10, 100, 3,	
+				-1, 
+				1,
+				100, 
+			});
+			parameters.Add (101, new float[] { 
+				3, 8, 200, 200, 10, 100, 3,	
+				-1, 
+				1,
+				100, 
+			});
+			ready = true;
+		}
+		
+		private static void FillRanks() {
+			rankSpecifications.Add (0, "Rank 1: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (1, "Rank 2: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (2, "Rank 1: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (3, "Rank 2: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (4, "Rank 1: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (5, "Rank 2: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (100, "Rank 1: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (101, "Rank 2: Increases the effectiveness of this skill.");
+			readyRank = true;
+		}
+		
+		public static SkillParameters GetSkillParams(int level){
+			if(!ready){
+				FillValues();
+			}
+			if(!readyRank){
+				FillRanks();
+			}
+			return new SkillParameters (){
+				Description = DESCRIPTION, 
+				RankDescription = rankSpecifications[level],
+				MaximumLevel = MAXIMUM_LEVEL, 
+				Name = NAME, 
+				Tier = TIER, 
+				Params = parameters[level], 
+				PropertiesInDescription = PROPERTIES_IN_DESCRIPTION,
+				Story = STORY,
+				LevelPrice = (int)parameters[level][9],
+				LevelMeasure = (int)parameters[level][8]
+			};
+		}
+	}
+}

@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace AssemblyCSharp.Reference {
+	public static class SkillLevel_StoneSkin {
+		
+		private const string NAME = "Stoneskin";
+		private const int TIER = 1;
+		private const int MAXIMUM_LEVEL = 2; 
+		private const string STORY = "The snail's skin becomes hard as concrete";
+		private const string DESCRIPTION = "Turns your snail into stone, provides immunity against any upcoming traps. \n ";
+		
+		private static Dictionary<int, float[]> parameters = new Dictionary<int, float[]> ();
+		private static Dictionary<int, string> rankSpecifications = new Dictionary<int, string> ();
+		
+		private static bool ready = false;
+		private static bool readyRank = false;
+		
+		private static string[] PROPERTIES_IN_DESCRIPTION = new string[] { "OriginalDurationPush", "Cooldown", "GlobalCooldown" };
+			
+		public static string[] FIELDS_IN_EDITOR = new string[] { "DurationOnField", "Cooldown", "GlobalCooldown", "OriginalDurationPush" };
+		
+		private static void FillValues() {
+			parameters.Add (0, new float[] { 
+				8, 10, 1, 2, 
+				-1, 1, 
+				1000, 
+			});
+			parameters.Add (1, new float[] { 
+				8, 10, 1, 2, 
+				-1, 1, 
+				1000, 
+			});
+			parameters.Add (2, new float[] { 
+				8, 10, 1, 3, 
+				-1, 1, 
+				2000, 
+			});
+			parameters.Add (3, new float[] { 
+				8, 20, 5, 5, 
+				-1, 1, 
+				100, 
+			});
+			parameters.Add (4, new float[] { 
+				8, 15, 1, 2, 
+				-1, 1, 
+				100, 
+			});
+			parameters.Add (5, new float[] { 
+				8, 25, 1, 2, 
+				-1, 1,
+				100, 
+			});
+			ready = true;
+		}
+		
+		private static void FillRanks() {
+			rankSpecifications.Add (0, "Rank 1: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (1, "Rank 2: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (2, "Rank 1: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (3, "Rank 2: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (4, "Rank 1: Increases the effectiveness of this skill.");
+			rankSpecifications.Add (5, "Rank 2: Increases the effectiveness of this skill.");
+			readyRank = true;
+		}
+		
+		public static SkillParameters GetSkillParams(int level){
+			if(!ready){
+				FillValues();
+			}
+			if(!readyRank){
+				FillRanks();
+			}
+			return new SkillParameters (){
+				Description = DESCRIPTION, 
+				RankDescription = rankSpecifications[level],
+				MaximumLevel = MAXIMUM_LEVEL, 
+				Name = NAME, 
+				Tier = TIER, 
+				Params = parameters[level], 
+				PropertiesInDescription = PROPERTIES_IN_DESCRIPTION,
+				Story = STORY,
+				LevelPrice = (int)parameters[level][6],
+				LevelMeasure = (int)parameters[level][5]
+			};
+		}
+	}
+}
