@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-using AssemblyCSharp.Debug.LogInterface;
+using static AssemblyCSharp.Debug.LogInterface;
 
 namespace AssemblyCSharp.Game
 {

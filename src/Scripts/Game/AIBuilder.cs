@@ -1,4 +1,4 @@
-using AssemblyCSharp.Debug.LogInterface;
+using static AssemblyCSharp.Debug.LogInterface;
 using AssemblyCSharp.Reference;
 using System;
 using System.Collections.Generic;

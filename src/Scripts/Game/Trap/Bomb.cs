@@ -1,5 +1,5 @@
 using AssemblyCSharp.Debug;
-using AssemblyCSharp.Debug.LogInterface;
+using Console = AssemblyCSharp.Debug.LogInterface.Console;
 using UnityEngine;
 
 namespace AssemblyCSharp.Game

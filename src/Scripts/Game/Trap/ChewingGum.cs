@@ -1,6 +1,6 @@
 using System;
 using AssemblyCSharp.Debug;
-using AssemblyCSharp.Debug.LogInterface;
+using static AssemblyCSharp.Debug.LogInterface;
 
 namespace AssemblyCSharp.Game
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using AssemblyCSharp.Debug;
-using AssemblyCSharp.Debug.LogInterface;
+using Console = AssemblyCSharp.Debug.LogInterface.Console;
 using System.Collections.Generic;
 
 namespace AssemblyCSharp.Game

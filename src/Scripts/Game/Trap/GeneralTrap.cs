@@ -1,6 +1,6 @@
 using UnityEngine;
 using AssemblyCSharp.Debug;
-using AssemblyCSharp.Debug.LogInterface;
+using Console = AssemblyCSharp.Debug.LogInterface.Console;
 
 namespace AssemblyCSharp.Game
 {

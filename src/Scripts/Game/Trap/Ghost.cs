@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using AssemblyCSharp.Debug.LogInterface;
+using static AssemblyCSharp.Debug.LogInterface;
 
 namespace AssemblyCSharp.Game
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using AssemblyCSharp.Debug.LogInterface;
+using static AssemblyCSharp.Debug.LogInterface;
 
 namespace AssemblyCSharp.Game
 {

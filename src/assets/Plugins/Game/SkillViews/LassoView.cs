@@ -40,7 +40,7 @@ namespace AssemblyCSharp
 
 			lassoTravelingTime = ((Lasso)Skill).LassoTravelingTime;
 
-			Debug.Log("LassoTravelingTime: " + lassoTravelingTime);
+			UnityEngine.Debug.Log("LassoTravelingTime: " + lassoTravelingTime);
 
 			currentTravelingTime = 0.0f;
 
@@ -61,7 +61,7 @@ namespace AssemblyCSharp
 
 			if(castingPlayer != null)
 			{
-				Debug.Log("van caster");
+				UnityEngine.Debug.Log("van caster");
 				goStartBone = ((Component)castingPlayer).transform.FindRecursively("CATRigNeck").gameObject;
 				castingPlayer.AnimateOnLassoDrop(this.Skill);
 			}

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using AssemblyCSharp.DBObj;
-using AssemblyCSharp.Debug.LogInterface;
+using Console = AssemblyCSharp.Debug.LogInterface.Console;
 using AssemblyCSharp.Debug;
 
 public class AudioClipRepository : MonoBehaviour

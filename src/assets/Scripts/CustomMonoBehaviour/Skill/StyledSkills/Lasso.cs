@@ -1,5 +1,6 @@
 using AssemblyCSharp.Debug;
-using AssemblyCSharp.Debug.LogInterface;
+using static AssemblyCSharp.Debug.LogInterface;
+using Console = AssemblyCSharp.Debug.LogInterface.Console;
 
 namespace AssemblyCSharp.Game
 {

@@ -239,7 +239,7 @@ namespace AssemblyCSharp
 			if(!useFieldFromMenu)
 			{
 				fieldOfPlayerFromMenu = UnityEngine.Random.Range(1,numberOfPlayers+1);
-				Debug.Log(fieldOfPlayerFromMenu.ToString());
+				UnityEngine.Debug.Log(fieldOfPlayerFromMenu.ToString());
 			}
 			
 			/**
@@ -457,7 +457,7 @@ namespace AssemblyCSharp
 				}
 				} catch (Exception e)
 				{
-					Debug.Log(e);
+					UnityEngine.Debug.Log(e);
 				}
 			        
 			}

@@ -247,7 +247,7 @@ namespace AssemblyCSharp
 				}
 				catch(global::System.Exception ex)
 				{
-					Debug.Log(string.Format("{0}\n{1}\n{2}",skId, ex.Message, ex.StackTrace));
+					UnityEngine.Debug.Log(string.Format("{0}\n{1}\n{2}",skId, ex.Message, ex.StackTrace));
 				}
 			}
 			//Defaultobjekt vorladen

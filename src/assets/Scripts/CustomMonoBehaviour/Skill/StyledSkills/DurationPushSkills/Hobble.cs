@@ -1,4 +1,4 @@
-using AssemblyCSharp.Debug.LogInterface;
+using static AssemblyCSharp.Debug.LogInterface;
 using System;
 
 namespace AssemblyCSharp.Game

@@ -1,5 +1,5 @@
 using AssemblyCSharp.Debug;
-using AssemblyCSharp.Debug.LogInterface;
+using static AssemblyCSharp.Debug.LogInterface;
 using System;
 
 namespace AssemblyCSharp.Game

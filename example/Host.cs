@@ -1,0 +1,139 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+namespace Example
+{
+	/// <summary>
+	/// Unity's part: the scene and prefab tables (Scenes.cs), the blank placeholders for serialized references that
+	/// the inspector would have set, the frame loop and the host's typed commands.
+	/// </summary>
+	public static partial class Host
+	{
+		/// <summary>Registers the tables and loads scene 0; the first frame runs it.</summary>
+		public static void Start()
+		{
+			StandIn.Reset();
+			StandIn.BeforeAwake = FillPlaceholders;
+			RegisterScenes();
+			RegisterPrefabs();
+			Application.LoadLevel(0);
+			StandIn.Frame();
+		}
+
+		/// <summary>Runs one typed command; false once the game should stop.</summary>
+		public static bool Run(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#"))
+				return true;
+			string arg = words.Length > 1 ? words[1].Trim() : "";
+			switch (words[0])
+			{
+			case "frames":
+				int n = int.Parse(arg);
+				for (int i = 0; i < n && !StandIn.QuitRequested; i++)
+					StandIn.Frame();
+				break;
+			case "click":
+				GameObject target = GameObject.Find(arg);
+				if (target != null)
+					StandIn.Click(target);
+				else
+					StandIn.PressGuiButton(arg);
+				StandIn.Frame();
+				StandIn.Frame();
+				break;
+			case "key":
+				StandIn.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+				StandIn.Frame();
+				StandIn.Frame();
+				break;
+			case "shake":
+				StandIn.Shake();
+				StandIn.Frame();
+				break;
+			case "quit":
+				return false;
+			default:
+				Console.WriteLine("[Host] unknown command: " + line);
+				break;
+			}
+			return !StandIn.QuitRequested;
+		}
+
+		public static void Quit()
+		{
+			if (!StandIn.QuitRequested)
+				Application.Quit();
+		}
+
+		/// <summary>
+		/// Gives every still-null serialized field of the components just loaded what Unity's inspector and
+		/// serializer would: strings "", lists and arrays empty, a blank placeholder for a reference (a GameObject
+		/// named after the field, carrying a component of the field's type, each type once per root; a blank asset).
+		/// </summary>
+		static void FillPlaceholders(IList<Component> components)
+		{
+			foreach (Component component in components)
+			{
+				for (Type type = component.GetType(); type != null && type.Assembly != typeof(MonoBehaviour).Assembly; type = type.BaseType)
+				{
+					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)))
+							continue;
+						object value = field.GetValue(component);
+						if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)
+							continue;
+						object placeholder = Placeholder(field.FieldType, field.Name, component.transform.root);
+						if (placeholder != null)
+							field.SetValue(component, placeholder);
+					}
+				}
+			}
+		}
+
+		static object Placeholder(Type type, string name, Transform root)
+		{
+			if (type == typeof(string))
+				return "";
+			if (type.IsArray)
+				return Array.CreateInstance(type.GetElementType(), 0);
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+				return Activator.CreateInstance(type);
+			if (type.IsAbstract || type.IsInterface)
+				return null;
+			if (type == typeof(GameObject))
+				return Child(name, root).gameObject;
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				foreach (Component existing in root.GetComponentsInChildren(type))
+				{
+					if (existing.name == name || existing.GetType() == type)
+						return existing;
+				}
+				return Child(name, root).gameObject.AddComponent(type);
+			}
+			if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+			{
+				UnityEngine.Object asset = type == typeof(Material) ? new Material(Shader.Find("Diffuse")) : (UnityEngine.Object)Activator.CreateInstance(type, true);
+				asset.name = name;
+				return asset;
+			}
+			if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.GetConstructor(Type.EmptyTypes) != null)
+				return Activator.CreateInstance(type);
+			return null;
+		}
+
+		static Transform Child(string name, Transform root)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = root;
+			return go.transform;
+		}
+	}
+}
