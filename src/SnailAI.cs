@@ -376,7 +376,7 @@ namespace AssemblyCSharp.Game
                                 } while(map.GetField(targetPlayers[target].Id).Skills.Count > amountOfSkillOnField && first < 10);
 
                                 if(MyMentality == Mentality.FAGGOT && target == 0 && (map.GetFieldList().Last.Value.Length - targetPlayers[0].Position) < map.GetFieldList().Last.Value.Distance && targetPlayers.Count > 1){
-                                    target = (int)UnityEngine.Random.Range(1, 2.9f);
+                                    target = Math.Min((int)UnityEngine.Random.Range(1, 2.9f), targetPlayers.Count - 1);
                                     attackSelectedPlayer(myPlayer, targetPlayers[target].Id);
 
                                     if(myPlayer.Id == playerID && offense){
@@ -608,7 +608,7 @@ namespace AssemblyCSharp.Game
                     }
                     if(targetRange > (selectTargetPreference[0] + selectTargetPreference[1])){
                         shouldIAttack = true;
-                        target = 2;
+                        target = Math.Min(2, targetPlayers.Count - 1);
                     }
                     break;
                 case Mentality.BALSZ:

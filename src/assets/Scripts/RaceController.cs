@@ -406,6 +406,8 @@ public class RaceController : MonoBehaviour
 
         numberOfPlayers = raceInfo.Players.Count;
         this.enemys = new List<Snails>();
+        enemySizes = new List<Vector3>();
+        enemyAIPropertys = new List<SnailAI>();
         foreach (PlayerInfo ep in enemies)
         {
             Snails e = new Snails();
@@ -427,12 +429,10 @@ public class RaceController : MonoBehaviour
                 }
             }
 
-            enemySizes = new List<Vector3>();
             enemySizes.Add(new Vector3(ep.SizeScale, ep.SizeScale, ep.SizeScale));
 
             //enemy AI
             AIInfo currentAI = ep.AiInfo;
-            enemyAIPropertys = new List<SnailAI>();
             AIProperties ai = new AIProperties();
             if (currentAI.IsBoss)
             {

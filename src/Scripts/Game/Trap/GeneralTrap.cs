@@ -158,7 +158,8 @@ namespace AssemblyCSharp.Game
 
         public override void Expire()
         {
-            Map.getGlobalReference().GetField(TrapTarget).MyPlayer.FireTrap(TrapSkillCode, castingPlayer, Position, TrapTarget, TrapLevel);
+            if (!expired)
+                Map.getGlobalReference().GetField(TrapTarget).MyPlayer.FireTrap(TrapSkillCode, castingPlayer, Position, TrapTarget, TrapLevel);
             base.Expire();
         }
     }

@@ -106,6 +106,7 @@ namespace AssemblyCSharp.Game
         private void checkSkillsOnField()
         {
 
+            bool wasImmune = myPlayer.ImmuneToDebuffs; // Rocket, StoneSkin or HolySacrifice may hold immunity already
             myPlayer.ImmuneToDebuffs = true;
             if (myPlayer.CurrentSpeed > 0)
             {
@@ -140,7 +141,7 @@ namespace AssemblyCSharp.Game
                 }
             }
             removingSkills.Clear();            
-            myPlayer.ImmuneToDebuffs = false;
+            myPlayer.ImmuneToDebuffs = wasImmune;
         }
     }
 }

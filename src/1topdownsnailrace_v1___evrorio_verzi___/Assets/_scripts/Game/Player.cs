@@ -333,6 +333,7 @@ namespace AssemblyCSharp.Game
                             if (skill.Key == newSkill.SkillCode)
                             {
                                 --skill.Value.SkillCharge;
+                                if (ai_Instance != null) continue; // an AI's charges are not the menu snail's saved ones
                                 var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(MenuPlayer.getMenuPlayerInstance().CurrentSnail.Name);
                                 foreach (var savedSkill in savedSkills)
                                 {

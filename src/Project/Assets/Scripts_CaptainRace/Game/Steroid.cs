@@ -73,7 +73,7 @@ namespace AssemblyCSharp.Game
 
         protected override void ExecuteTimeOverload(Player player, float dt)
         {
-            durationTime -= Time.deltaTime;
+            durationTime -= dt;
             if (durationTime <= 0)
             {
                 player.InstantDefense = false;

@@ -57,7 +57,7 @@ namespace AssemblyCSharp.Game
         // Overriden methods
         //------------------
         
-        public void Expire()
+        public override void Expire()
         {
             base.Expire();
             p.ImmuneToDebuffs = false;

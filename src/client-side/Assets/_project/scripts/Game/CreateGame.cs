@@ -435,7 +435,7 @@ namespace AssemblyCSharp
 			
 			foreach(Pumper p in pumperForPlayers)
 			{
-				p.stepPumping(UnityEngine.Time.deltaTime);
+				p.stepPumping(dt);
 			}
 		}
 		

@@ -69,8 +69,9 @@ namespace AssemblyCSharp.Game
 
         public override void Expire()
         {
+            if (!this.expired && this.p != null)
+                this.p.SlowDown /= (1f - this.slow);
             base.Expire();
-            this.p.SlowDown /= (1f - this.slow);
         }
 
         protected override void ExecuteOnStartOverload(Player player)
