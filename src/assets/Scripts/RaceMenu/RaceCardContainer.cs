@@ -121,7 +121,7 @@ public class RaceCardContainer : MonoBehaviour {
             bool isBossRace = false;
             foreach (var playerInfo in race.Value.Players)
             {
-                if (playerInfo.Value.ControlledBy == ControlledBy.AI)
+                if (playerInfo.Value.ControlledBy == ControlSource.AI)
                 {
                     isBossRace = playerInfo.Value.AiInfo.IsBoss;
                     break;
