@@ -197,7 +197,7 @@ namespace AssemblyCSharp.DBObj
             if (!unlocked)
             {
                 int code = BodypartLoader.CodeFromBodyPart(partMode, id);
-                SnailPart part = BodypartLoader.DecodeFromCode(code);
+                SnailParts part = BodypartLoader.DecodeFromCode(code);
                 int oreCosts = part.price;
                 if (oreCosts == 0)
                 {

@@ -101,6 +101,8 @@ namespace AssemblyCSharp.DBObj
             name = snail.Name;
             experiencePoints = snail.ExperiencePoints;
             partCodes = snail.PartCodes;
+            unUsedAttributePoints = snail.UnUsedAttributePoints;
+            unUsedSkillPoints = snail.UnUsedSkillPoints;
 
             snailAttributes = Attributes.loadAttributes(snailName);
             snailSkills = Skills.loadAllSnailSkills(snailName);

@@ -70,7 +70,7 @@ namespace AssemblyCSharp.Reference
                     return new Blizzard { SkillCode = 29, DurationPush = Mathf.RoundToInt(duration29[0]), DurationOnField = duration29[1], Cooldown = duration29[2], GlobalCooldown = duration29[3], DecreasePush = duration29[4], SkillCharge = Mathf.RoundToInt(duration29[5]), Level = level };
                 case 30:
                     float[] duration30 = GetSkillParams(30, level).Params;
-                    return new Infection { SkillCode = 30, DurationPush = Mathf.RoundToInt(duration30[0]), DurationOnField = duration30[1], Cooldown = duration30[2], GlobalCooldown = duration30[3], SkillCharge = Mathf.RoundToInt(duration30[4]), Level = level };
+                    return new Fire { SkillCode = 30, DurationPush = Mathf.RoundToInt(duration30[0]), DurationOnField = duration30[1], Cooldown = duration30[2], GlobalCooldown = duration30[3], SkillCharge = Mathf.RoundToInt(duration30[4]), Level = level };
                 case 31:
                     float[] duration31 = GetSkillParams(31, level).Params;
                     return new Preparation { SkillCode = 31, Cooldown = duration31[0], SkillCharge = Mathf.RoundToInt(duration31[1]), Level = level };

@@ -102,6 +102,11 @@ public class MenuPlayer : MonoBehaviour
 	{
 		Statistics temp = new Statistics();
 		temp.load();
+		achievements = new Achievements(temp);
+		AchievementInitializer.init(this);
+		achievements.load();
+		temp.OnChanged += temp.save;
+		temp.OnChanged += achievements.save;
 		Snails	tempCurrentSnail = Snails.loadCurrentSnail();
 		if ( tempCurrentSnail != null )
 		{

@@ -87,7 +87,10 @@ namespace AssemblyCSharp.DBObj
 
 		public static void Remove (int skillCode)
 		{
+			Load ();
 			newSkills.Remove (skillCode);
+			DbUtils.SetDbString (NEWSKILLS_SAVE_PATH, string.Empty);
+			Save ();
 		}
 		
 		public static void Clear() {

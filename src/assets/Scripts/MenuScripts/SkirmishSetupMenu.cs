@@ -33,7 +33,7 @@ public class SkirmishSetupMenu : MonoBehaviour
     public void Initialize()
     {
         /* Load player's stuff */
-        SingleSnail currentSnail = MenuPlayer.getMenuPlayerInstance().CurrentSnail;
+        Snails currentSnail = MenuPlayer.getMenuPlayerInstance().CurrentSnail;
         currentSnail.LoadMeFull(currentSnail.Name);
 
         shelves.showSkills(currentSnail);

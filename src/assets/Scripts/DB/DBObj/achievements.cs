@@ -55,6 +55,8 @@ namespace AssemblyCSharp.DBObj
 			string[] splittedAchievements = value.Split (';');
 			
 			foreach (string achiString in splittedAchievements) {
+				if (achiString == string.Empty)
+					continue;
 				string[] splittedAchi = achiString.Split (',');
 				DateTime? completionDate = null;
 				bool completed = false;
@@ -83,7 +85,7 @@ namespace AssemblyCSharp.DBObj
 			string saveString = string.Empty;
 			
 			foreach (KeyValuePair<string, LegacyAchievement> keyItemPair in achievements)
-				saveString += keyItemPair.ToString () + ";";
+				saveString += keyItemPair.Value.ToString () + ";";
 			
 			if (_DEBUG.logPlayerPrefSaves && _DEBUG.detailedPlayerPrefSaves)
 				Debug.LogInterface.Console.writeToConsole ("Final string saved to PPrefs: " + saveString);

@@ -65,6 +65,9 @@ namespace AssemblyCSharp.DBObj
 			string[] splitedAttribute = value.Split (';');
 			
 			foreach (string attribute in splitedAttribute) {
+				if (attribute == string.Empty) {
+					continue;
+				}
 				string[] splitedData = attribute.Split (',');
 				
 				if (_DEBUG.logPlayerPrefLoads && _DEBUG.detailedPlayerPrefLoads) {

@@ -84,6 +84,9 @@ namespace AssemblyCSharp.DBObj
 			string[] splitSnail = value.Split (';');
 
 			foreach (string actSnail in splitSnail) {
+				if (actSnail == string.Empty) {
+					continue;
+				}
 				string[] splitAct = actSnail.Split (',');
 				if (splitAct [0].Equals (name)) {
 					snailOverwrite = true;					
