@@ -268,6 +268,7 @@ namespace AssemblyCSharp
                     }
 
                     player.StepTime(dt);
+                    if (player.Position >= length) player.FinishedTheRace = true; // over the line in this step: its place stands now, before the fields after it step
                 }
                 else  // (player.Position >= length), tehát befutott a célba
                 {

@@ -584,8 +584,6 @@ namespace AssemblyCSharp.Game
 
         public void StepTime(float dt)
         {
-            statistics.TimePassed(dt, this);
-
             foreach (SkillBase item in activeSkillList)
             {
                 if (!item.IsExpired())
@@ -671,6 +669,7 @@ namespace AssemblyCSharp.Game
             }
 
             timeSinceLastSprintUse += dt;
+            statistics.TimePassed(dt, this); // after the skills' jumps (Rocket, Teleport, Bomb, Lasso), so a snail they take over the line gets its place
         }
 
         public void StepTimeToRace(float dt)
