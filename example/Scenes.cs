@@ -11,7 +11,11 @@ namespace Example
 	{
 		static void RegisterScenes()
 		{
-			StandIn.Scenes[0] = () => { };
+			StandIn.Scenes[0] = () =>
+			{
+				// TextBoxBehaviour finds the older bitmap font's sprite managers here, by name.
+				new GameObject("SpriteManagerDB").AddComponent<SpriteManagerDB>();
+			};
 		}
 
 		static void RegisterPrefabs()

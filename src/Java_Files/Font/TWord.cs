@@ -43,6 +43,7 @@ public class TWord
         {
             if (font.Character == ' ') 
             {
+                font.destroy();
                 if (temp.Length != 0)
                 {
                     words.Add(temp);

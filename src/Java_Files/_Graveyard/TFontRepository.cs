@@ -67,7 +67,7 @@ public class TFontRepository
     /// the corresponding dictionary entries.
     /// </summary>
     /// <param name="namesToLookFor"></param>
-    public void DeleteMeshBuilders(IEnumerable<string> namesToLookFor)
+    public void DeleteMeshBuilders(params string[] namesToLookFor)
     {
         List<string> deleteAfterLoop = new List<string>();
         if (fontBuilders.Count > 0)
