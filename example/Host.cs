@@ -13,6 +13,9 @@ namespace Example
 	/// </summary>
 	public static partial class Host
 	{
+		/// <summary>Frames a host drag takes to move the finger (a press frame before, a release frame after).</summary>
+		public const int DragSteps = 10;
+
 		/// <summary>Registers the tables and loads scene 0; the first frame runs it.</summary>
 		public static void Start()
 		{
@@ -46,6 +49,18 @@ namespace Example
 					StandIn.PressGuiButton(arg);
 				StandIn.Frame();
 				StandIn.Frame();
+				break;
+			case "drag":
+				string[] dragArgs = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				GameObject dragged = GameObject.Find(dragArgs[0]);
+				if (dragged == null)
+				{
+					Console.WriteLine("[Host] nothing named " + dragArgs[0] + " to drag");
+					break;
+				}
+				StandIn.Drag(dragged, new Vector2(float.Parse(dragArgs[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(dragArgs[2], System.Globalization.CultureInfo.InvariantCulture)), DragSteps);
+				for (int i = 0; i < DragSteps + 2; i++)
+					StandIn.Frame();
 				break;
 			case "key":
 				StandIn.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));

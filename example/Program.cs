@@ -4,7 +4,7 @@ namespace Example
 {
 	/// <summary>
 	/// Starts the game as Unity would: loads scene 0, then runs frames and reads one typed command a line from
-	/// standard input (frames N, click NAME, key KEYCODE, shake, quit).
+	/// standard input (frames N, click NAME, drag NAME DX DY, key KEYCODE, shake, quit).
 	/// </summary>
 	public static class Program
 	{

@@ -43,7 +43,7 @@ public class SpringPosition
 			return true;
 		}
 		Vector3 current = worldSpace ? target.position : target.localPosition;
-		Vector3 next = Vector3.Lerp(current, position, 1f - Mathf.Exp(-strength * Time.deltaTime));
+		Vector3 next = Vector3.Lerp(current, position, 1f - (float)Math.Exp(-strength * Time.deltaTime));
 		bool arrived = (next - position).sqrMagnitude < 0.0001f;
 		if (arrived)
 		{

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input (Unity is not available here): keys, mouse, one touch and the accelerometer, as the host's StandIn calls set them.
+// Stand-in for UnityEngine.Input (Unity is not available here): keys, mouse, one touch (a click or a drag) and the accelerometer, as the host's StandIn calls set them.
 using System;
 using System.Collections.Generic;
 
@@ -14,6 +14,11 @@ namespace UnityEngine
 		private static bool mouseDown, mouseHeld, mouseUp;
 		private static bool shakePending, shaking;
 		private static readonly List<Touch> touchList = new List<Touch>();
+		/// A host drag: the finger's screen point at the press, how far it goes, in how many frames, and how far it got.
+		private static bool pendingDrag, dragging;
+		private static Vector3 dragStart;
+		private static Vector2 dragDelta;
+		private static int dragSteps, dragStep;
 		internal static GameObject m_pointed;
 		/// The object pressed, if the press hit it (Physics' rule): it gets OnMouseDown on the press frame, OnMouseUp(AsButton) on the release frame.
 		internal static GameObject PressedTarget;
@@ -23,6 +28,14 @@ namespace UnityEngine
 		internal static void QueueClick(GameObject target)
 		{
 			pendingClick = m_pointed = target;
+		}
+
+		internal static void QueueDrag(GameObject target, Vector2 delta, int steps)
+		{
+			QueueClick(target);
+			pendingDrag = true;
+			dragDelta = delta;
+			dragSteps = steps;
 		}
 
 		internal static void QueueKey(KeyCode key)
@@ -49,7 +62,16 @@ namespace UnityEngine
 			shakePending = false;
 			touchList.Clear();
 			mouseDown = mouseUp = false;
-			if (mouseHeld)
+			if (!mouseHeld)
+				dragging = false;
+			if (mouseHeld && dragging && dragStep < dragSteps)
+			{
+				dragStep++;
+				Touch moved = MakeTouch(TouchPhase.Moved);
+				moved.deltaPosition = new Vector2(dragDelta.x / dragSteps, dragDelta.y / dragSteps);
+				touchList.Add(moved);
+			}
+			else if (mouseHeld)
 			{
 				mouseHeld = false;
 				mouseUp = true;
@@ -61,6 +83,10 @@ namespace UnityEngine
 				PressedTarget = Physics.Hits(m_pointed, Physics.DefaultRaycastLayers) ? m_pointed : null;
 				pendingClick = null;
 				mouseDown = mouseHeld = true;
+				dragStart = mousePosition;
+				dragStep = 0;
+				dragging = pendingDrag;
+				pendingDrag = false;
 				touchList.Add(MakeTouch(TouchPhase.Began));
 			}
 			GUI.BeginFrame();
@@ -97,6 +123,7 @@ namespace UnityEngine
 			keysHeld.Clear();
 			keysUp.Clear();
 			pendingClick = null;
+			pendingDrag = dragging = false;
 			mouseDown = mouseHeld = mouseUp = false;
 			shakePending = shaking = false;
 			touchList.Clear();
@@ -138,11 +165,13 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
-		/// The pointed object's screen point through Camera.main when both exist, else the screen centre.
+		/// The pointed object's screen point through Camera.main when both exist, else the screen centre; during a host drag, the press point moved by the drag so far.
 		public static Vector3 mousePosition
 		{
 			get
 			{
+				if (dragging)
+					return dragStart + new Vector3(dragDelta.x * dragStep / dragSteps, dragDelta.y * dragStep / dragSteps, 0f);
 				Camera cam = Camera.main;
 				if (m_pointed && cam)
 					return cam.WorldToScreenPoint(m_pointed.m_transform.position);

@@ -34,6 +34,13 @@ namespace UnityEngine
 			Input.QueueClick(target);
 		}
 
+		/// Points at target now; the next frame presses there (as Click), each of the next steps frames moves the finger and the mouse on by delta/steps
+		/// screen pixels (touch phase Moved, mouse button held), the frame after releases them where the drag ended.
+		public static void Drag(GameObject target, Vector2 delta, int steps)
+		{
+			Input.QueueDrag(target, delta, steps);
+		}
+
 		/// GUI.Button with that text returns true during the next frame's OnGUI (its MouseUp event).
 		public static void PressGuiButton(string label)
 		{

@@ -77,7 +77,7 @@ public class TableLayout : MonoBehaviour
 				items.Add(child);
 			}
 		}
-		int columnCount = Mathf.Max(1, columns);
+		int columnCount = columns > 0 ? columns : 1;
 		for (int i = 0; i < items.Count; i++)
 		{
 			if (items[i] == null)
