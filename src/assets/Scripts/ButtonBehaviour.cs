@@ -30,12 +30,12 @@ public class ButtonBehaviour : MonoBehaviour
 	
 	void OnTouchDown()
 	{
-		mouseup();
+		mousedown();
 	}
 	
 	void OnTouchUp()
 	{
-		mousedown();
+		mouseup();
 	}
 	
 	void OnMouseDown()
