@@ -52,7 +52,9 @@ namespace Tests.Fonts
 		{
 			TLabel label = Label("AB", new Vector3(10f, 5f, 0f));
 			label.HorizontalAlignment = HorizontalAlignment.CENTER;
+			label.RenderQueue = 3500;
 			Mesh mesh = Draw(label);
+			Assert.Equal(3500, label.getMeshBuilderObject().renderer.material.renderQueue);
 
 			Assert.Equal(8, mesh.vertices.Length);
 			Assert.Equal(12, mesh.triangles.Length);
@@ -91,6 +93,22 @@ namespace Tests.Fonts
 			label.Text = "gh ij kl";
 			StandIn.Frame();
 			Assert.Equal(7 * 4, label.getMeshBuilderObject().GetComponent<MeshFilter>().sharedMesh.vertices.Length);
+		}
+
+		[Fact]
+		public void DeletedMeshBuilderTakesItsTextAwayAndTheNextDrawMakesAFreshOne()
+		{
+			TLabel label = Label("card 1", Vector3.zero);
+			label.MeshBuilderRenderId = "card";
+			Draw(label);
+			Assert.NotNull(GameObject.Find("cardWhite"));
+
+			TFontRepository.getInstance().DeleteMeshBuilders("cardWhite");
+			Assert.Null(GameObject.Find("cardWhite"));
+			Assert.Null(label.getMeshBuilderObject());
+
+			label.Text = "card 2";
+			Assert.Equal(6 * 4, Draw(label).vertices.Length);
 		}
 
 		[Fact]

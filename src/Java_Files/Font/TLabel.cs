@@ -481,6 +481,7 @@ public class TLabel : MonoBehaviour
             }
 
             builderObject.layer = layer;
+            if (renderQueue.HasValue) TFontRepository.getInstance().setBuilderRenderQueue(fontType, meshBuilderRenderId, renderQueue.Value);
         }
     }
 

@@ -83,7 +83,7 @@ public class TFontRepository
                     if (namesToLookFor.Contains(pair.Value.name))
                     {
                         deleteAfterLoop.Add(pair.Key);
-                        UnityEngine.Object.DestroyImmediate(pair.Value);
+                        UnityEngine.Object.DestroyImmediate(pair.Value.gameObject);
                     }
                 }
 
