@@ -388,6 +388,7 @@ namespace AssemblyCSharp.DBObj
 
         public void reset()
         {
+            dataObject = new UnlockedSkinsDataObject();
             DbUtils.SetDbString(SKINS_PREF_KEY, String.Empty);
         }
 

@@ -54,6 +54,20 @@ namespace Tests.Save
 		}
 
 		[Fact]
+		public void ASavedSnailWithoutAnAttributesRowGetsOne()
+		{
+			new Snails { Name = "Ann", PartCodes = new[] { 1, 1, 1, 0, 0 } }.SaveMeFull();
+			Snails bob = SaveBob(100);
+			Attributes.deleteAttributes("Bob");
+			bob.SnailAttributes.Strength = 7;
+			bob.SaveMeFull();
+			NextRun();
+
+			Assert.Equal(7, Attributes.loadAttributes("Bob").Strength);
+			Assert.NotNull(Attributes.loadAttributes("Ann"));
+		}
+
+		[Fact]
 		public void DeletingTheCurrentSnailMakesTheNextOneCurrent()
 		{
 			SaveBob(100);

@@ -165,7 +165,7 @@ namespace AssemblyCSharp.DBObj
             {
                 tournaments.Add(tournament.Key, tournament.Value);
                 tournaments.collectionChanged();
-                isLoaded = false;
+                isTournamentsOutdated = true;
             }
         }
 

@@ -164,7 +164,7 @@ namespace AssemblyCSharp.DBObj
 					return;
 				}
 				
-				if (isSnailAlreadySaved) {
+				if (isSnailAlreadySaved && System.Linq.Enumerable.Any (loadAttributesForAllSnails (), a => a.Name == name)) {
 					string newSavedAttribute = null;
 					
 					foreach (Attributes attribute in loadAttributesForAllSnails()) {
