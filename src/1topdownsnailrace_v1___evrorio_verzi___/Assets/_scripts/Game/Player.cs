@@ -333,8 +333,7 @@ namespace AssemblyCSharp.Game
                             if (skill.Key == newSkill.SkillCode)
                             {
                                 --skill.Value.SkillCharge;
-                                if (ai_Instance != null) continue; // an AI's charges are not the menu snail's saved ones
-                                var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(MenuPlayer.getMenuPlayerInstance().CurrentSnail.Name);
+                                var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(System.Linq.Enumerable.First(RaceSettings.getRaceSettingsInstance().SnailWithPlayerList, s => s.IngamePlayer == this).SnailObject.Name); // the saved charges of this player's own snail
                                 foreach (var savedSkill in savedSkills)
                                 {
                                     if (savedSkill.SkillCode == skillCode)
@@ -456,7 +455,7 @@ namespace AssemblyCSharp.Game
                             if (skill.Key == newSkill.SkillCode)
                             {
                                 --skill.Value.SkillCharge;
-                                var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(MenuPlayer.getMenuPlayerInstance().CurrentSnail.Name);
+                                var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(System.Linq.Enumerable.First(RaceSettings.getRaceSettingsInstance().SnailWithPlayerList, s => s.IngamePlayer == this).SnailObject.Name); // the saved charges of this player's own snail
                                 foreach (var savedSkill in savedSkills)
                                 {
                                     if (savedSkill.SkillCode == skillCode)
