@@ -101,8 +101,8 @@ public class TournamentControl : MonoBehaviour {
 
 		AssemblyCSharp.StsParser.StsParser tournamentParser = new AssemblyCSharp.StsParser.StsParser(new TextAssetStream(Resources.Load(pathToUse) as TextAsset));
 		StsInterpreter tournamentInterpreter = new StsInterpreter();
-		tournamentParser.parse(tournamentInterpreter);
 		tournaments = tournamentInterpreter.Tournaments;
+		tournamentParser.parse(tournamentInterpreter);
 		selectedRace = tournamentInterpreter.SelectedRace;
 		selectedTournament = tournamentInterpreter.SelectedTournament;
 

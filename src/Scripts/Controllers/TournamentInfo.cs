@@ -946,8 +946,9 @@ public class RaceInfo : ICloneable
 		newRace.CameraOnEndInterpolationTime = this.cameraOnEndInterpolationTime;
 
 		foreach(KeyValuePair<int, PlayerInfo> x in this.players) {
-			newRace.players.Add(x.Key, x.Value);
+			newRace.players.Add(x.Key, x.Value.Clone() as PlayerInfo);
 		}
+		newRace.rewards.AddRange(this.rewards);
 
 		newRace.NumberOfCoins = this.numberOfCoins;
 		newRace.NumberOfCoinGroups = this.numberOfCoinGroups;

@@ -229,7 +229,7 @@ public class TournamentInfo: ICloneable
 		
 		foreach(KeyValuePair<int, RaceInfo> race in races)
 		{
-			newTournamentInfo.Races.Add(race.Key, race.Value);
+			newTournamentInfo.Races.Add(race.Key, race.Value.Clone() as RaceInfo);
 		}
 		
 		return newTournamentInfo;
