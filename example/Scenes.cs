@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 namespace Example
@@ -11,7 +13,19 @@ namespace Example
 	{
 		static void RegisterScenes()
 		{
-			StandIn.Scenes[0] = () => { };
+			StandIn.Scenes[0] = () =>
+			{
+				// TournamentControl loads the tournaments from the STS scripts in its Awake; the code reaches it by its singleton.
+				Script(new GameObject("TournamentControl"), "TournamentControl");
+			};
+		}
+
+		/// <summary>Adds the game's script of that name (none while it stays out of the build).</summary>
+		static Component Script(GameObject go, string typeName)
+		{
+			Type type = typeof(Host).Assembly.GetReferencedAssemblies().Select(Assembly.Load)
+				.Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null);
+			return type == null ? null : go.AddComponent(type);
 		}
 
 		static void RegisterPrefabs()
