@@ -25,7 +25,6 @@ namespace Tests.Race
 		{
 			this.log = log;
 			UnityEngine.Random.seed = 5;
-			new GameObject("RaceSettings").AddComponent<RaceSettings>();
 		}
 
 		static Snails Snail(string name, params int[] skills)
@@ -56,6 +55,7 @@ namespace Tests.Race
 		static CreateGame Race(Snails me, Snails[] enemies, SnailAI[] ais, float myPumping = NoPumping, float enemyPumping = NoPumping,
 		                       int coinGroups = 3, float startCooldown = 0)
 		{
+			new GameObject("RaceSettings").AddComponent<RaceSettings>(); // as RaceController adds one for each race
 			float[] enemyPump = enemies.Select(e => enemyPumping).ToArray();
 			CreateGame game = new CreateGame(myPumping, myPumping, new Statistics(), me, enemies.ToList(), ais.ToList(), 30, 70, 1, 15, 0.1f,
 				1, 1, 1, enemies.Length + 1, 750, 50, 1, startCooldown, true, enemyPump, enemyPump, 0, 12, coinGroups, 5,
@@ -346,6 +346,19 @@ namespace Tests.Race
 			Step(game, 2.5f);
 
 			Assert.True(PlayerOf(game, 2).TotalPushForce > PlayerOf(game, 1).TotalPushForce + 5);
+		}
+
+		[Fact]
+		public void TheRewardsOnTheFieldAreTheCoinGroupsAndTheStars()
+		{
+			CreateGame game = Race(Snail("Me"), new[] { Snail("Rival") }, new[] { Ai() });
+			Assert.Equal(new[] { 187.5f, 192.5f, 197.5f, 202.5f, 375f, 380f, 385f, 390f, 562.5f, 567.5f, 572.5f, 577.5f },
+				game.MyMap.Rewards.Where(r => r.MyRevard == RewardsOnField.COIN).Select(r => r.Position));
+
+			game = Race(Snail("Me"), new[] { Snail("Rival") }, new[] { Ai() }, coinGroups: 0);
+
+			Assert.Equal(new[] { 200f, 400f, 600f }, game.MyMap.Rewards.Select(r => r.Position));
+			Assert.All(game.MyMap.Rewards, r => Assert.Equal(RewardsOnField.STAR, r.MyRevard));
 		}
 
 		[Fact]

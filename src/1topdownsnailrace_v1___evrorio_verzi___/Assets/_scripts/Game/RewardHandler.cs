@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using AssemblyCSharp.DBObj;
+using AssemblyCSharp.Reference;
+using UnityEngine;
+
+namespace AssemblyCSharp.Game
+{
+	/// <summary>
+	/// What a tournament race hands out. While the race runs (checkReward, every frame) each snail picks up the coins
+	/// and stars of Map.Rewards it passes; when the player finishes (saveGame) it saves what the race earned, which
+	/// nothing else records: a win completes the race in RacesDB with its best time and most stars, adds the coins
+	/// picked up and the race's coin reward to CoinsDB and has the end screen show the race's reward (showRewards);
+	/// every finish gives the player's snail its XP and closes the race in the player's statistics.
+	/// RaceController makes one for each race; the end screen reaches it through getGlobalReference.
+	/// </summary>
+	public class RewardHandler
+	{
+		/// <summary>
+		/// Tells the end screen that the player won a race that has a reward to show.
+		/// </summary>
+		public delegate void AbleToReward();
+
+		/// <summary>
+		/// XP for the places 1 to 3, as the skirmish race counts them (EndRaceScript).
+		/// </summary>
+		private static readonly int[] XP_BY_PLACE = { 1000, 500, 250 };
+
+		private static RewardHandler globalReference;
+
+		private Map map;
+		private Dictionary<int, List<Reward>> rewardsByPlayer = new Dictionary<int, List<Reward>>();
+
+		/// <summary>
+		/// Raised by saveGame when the player won a race that has a reward.
+		/// </summary>
+		public event AbleToReward showRewards;
+
+		/// <summary>
+		/// The handler of the race being set up; it becomes the global reference.
+		/// </summary>
+		public RewardHandler()
+		{
+			globalReference = this;
+		}
+
+		/// <summary>
+		/// The handler of the current race.
+		/// </summary>
+		public static RewardHandler getGlobalReference()
+		{
+			return globalReference;
+		}
+
+		/// <summary>
+		/// The coins and stars that the player of that id has picked up so far, in the order it passed them.
+		/// </summary>
+		public List<Reward> playerRewardsByID(int playerId)
+		{
+			List<Reward> rewards;
+			if (!rewardsByPlayer.TryGetValue(playerId, out rewards))
+			{
+				rewards = new List<Reward>();
+				rewardsByPlayer[playerId] = rewards;
+			}
+			return rewards;
+		}
+
+		/// <summary>
+		/// Gives every snail the rewards it has passed since the last call (Reward.check, then Reward.expire).
+		/// </summary>
+		public void checkReward()
+		{
+			if (map != Map.getGlobalReference())
+				takeRewardsOf(Map.getGlobalReference());
+			if (map == null)
+				return;
+
+			foreach (Field field in map.GetFieldList())
+			{
+				Player player = field.MyPlayer;
+				List<Reward> taken = playerRewardsByID(player.Id);
+				foreach (Reward reward in map.Rewards)
+				{
+					if (!taken.Contains(reward) && reward.check(player.Position))
+						reward.expire(player);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Saves what the race earned the player (see the class) and returns the race's result for the analytics
+		/// events of the end screen.
+		/// </summary>
+		public Dictionary<string, string> saveGame()
+		{
+			checkReward();
+			Player owner = RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer;
+			int place = owner.Statistics.getItem("race_position");
+			int raceTime = owner.Statistics.getItem("race_time");
+			int coins = 0;
+			int stars = 0;
+			foreach (Reward reward in playerRewardsByID(owner.Id))
+			{
+				if (reward.MyRevard == RewardsOnField.COIN)
+					coins++;
+				else
+					stars++;
+			}
+
+			TournamentControl control = TournamentControl.getInstance();
+			RaceInfo race = control.Tournaments[control.SelectedTournament].Races[control.SelectedRace];
+			if (place == 1)
+			{
+				saveRace(control.SelectedTournament, control.SelectedRace, raceTime, stars);
+				foreach (RewardInfo reward in race.Rewards)
+					coins += reward.Conv.Coins;
+				CoinsDB.getInstance().CoinCount += coins;
+				if (race.Rewards.Count > 0 && showRewards != null)
+					showRewards();
+			}
+
+			int xp = raceXP(owner.Statistics, place);
+			MenuPlayer.getMenuPlayerInstance().isLevelUp(xp);
+			owner.Statistics.RaceFinished(owner, map);
+			owner.Statistics.save();
+
+			Dictionary<string, string> result = new Dictionary<string, string>();
+			result["tournament"] = control.SelectedTournament.ToString();
+			result["race"] = control.SelectedRace.ToString();
+			result["position"] = place.ToString();
+			result["raceTime"] = raceTime.ToString();
+			result["coins"] = coins.ToString();
+			result["stars"] = stars.ToString();
+			result["xp"] = xp.ToString();
+			return result;
+		}
+
+		private void takeRewardsOf(Map newMap)
+		{
+			map = newMap;
+			rewardsByPlayer.Clear();
+			if (map == null)
+				return;
+
+			foreach (Reward reward in map.Rewards)
+			{
+				Reward passed = reward;
+				passed.IAmExecuted += player => playerRewardsByID(player.Id).Add(passed);
+			}
+		}
+
+		/// <summary>
+		/// Marks the race completed in the saved races, keeping its best time and its most stars.
+		/// </summary>
+		private static void saveRace(int tournamentId, int raceId, int raceTime, int stars)
+		{
+			RacesDB races = RacesDB.getInstance();
+			Dictionary<int, TournamentInfo> saved = races.load();
+			TournamentInfo tournament;
+			if (!saved.TryGetValue(tournamentId, out tournament))
+			{
+				tournament = new TournamentInfo();
+				saved[tournamentId] = tournament;
+			}
+			RaceInfo race;
+			if (!tournament.Races.TryGetValue(raceId, out race))
+			{
+				race = new RaceInfo();
+				tournament.Races[raceId] = race;
+			}
+
+			race.IsCompleted = true;
+			if (race.RaceTime <= 0 || raceTime < race.RaceTime) // -1 (or 0) when the race has no time yet
+				race.RaceTime = raceTime;
+			race.StarsAquired = Math.Max(race.StarsAquired, stars);
+			races.save();
+		}
+
+		/// <summary>
+		/// The XP of the race as the skirmish race counts it (EndRaceScript.calculateXP, which also weighs its
+		/// difficulty): points for places 1 to 3, up to 125 for the skills used (8 or more) and up to 125 for little
+		/// time under debuffs (12 s or less); no more than the snail still needs for level 30.
+		/// </summary>
+		private static int raceXP(Statistics statistics, int place)
+		{
+			float xp = place >= 1 && place <= XP_BY_PLACE.Length ? XP_BY_PLACE[place - 1] : 0;
+
+			float skillsUsed = statistics.getItem("race_number_of_skills_used");
+			xp += skillsUsed >= 8 ? 125 : (1 - Mathf.Abs(skillsUsed - 8) / 8) * 125;
+
+			float secondsInDebuff = statistics.getItem("race_time_in_debuff") / 1000f;
+			xp += secondsInDebuff <= 12 ? 125 : Math.Max(0f, 1 - (secondsInDebuff - 12) / 13) * 125;
+
+			int room = PlayerLevel.GetXPByLevel(30) - MenuPlayer.getMenuPlayerInstance().CurrentSnail.ExperiencePoints;
+			return Math.Min((int)xp, room);
+		}
+	}
+}

@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.Linq;
+using AssemblyCSharp;
+using AssemblyCSharp.DBObj;
+using AssemblyCSharp.Game;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Race
+{
+	/// <summary>
+	/// The coins and stars of a tournament race and what its end saves: the race of the host's tournament data,
+	/// built by CreateGame and stepped as RaceController.Update steps it (RewardHandler.checkReward, then StepTime),
+	/// saveGame once the player is over the line.
+	/// </summary>
+	public class RewardHandlerTests : Tests.Save.SaveTest
+	{
+		const float Dt = 1f / 30f;
+
+		RewardHandler handler;
+		CreateGame game;
+		Player me;
+		RaceInfo race;
+
+		/// <summary>Race 1 of tournament 1 (12 coins in 3 groups, stars at 150, 350 and 550, 50 coins for a win).</summary>
+		void StartRace(float myHeadStart)
+		{
+			Host.Start();
+			Snails mine = new Snails { Name = "Me", PartCodes = new[] { 1, 1, 1, 0, 0 } };
+			mine.SaveMeFull();
+			new GameObject("MenuPlayer").AddComponent<MenuPlayer>().CurrentSnail = mine;
+			TournamentControl control = TournamentControl.getInstance();
+			control.SelectedTournament = 1;
+			control.SelectedRace = 1;
+			race = control.Tournaments[1].Races[1];
+
+			handler = new RewardHandler();
+			new GameObject("RaceSettings").AddComponent<RaceSettings>();
+			Snails rival = new Snails { Name = "Rival" };
+			AIProperties passive = new AIProperties { skillUsePreference = new int[3], targetSelectPreference = new int[3], enableSkillUse = false, enableDefense = false, enableArcadeMode = false };
+			game = new CreateGame(1, 1, new Statistics(), new Snails { Name = "Me" }, new List<Snails> { rival }, new List<SnailAI> { new AIBuilder(passive).buildAI() },
+				30, 70, 1, 15, 0.1f, 1, 1, 1, 2, race.FieldLength, race.SkillDistance, 1, 0, true, new[] { 1f }, new[] { 1f }, 0,
+				race.NumberOfCoins, race.NumberOfCoinGroups, race.DistanceBetweenCoins, race.PositionsOfStars);
+			game.createGameSettings();
+			me = game.MyMap.GetField(1).MyPlayer;
+			me.Position = myHeadStart;
+		}
+
+		Dictionary<string, string> RaceToTheEnd()
+		{
+			while (!me.FinishedTheRace && game.MyMap.ElapsedTime < 300)
+			{
+				handler.checkReward();
+				game.StepTime(Dt);
+			}
+			return handler.saveGame();
+		}
+
+		[Fact]
+		public void AWinSavesTheCoinsAndStarsPickedUpTheRaceAndTheXP()
+		{
+			StartRace(10);
+			bool shown = false;
+			handler.showRewards += () => shown = true;
+
+			Dictionary<string, string> result = RaceToTheEnd();
+
+			List<Reward> mine = handler.playerRewardsByID(me.Id);
+			Assert.Equal(12, mine.Count(r => r.MyRevard == RewardsOnField.COIN));
+			Assert.Equal(new[] { 150f, 350f, 550f }, mine.Where(r => r.MyRevard == RewardsOnField.STAR).Select(r => r.Position));
+			Assert.Equal(15, handler.playerRewardsByID(2).Count);
+			Assert.Equal("1", result["position"]);
+			Assert.True(shown);
+			NextRun();
+			Assert.Equal(12 + 50, CoinsDB.getInstance().CoinCount);
+			RaceInfo saved = RacesDB.getInstance().load()[1].Races[1];
+			Assert.True(saved.IsCompleted);
+			Assert.Equal(3, saved.StarsAquired);
+			Assert.Equal(result["raceTime"], saved.RaceTime.ToString());
+			Snails snail = new Snails();
+			snail.LoadMeFull("Me");
+			Assert.Equal(result["xp"], snail.ExperiencePoints.ToString());
+			Assert.True(snail.ExperiencePoints >= 1000);
+			Statistics statistics = new Statistics();
+			statistics.load();
+			Assert.Equal(1, statistics.getItem("number_of_races_won"));
+		}
+
+		[Fact]
+		public void ALossSavesNoCoinsAndLeavesTheRaceOpen()
+		{
+			StartRace(0);
+			game.MyMap.GetField(2).MyPlayer.Position = 100;
+			bool shown = false;
+			handler.showRewards += () => shown = true;
+
+			Dictionary<string, string> result = RaceToTheEnd();
+
+			Assert.Equal("2", result["position"]);
+			Assert.False(shown);
+			NextRun();
+			Assert.Equal(0, CoinsDB.getInstance().CoinCount);
+			Assert.False(RacesDB.getInstance().load().ContainsKey(1) && RacesDB.getInstance().load()[1].Races[1].IsCompleted);
+			Statistics statistics = new Statistics();
+			statistics.load();
+			Assert.Equal(1, statistics.getItem("number_of_races_finished"));
+			Assert.Equal(0, statistics.getItem("number_of_races_won"));
+		}
+	}
+}
