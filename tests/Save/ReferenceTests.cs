@@ -1,4 +1,7 @@
+using System.Linq;
 using System.Threading.Tasks;
+using AssemblyCSharp;
+using AssemblyCSharp.Game;
 using AssemblyCSharp.Reference;
 using UnityEngine;
 using Xunit;
@@ -20,6 +23,41 @@ namespace Tests.Save
 			for (int level = 1; level <= 30; level++)
 				Assert.Equal(level, PlayerLevel.ConvertToLevel(PlayerLevel.GetXPByLevel(level)));
 			Assert.Equal(245300, PlayerLevel.GetXPByLevel(30));
+		}
+
+		[Fact]
+		public void EverySkillCodeDecodesToItsSkillUnderBothBusinessModels()
+		{
+			foreach (EBusinessModel model in new[] { EBusinessModel.Freemium, EBusinessModel.Premium })
+			{
+				GameConfiguration.Instance.businessModel = model;
+				try
+				{
+					foreach (int code in SkillCode.allSkillCode.Concat(new[] { 23, 70, 90 }))
+					{
+						SkillBase skill = SkillCode.Decode(code, 2);
+						Assert.Equal(code, skill.SkillCode);
+						Assert.Equal(2, skill.Level);
+					}
+				}
+				finally
+				{
+					GameConfiguration.Instance.businessModel = EBusinessModel.Freemium;
+				}
+			}
+			Assert.Throws<System.Exception>(() => SkillCode.Decode(14, 1));
+		}
+
+		[Fact]
+		public void FireIsBuiltFromFiresTable()
+		{
+			Fire fire = Assert.IsType<Fire>(SkillCode.Decode(30, 3));
+			float[] table = SkillLevel_Fire.GetSkillParams(3).Params;
+			Assert.Equal(Mathf.RoundToInt(table[0]), fire.DurationPush);
+			Assert.Equal(table[1], fire.DurationOnField);
+			Assert.Equal(table[2], fire.Cooldown);
+			Assert.Equal(Mathf.RoundToInt(table[4]), fire.SkillCharge);
+			Assert.IsType<Infection>(SkillCode.Decode(23, 1));
 		}
 
 		[Fact]
