@@ -20,7 +20,7 @@ namespace AssemblyCSharp.Reference
 		private static bool ready = false;
 
 		/// <summary>
-		/// Bodies 1-25, shells 1-21, adornments 0-10 (0: none), boost tiers 0-3 and the full skin 7 (its body and
+		/// Bodies 1-25, shells 1-21, adornments 0-10 (0: none), speed packages (boost tiers) 0-3 and the full skin 7 (its body and
 		/// shell together). The first of each kind is free; a free part is unlocked as soon as it is chosen.
 		/// </summary>
 		private static void FillValues()
@@ -38,9 +38,10 @@ namespace AssemblyCSharp.Reference
 				Add(ADORNMENT_CODES, SelectedPartMode.ADORNMENT, i, i <= 1 ? 0 : 300, i == 0 ? "No adornment" : "Adornment " + i);
 			}
 			int[] boostPrices = { 0, 1000, 2500, 5000 };
+			string[] boostNames = { "No speed package", "Bronze speed package", "Silver speed package", "Gold speed package" };
 			for (int i = 0; i < boostPrices.Length; i++)
 			{
-				Add(EXTENSION_CODES, SelectedPartMode.EXTENSION, i, boostPrices[i], i == 0 ? "No boost" : "Boost tier " + i);
+				Add(EXTENSION_CODES, SelectedPartMode.EXTENSION, i, boostPrices[i], boostNames[i]);
 				extensionCodes.Add(i);
 			}
 			Add(SKIN_CODES, SelectedPartMode.SKIN, 7, 3000, "Skin 7");

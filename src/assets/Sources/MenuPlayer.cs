@@ -100,13 +100,6 @@ public class MenuPlayer : MonoBehaviour
 	}
 	public void Initialize()
 	{
-		Statistics temp = new Statistics();
-		temp.load();
-		achievements = new Achievements(temp);
-		AchievementInitializer.init(this);
-		achievements.load();
-		temp.OnChanged += temp.save;
-		temp.OnChanged += achievements.save;
 		Snails	tempCurrentSnail = Snails.loadCurrentSnail();
 		if ( tempCurrentSnail != null )
 		{
@@ -148,6 +141,13 @@ public class MenuPlayer : MonoBehaviour
 		mySkinsDB.load();
 		mySkinsDB.UnlockDefaultBodyParts(currentSnail);
 		UpdateLocalDB();
+		Statistics temp = new Statistics();
+		temp.load();
+		achievements = new Achievements(temp);
+		AchievementInitializer.init(this);
+		achievements.load();
+		temp.OnChanged += temp.save;
+		temp.OnChanged += achievements.save;
 
 		if (AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(currentSnail.Name) == null || AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(currentSnail.Name).Count == 0)
 		{
