@@ -94,6 +94,27 @@ namespace Tests.Save
 		}
 
 		[Fact]
+		public void TournamentFlagsPersistAndAnUnchangedSetIsNotRewritten()
+		{
+			TournamentsDB tournaments = TournamentsDB.getInstance();
+			tournaments.setTournamentData(new Dictionary<int, TournamentInfo> { { 1, new TournamentInfo { IsOpen = true } }, { 2, new TournamentInfo() } });
+			tournaments.save();
+			NextRun();
+
+			tournaments = TournamentsDB.getInstance();
+			Assert.Equal(new[] { 1, 2 }, tournaments.load().Keys);
+			Assert.True(tournaments.isTournamentOpen(1));
+			Assert.False(tournaments.isTournamentOpen(2));
+			PlayerPrefs.SetString("tournaments", "1,False;");
+			tournaments.save();
+			Assert.Equal("1,False;", PlayerPrefs.GetString("tournaments"));
+			tournaments.unlockTournament(2);
+			tournaments.save();
+			NextRun();
+			Assert.True(TournamentsDB.getInstance().load()[2]);
+		}
+
+		[Fact]
 		public void CurrentSkillsKeepOnlyOwnedSkillsAndOneRowPerSnail()
 		{
 			SaveBob(0);
