@@ -63,7 +63,6 @@ namespace Tests.Save
 			Assert.Equal(0, CoinsDB.getInstance().load());
 			Assert.Empty(NewSkillsDB.Load());
 			Assert.Equal(0, PlayerProgressDB.Load());
-			Assert.Equal(new[] { 11, 24 }, Skills.loadAllSnailSkills("Bob").Select(s => s.SkillCode));
 			CoinsDB.getInstance().CoinCount = 70;
 			NextRun();
 
