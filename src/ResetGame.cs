@@ -37,7 +37,7 @@ public class ResetGame : MonoBehaviour {
 
             //-- Delete meshbuilders
             TFontRepository.getInstance().DeleteMeshBuilders(
-                "card", "Card", "Footer"
+                new string[] { "card", "Card", "Footer" }
             );
             TFontRepository.getInstance().ClearInstance();
 

@@ -1,5 +1,6 @@
 using System;
 using AssemblyCSharp;
+using DBObj = AssemblyCSharp.DBObj;
 using UnityEngine;
 
 /// <summary>

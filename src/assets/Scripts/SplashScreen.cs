@@ -41,7 +41,7 @@ public class SplashScreen : MonoBehaviour
 	{
 		if ((Application.platform == RuntimePlatform.WindowsEditor
 		     || Application.platform == RuntimePlatform.OSXEditor) && !enableInEditMode || !enable)
-			Finished();
+		{ Finished(); return; }
 		
 		if (startAutomatically)
 			status = FadeStatus.FadeIn;

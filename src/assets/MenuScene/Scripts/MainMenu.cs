@@ -1,5 +1,6 @@
 using UnityEngine;
 using AssemblyCSharp;
+using DBObj = AssemblyCSharp.DBObj;
 
 public class MainMenu : MonoBehaviour
 {

@@ -1,4 +1,5 @@
 using AssemblyCSharp;
+using DBObj = AssemblyCSharp.DBObj;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

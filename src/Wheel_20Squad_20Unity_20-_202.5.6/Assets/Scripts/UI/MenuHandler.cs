@@ -1222,7 +1222,7 @@ public class MenuHandler : MonoBehaviour
 
 	private void unloadDisposables()
 	{
-		List<KeyValuePair<GameObject, string>> glo = RaceController.getGlobalReference().DisposableGameObjects;
+		Dictionary<GameObject, string> glo = RaceController.getGlobalReference().DisposableGameObjects;
 		foreach(KeyValuePair<GameObject, string> obj in glo)
 		{
 			GameObjectRepository.getInstance().returnObject(obj.Value, obj.Key);

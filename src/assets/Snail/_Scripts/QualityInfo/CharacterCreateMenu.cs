@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AssemblyCSharp;
+using Reference = AssemblyCSharp.Reference;
 using UnityEngine;
 using AssemblyCSharp.DBObj;
 
