@@ -1,21 +1,455 @@
 using System;
+using System.Collections;
+using System.Reflection;
 using UnityEngine;
 
 namespace Example
 {
 	/// <summary>
 	/// The host's scene and prefab tables: what Unity's scenes and prefabs hold that the code looks up by name.
-	/// Build indices follow MenuHandler.MenuSceneNames.
+	/// Build indices follow MenuHandler.MenuSceneNames (0 root, 1 Main, 2 Options, 3 Tournaments, 4 Races, 5 LoadGame,
+	/// 6 Credits, 7 SkillSelection, 8 Tuning, 9 CoinStore, 10 Results), then the screens loaded on demand (11 Store,
+	/// 12 SkillTree, 13 SkillScreen, 14 CharacterSelect, 15 CharacterSheet, 16 Attributes, 17 SkirmishSetup).
+	/// Game scripts are named, not referenced: a script whose class is not in the build yet is left out.
 	/// </summary>
 	public static partial class Host
 	{
+		/// <summary>The scene ids MenuHandler's inspector holds.</summary>
+		static readonly object[] SceneIds =
+		{
+			"mainSceneId", 1, "optionsSceneId", 2, "tournamentMenuSceneId", 3, "raceMenuSceneId", 4, "loadGameSceneId", 5,
+			"creditsScreenSceneId", 6, "skillSelectionMenuSceneId", 7, "customizeMenuSceneId", 8, "coinStoreMenuSceneId", 9,
+			"resultScreenSceneId", 10, "storeMenuSceneId", 11, "skillTreeSceneId", 12, "skillScreenSceneId", 13,
+			"characterSelectSceneId", 14, "characterSheetSceneId", 15, "attributesScreenSceneId", 16, "skirmishSetupSceneId", 17,
+		};
+
 		static void RegisterScenes()
 		{
-			StandIn.Scenes[0] = () => { };
+			StandIn.Scenes[0] = RootScene;
+			StandIn.Scenes[1] = MainScene;
+			StandIn.Scenes[2] = OptionsScene;
+			StandIn.Scenes[3] = TournamentsScene;
+			StandIn.Scenes[4] = RacesScene;
+			StandIn.Scenes[5] = LoadGameScene;
+			StandIn.Scenes[6] = () => MenuScreen("CreditsMenu", "CreditsMenu", "creditsMenuCamera", "CreditsBackButton");
+			StandIn.Scenes[7] = SkillSelectionScene;
+			StandIn.Scenes[8] = TuningScene;
+			StandIn.Scenes[9] = CoinStoreScene;
+			StandIn.Scenes[10] = ResultsScene;
+			StandIn.Scenes[11] = StoreScene;
+			StandIn.Scenes[12] = () => MenuScreen("SkillTreeMenu", "SkillTreeMenu", "skillTreeCamera", "SkillTreeBackButton");
+			StandIn.Scenes[13] = () => MenuScreen("SkillScreenMenu", "SkillScreenMenu", "skillScreenCamera", "SkillScreenBackButton");
+			StandIn.Scenes[14] = CharacterSelectScene;
+			StandIn.Scenes[15] = () => MenuScreen("CharacterSheetMenu", "CharacterSheetMenu", "characterSheetCamera", null);
+			StandIn.Scenes[16] = () => MenuScreen("AttributeMenu", "AttributeMenu", "attributesCamera", null);
+			StandIn.Scenes[17] = () => MenuScreen("SkirmishSetupMenu", "SkirmishSetupMenu", "skirmishSetupCamera", "SkirmishBackButton");
 		}
 
 		static void RegisterPrefabs()
 		{
+			StandIn.Prefabs["Prefabs/Footer"] = Footer;
+			StandIn.Prefabs["Prefabs/TournamentCard"] = go =>
+			{
+				Script(go, "ThreeStateUVButton");
+				Script(go, "TournamentCard", "lockContainer", Node(go, "lockContainer").AddComponent<MeshRenderer>());
+				Script(Node(go, "lockContainer"), "UVSetter");
+			};
+			StandIn.Prefabs["Prefabs/RaceCard"] = go =>
+			{
+				Script(go, "ThreeStateUVButton");
+				Script(go, "RaceCard", "snail1", Button(go, "Star1"), "snail2", Button(go, "Star2"), "snail3", Button(go, "Star3"));
+			};
+			StandIn.Prefabs["Prefabs/SkillShelf"] = go =>
+			{
+				Script(go, "ShelfSkillSlots", "slot1", SkillSlot(go, "Slot1"), "slot2", SkillSlot(go, "Slot2"));
+			};
+			StandIn.Prefabs["Prefabs/ProductBar"] = go =>
+			{
+				Component bar = Script(go, "ProductBar");
+				Component buy = Button(go, "BuyButton");
+				Set(buy, "buttonMessages.clicked", "BuyButtonClicked");
+				Set(bar, "buyButton", buy);
+			};
+		}
+
+		// ------------------------------------------------------------------ scene 0
+
+		static void RootScene()
+		{
+			GameObject handler = new GameObject("MenuHandler");
+			Component menuHandler = Script(handler, "MenuHandler", SceneIds);
+
+			GameObject loadScreen = new GameObject("LoadScreen");
+			Component loadScreen1 = Script(loadScreen, "LoadScreen1", "myCamera", ScreenCamera(loadScreen, "LoadScreenCamera"),
+				"hider", Node(loadScreen, "Hider"), "minx", 0f, "maxx", 1f, "movementSpeed", 1f, "waitUntilProgressbarFinishes", true);
+
+			GameObject disposables = new GameObject("LoadScreenDisposables");
+			GameObject footer = new GameObject("Footer");
+			Footer(footer);
+			if (menuHandler != null)
+			{
+				Set(menuHandler, "loadScreens", new object[] { loadScreen1 });
+				Set(menuHandler, "loadScreenCamera", loadScreen.GetComponentInChildren<Camera>());
+				Set(menuHandler, "loadScreenDisposableElementsRoot", disposables);
+				Set(menuHandler, "footerProto", footer.GetComponent(GameType("Footer")));
+				Set(menuHandler, "footerPrefab", ((GameObject)Resources.Load("Prefabs/Footer")).GetComponent(GameType("Footer")));
+			}
+
+			Script(new GameObject("SplashScreen"), "SplashScreen", "enable", true, "finishedEventTarget", handler,
+				"finishedEventName", "OnSplashScreenFinished", "fadeSpeed", 2f, "waitTime", 0.5f);
+			Script(new GameObject("AudioClipRepository"), "AudioClipRepository");
+			Script(new GameObject("MenuPlayer"), "MenuPlayer", "flurryApiKey", "flurry-key");
+			Script(new GameObject("TournamentControl"), "TournamentControl");
+			GameObject spriteManagers = new GameObject("SpriteManagerDB");
+			Script(spriteManagers, "SpriteManagerDB");
+		}
+
+		static void Footer(GameObject footer)
+		{
+			Script(footer, "GUIAnchor");
+			Script(footer, "Footer", "skillButton", Button(footer, "FooterSkillButton"), "coinsButton", Button(footer, "FooterCoinsButton"),
+				"tuningButton", Button(footer, "FooterTuningButton"));
+		}
+
+		// ------------------------------------------------------------------ menu screens
+
+		static void MainScene()
+		{
+			GameObject root = new GameObject("MainMenu");
+			Component quit = Button(root, "QuitButton");
+			Set(quit, "buttonMessages.messageTarget", root);
+			Set(quit, "buttonMessages.clicked", "OnQuitButton_Clicked");
+			GameObject snail = Node(root, "MainMenuSnail");
+			foreach (string bone in new[] { "CATRigHead", "CATRigRArmPalm", "CATRigHub002" })
+				Node(snail, bone);
+			Script(root, "MainMenu", "mainMenuCamera", ScreenCamera(root, "MainMenuCamera"),
+				"optionsButton", Button(root, "OptionsButton"), "startGameButton", Button(root, "StartGameButton"),
+				"tuningButton", Button(root, "TuningButton"), "moreGamesButton", Button(root, "MoreGamesButton"),
+				"storeButton", Button(root, "StoreButton"), "showedSnail", Script(snail, "SetSnailPartsScript"));
+		}
+
+		static void OptionsScene()
+		{
+			GameObject root = new GameObject("OptionsMenu");
+			Camera camera = ScreenCamera(root, "OptionsCamera");
+			GameObject sliderBar = Node(root, "SliderBar");
+			Component resizable = Script(sliderBar, "ResizableObject");
+			GameObject knob = Node(root, "VolumeKnob");
+			knob.AddComponent<BoxCollider>();
+			Component volume = Script(knob, "VolumeControl", "Objektum", knob, "cam", camera, "MinimumX", -5f, "MaximumX", 5f,
+				"resizable", resizable);
+			Script(root, "OptionsMenu", "optionsCamera", camera, "volumeControl", volume, "creditsButton", Button(root, "CreditsButton"));
+			BackButton(root, "OptionsBackButton");
+			GameObject reset = Node(root, "ResetGame");
+			Script(reset, "ResetGame", "resetButton", Script(Node(reset, "ResetButton"), "TwoStateHideButton"), "optionsMenu", root);
+		}
+
+		static void TournamentsScene()
+		{
+			GameObject root = new GameObject("TournamentMenu");
+			Camera camera = ScreenCamera(root, "TournamentCamera");
+			GameObject cards = Node(root, "TournamentCards");
+			Component slider = Script(Node(cards, "TournamentSlider"), "HighlightingSlider", "centerCalculatorCamera", camera);
+			Set(slider, "movableTransform", Node(cards, "TournamentSliderMovable").transform);
+			Component container = Script(cards, "TournamentCardContainer", "tournamentCardPrefab", Resources.Load("Prefabs/TournamentCard"),
+				"slider", slider);
+			Fill(container, "tournamentCards", 4);
+			Component popup = Script(Node(root, "LockedPopup"), "LockedPopup");
+			if (popup != null)
+			{
+				Set(popup, "leftButton", Button(popup.gameObject, "LockedPopupOK"));
+				Set(popup, "rightButton", Button(popup.gameObject, "LockedPopupTuning"));
+			}
+			Script(root, "TournamentMenu", "tournamentMenuCamera", camera, "cardContainer", container, "lockedPopup", popup,
+				"backButton", BackButton(root, "TournamentsBackButton"));
+		}
+
+		static void RacesScene()
+		{
+			GameObject root = new GameObject("RaceMenu");
+			Camera camera = ScreenCamera(root, "RaceMenuCamera");
+			GameObject cards = Node(root, "RaceCards");
+			Component slider = Script(Node(cards, "RaceSlider"), "DraggableSlider");
+			Set(slider, "movableTransform", Node(cards, "RaceSliderMovable").transform);
+			Script(cards, "TableLayout");
+			Component raceCard = ((GameObject)Resources.Load("Prefabs/RaceCard")).GetComponent(GameType("RaceCard"));
+			Component container = Script(cards, "RaceCardContainer", "raceCardPrefab", raceCard, "slider", slider,
+				"raceCardSpawnPosition", Node(cards, "RaceCardSpawn").transform);
+			Fill(container, "cardUVsOfTournament", 4);
+			Script(root, "RaceMenu", "raceMenuCamera", camera, "cardContainer", container);
+			BackButton(root, "RacesBackButton");
+		}
+
+		static void LoadGameScene()
+		{
+			GameObject root = new GameObject("LoadGameScreen");
+			Component click = Script(Node(root, "ContinueButton"), "RaceSkillButton");
+			Script(root, "LoadGame", "loadGameCamera", ScreenCamera(root, "LoadGameCamera"), "hider", Node(root, "Hider"),
+				"progressBarFinishTime", 1f, "myClick", click);
+		}
+
+		static void SkillSelectionScene()
+		{
+			GameObject root = new GameObject("SkillSelectionMenu");
+			Camera camera = ScreenCamera(root, "SkillSelectionCamera");
+			GameObject selected = Node(root, "SelectedSkills");
+			Component container = Script(selected, "GUISelectedSkillContainer");
+			Set(container, "skillSlots", new object[] { SkillSlot(selected, "SelectedSlot1"), SkillSlot(selected, "SelectedSlot2"), SkillSlot(selected, "SelectedSlot3") });
+			GameObject pool = Node(root, "SkillPool");
+			GameObject shelves = Node(pool, "SkillShelves");
+			Script(shelves, "TableLayout");
+			Component slider = Script(Node(pool, "SkillSlider"), "DraggableSlider");
+			Set(slider, "movableTransform", shelves.transform);
+			Component skillPool = Script(pool, "GUISkillPool", "skillContainer", shelves, "skillSlider", slider,
+				"protoShelf", Resources.Load("Prefabs/SkillShelf"), "selectedContainer", container, "centerCalculatorCamera", camera);
+			GameObject description = Node(root, "SkillDescription");
+			Component upgrade = Button(description, "UpgradeSkillButton");
+			Component desc = Script(description, "SkillDescription", "updateButton", upgrade);
+			Script(root, "SkillSelectionMenu", "skillSelectionMenuCamera", camera, "selectedContainer", container, "skillPool", skillPool,
+				"backButton", Button(root, "SkillsBackButton"), "confirmButton", Button(root, "SkillsConfirmButton"),
+				"UpgradeButton", upgrade, "currentSkillDesc", desc, "dialog", Dialog(root, "SkillsDialog"));
+		}
+
+		static void TuningScene()
+		{
+			GameObject root = new GameObject("CharacterCreateMenu");
+			GameObject tabs = Node(root, "PartTabs");
+			Component partList = Script(tabs, "RadioButtonGroupContainer");
+			object[] tabButtons = new object[6];
+			string[] tabNames = { "NONE", "HEAD", "BODY", "SHELL", "ADORNMENT", "EXTENSION" };
+			for (int i = 0; i < tabNames.Length; i++)
+			{
+				tabButtons[i] = Script(Node(tabs, tabNames[i]), "RadioButtonGroupButton", "name", tabNames[i]);
+			}
+			Set(partList, "myRadioButtons", tabButtons);
+			GameObject icons = Node(root, "PartIcons");
+			Script(icons, "RadioButtonGroupContainer");
+			GameObject protoIcon = Node(root, "PartIconProto");
+			Component proto = Script(protoIcon, "RadioButtonGroupButton");
+			protoIcon.SetActive(false);
+			Component selector = Script(icons, "BuildPartSelectorBar", "protoButton", proto);
+			GameObject snail = Node(root, "TuningSnail");
+			foreach (string bone in new[] { "CATRigHead", "CATRigRArmPalm", "CATRigHub002" })
+				Node(snail, bone);
+			Script(root, "CharacterCreateMenu", "customizeCamera", ScreenCamera(root, "TuningCamera"), "backButton", Button(root, "TuningBackButton"),
+				"snailPreview", Script(snail, "SetSnailPartsScript"), "partList", partList, "partSelectorBuilder", selector,
+				"coinStore", Button(root, "TuningCoinStoreButton"), "buyNowButton", Button(root, "BuyNowButton"),
+				"tutorialDialog", Dialog(root, "TuningDialog"));
+		}
+
+		static void CoinStoreScene()
+		{
+			GameObject root = new GameObject("CoinStoreMenu");
+			Script(root, "CoinStoreMenu", "coinStoreCamera", ScreenCamera(root, "CoinStoreCamera"));
+			GameObject bars = Node(root, "ProductBars");
+			Script(bars, "TableLayout");
+			Component barProto = ((GameObject)Resources.Load("Prefabs/ProductBar")).GetComponent(GameType("ProductBar"));
+			Component container = Script(bars, "ProductBarContainer", "protoBar", barProto, "dialogWindow", Dialog(root, "CoinStoreDialog"),
+				"currencyWhiteList", new[] { "$", "€", "£" });
+			if (container != null)
+			{
+				Type product = GameType("Product");
+				Set(container, "prods", new object[]
+				{
+					Activator.CreateInstance(product, "com.snail.coins.small", "Handful of Eye Candies", "$0.99", 1000, false),
+					Activator.CreateInstance(product, "com.snail.coins.medium", "Bag of Eye Candies", "$2.99", 3500, true),
+					Activator.CreateInstance(product, "com.snail.coins.large", "Chest of Eye Candies", "$4.99", 7000, false),
+				});
+				Set(container, "progressIndicator", Script(Node(root, "ProgressIndicator"), "ProgressIndicator"));
+			}
+			BackButton(root, "CoinStoreBackButton");
+		}
+
+		static void ResultsScene()
+		{
+			GameObject root = new GameObject("ResultScreenMenu");
+			Script(root, "ResultScreenMenu", "resultScreenCamera", ScreenCamera(root, "ResultsCamera"),
+				"continueButton", Button(root, "ResultsContinueButton"));
+		}
+
+		static void StoreScene()
+		{
+			GameObject root = new GameObject("StoreMenu");
+			Camera camera = ScreenCamera(root, "StoreCamera");
+			GameObject cards = Node(root, "StoreCards");
+			Component slider = Script(Node(cards, "StoreSlider"), "HighlightingSlider", "centerCalculatorCamera", camera);
+			Component container = Script(cards, "StoreCardContainer", "slider", slider, "coinButton", Button(cards, "StoreCoinsCard"),
+				"customizeButton", Button(cards, "StoreCustomizeCard"), "skillsButton", Button(cards, "StoreSkillsCard"));
+			Script(root, "StoreMenu", "storeCamera", camera, "cardContainer", container);
+			BackButton(root, "StoreBackButton");
+		}
+
+		static void CharacterSelectScene()
+		{
+			GameObject root = new GameObject("CharacterSelectMenu");
+			Component list = Script(Node(root, "SnailList"), "CaracterSheetSnail");
+			Script(root, "CharacterSelectMenu", "characterSelectCamera", ScreenCamera(root, "CharacterSelectCamera"), "snailList", list);
+		}
+
+		/// <summary>
+		/// A screen that is a root script with its camera and a back button: the screen's own "backButton" when it has
+		/// that field, else a BackButton.
+		/// </summary>
+		static void MenuScreen(string rootName, string script, string cameraField, string backButton)
+		{
+			GameObject root = new GameObject(rootName);
+			Type type = GameType(script);
+			bool ownBack = type != null && type.GetField("backButton") != null;
+			Component back = backButton == null ? null : ownBack ? Button(root, backButton) : BackButton(root, backButton);
+			Component menu = Script(root, script, cameraField, ScreenCamera(root, rootName + "Camera"));
+			if (ownBack)
+				Set(menu, "backButton", back);
+		}
+
+		// ------------------------------------------------------------------ helpers
+
+		/// <summary>The game class of this name, or null while it is not in the build.</summary>
+		public static Type GameType(string name)
+		{
+			return Type.GetType(name + ", Assembly-CSharp");
+		}
+
+		/// <summary>Adds the game script (when its class is in the build) and sets its inspector values (name, value pairs).</summary>
+		static Component Script(GameObject go, string typeName, params object[] values)
+		{
+			Type type = GameType(typeName);
+			if (type == null)
+				return null;
+			Component component = go.GetComponent(type) ?? go.AddComponent(type);
+			for (int i = 0; i + 1 < values.Length; i += 2)
+				Set(component, (string)values[i], values[i + 1]);
+			return component;
+		}
+
+		/// <summary>Sets an inspector value: a field or property, "a.b" for a field of a field; arrays and lists from object[].</summary>
+		static void Set(object target, string path, object value)
+		{
+			if (target == null || value == null || (value is UnityEngine.Object && !(UnityEngine.Object)value))
+				return;
+			string[] parts = path.Split('.');
+			for (int i = 0; i < parts.Length - 1; i++)
+				target = Member(target, parts[i]).GetValue(target);
+			Accessor member = Member(target, parts[parts.Length - 1]);
+			member.SetValue(target, Convert(value, member.Type));
+		}
+
+		static object Convert(object value, Type type)
+		{
+			object[] items = value as object[];
+			if (items == null)
+				return value;
+			Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+			if (type.IsArray)
+			{
+				Array array = Array.CreateInstance(element, items.Length);
+				for (int i = 0; i < items.Length; i++)
+					array.SetValue(items[i], i);
+				return array;
+			}
+			IList list = (IList)Activator.CreateInstance(type);
+			foreach (object item in items)
+				list.Add(item);
+			return list;
+		}
+
+		/// <summary>Gives an array field <paramref name="count"/> blank entries of its element type.</summary>
+		static void Fill(Component component, string field, int count)
+		{
+			if (component == null)
+				return;
+			Accessor member = Member(component, field);
+			Type element = member.Type.GetElementType();
+			Array array = Array.CreateInstance(element, count);
+			for (int i = 0; i < count; i++)
+				array.SetValue(Activator.CreateInstance(element), i);
+			member.SetValue(component, array);
+		}
+
+		sealed class Accessor
+		{
+			public FieldInfo Field;
+			public PropertyInfo Property;
+			public Type Type { get { return Field != null ? Field.FieldType : Property.PropertyType; } }
+			public object GetValue(object target) { return Field != null ? Field.GetValue(target) : Property.GetValue(target); }
+			public void SetValue(object target, object value) { if (Field != null) Field.SetValue(target, value); else Property.SetValue(target, value); }
+		}
+
+		static Accessor Member(object target, string name)
+		{
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			for (Type type = target.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, flags | BindingFlags.DeclaredOnly);
+				if (field != null)
+					return new Accessor { Field = field };
+				PropertyInfo property = type.GetProperty(name, flags | BindingFlags.DeclaredOnly);
+				if (property != null && property.CanWrite)
+					return new Accessor { Property = property };
+			}
+			throw new MissingMemberException(target.GetType().Name, name);
+		}
+
+		/// <summary>A child GameObject of <paramref name="parent"/>.</summary>
+		static GameObject Node(GameObject parent, string name)
+		{
+			Transform existing = parent.transform.Find(name);
+			if (existing != null)
+				return existing.gameObject;
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+
+		/// <summary>A screen's camera with its AudioListener (the MenuHandler switches both).</summary>
+		static Camera ScreenCamera(GameObject root, string name)
+		{
+			GameObject go = Node(root, name);
+			Camera camera = go.AddComponent<Camera>();
+			camera.orthographic = true;
+			go.AddComponent<AudioListener>();
+			return camera;
+		}
+
+		/// <summary>A button of the screens (a ThreeStateUVButton with its collider), named for the host's "click".</summary>
+		static Component Button(GameObject parent, string name)
+		{
+			GameObject go = Node(parent, name);
+			go.AddComponent<BoxCollider>();
+			return Script(go, "ThreeStateUVButton");
+		}
+
+		/// <summary>A button that navigates back (BackButton reached through the button's messages).</summary>
+		static Component BackButton(GameObject parent, string name)
+		{
+			Component button = Button(parent, name);
+			if (button == null)
+				return null;
+			Script(button.gameObject, "BackButton");
+			Set(button, "buttonMessages.messageTarget", button.gameObject);
+			Set(button, "buttonMessages.clicked", "OnButtonClicked");
+			return button;
+		}
+
+		/// <summary>A dialog window with its two buttons.</summary>
+		static Component Dialog(GameObject parent, string name)
+		{
+			GameObject go = Node(parent, name);
+			Component dialog = Script(go, "DialogWindow");
+			Set(dialog, "leftButton", Button(go, name + "Left"));
+			Set(dialog, "rightButton", Button(go, name + "Right"));
+			return dialog;
+		}
+
+		/// <summary>A skill slot with the markers GUISkillSlot looks up.</summary>
+		static Component SkillSlot(GameObject parent, string name)
+		{
+			GameObject go = Node(parent, name);
+			go.AddComponent<MeshFilter>();
+			go.AddComponent<MeshRenderer>();
+			go.AddComponent<BoxCollider>();
+			foreach (string marker in new[] { "EmptyMarker", "NewMarker", "hider", "BuyMarker" })
+				Node(go, marker).AddComponent<MeshRenderer>();
+			return Script(go, "GUISkillSlot");
 		}
 	}
 }
