@@ -25,7 +25,6 @@ namespace Example
 
 		static void RegisterScenes()
 		{
-<<<<<<< HEAD
 			StandIn.Scenes[0] = RootScene;
 			StandIn.Scenes[1] = MainScene;
 			StandIn.Scenes[2] = OptionsScene;
@@ -44,13 +43,6 @@ namespace Example
 			StandIn.Scenes[15] = () => MenuScreen("CharacterSheetMenu", "CharacterSheetMenu", "characterSheetCamera", null);
 			StandIn.Scenes[16] = () => MenuScreen("AttributeMenu", "AttributeMenu", "attributesCamera", null);
 			StandIn.Scenes[17] = () => MenuScreen("SkirmishSetupMenu", "SkirmishSetupMenu", "skirmishSetupCamera", "SkirmishBackButton");
-=======
-			StandIn.Scenes[0] = () =>
-			{
-				// TextBoxBehaviour finds the older bitmap font's sprite managers here, by name.
-				new GameObject("SpriteManagerDB").AddComponent<SpriteManagerDB>();
-			};
->>>>>>> issue6
 		}
 
 		static void RegisterPrefabs()
