@@ -99,7 +99,7 @@ namespace Example
 				{
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)))
+						if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)) || LeftEmpty(field))
 							continue;
 						object value = field.GetValue(component);
 						if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)

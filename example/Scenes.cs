@@ -80,7 +80,7 @@ namespace Example
 			Component menuHandler = Script(handler, "MenuHandler", SceneIds);
 
 			GameObject loadScreen = new GameObject("LoadScreen");
-			Component loadScreen1 = Script(loadScreen, "LoadScreen1", "myCamera", ScreenCamera(loadScreen, "LoadScreenCamera"),
+			Component loadScreen1 = Script(loadScreen, "LoadScreen1", "myCamera", ScreenCamera(loadScreen, "LoadScreenCamera"), "menuHandler", menuHandler,
 				"hider", Node(loadScreen, "Hider"), "minx", 0f, "maxx", 1f, "movementSpeed", 1f, "waitUntilProgressbarFinishes", true);
 
 			GameObject disposables = new GameObject("LoadScreenDisposables");
@@ -119,13 +119,10 @@ namespace Example
 			Component quit = Button(root, "QuitButton");
 			Set(quit, "buttonMessages.messageTarget", root);
 			Set(quit, "buttonMessages.clicked", "OnQuitButton_Clicked");
-			GameObject snail = Node(root, "MainMenuSnail");
-			foreach (string bone in new[] { "CATRigHead", "CATRigRArmPalm", "CATRigHub002" })
-				Node(snail, bone);
 			Script(root, "MainMenu", "mainMenuCamera", ScreenCamera(root, "MainMenuCamera"),
 				"optionsButton", Button(root, "OptionsButton"), "startGameButton", Button(root, "StartGameButton"),
 				"tuningButton", Button(root, "TuningButton"), "moreGamesButton", Button(root, "MoreGamesButton"),
-				"storeButton", Button(root, "StoreButton"), "showedSnail", Script(snail, "SetSnailPartsScript"));
+				"storeButton", Button(root, "StoreButton"), "showedSnail", Snail(root, "MainMenuSnail"));
 		}
 
 		static void OptionsScene()
@@ -141,7 +138,7 @@ namespace Example
 			Script(root, "OptionsMenu", "optionsCamera", camera, "volumeControl", volume, "creditsButton", Button(root, "CreditsButton"));
 			BackButton(root, "OptionsBackButton");
 			GameObject reset = Node(root, "ResetGame");
-			Script(reset, "ResetGame", "resetButton", Script(Node(reset, "ResetButton"), "TwoStateHideButton"), "optionsMenu", root);
+			Script(reset, "ResetGame", "resetButton", Script(Visible(Touchable(Node(reset, "ResetButton"))), "TwoStateHideButton"), "optionsMenu", root);
 		}
 
 		static void TournamentsScene()
@@ -149,7 +146,7 @@ namespace Example
 			GameObject root = new GameObject("TournamentMenu");
 			Camera camera = ScreenCamera(root, "TournamentCamera");
 			GameObject cards = Node(root, "TournamentCards");
-			Component slider = Script(Node(cards, "TournamentSlider"), "HighlightingSlider", "centerCalculatorCamera", camera);
+			Component slider = Script(Touchable(Node(cards, "TournamentSlider")), "HighlightingSlider", "highlighter.centerCalculatorCamera", camera);
 			Set(slider, "movableTransform", Node(cards, "TournamentSliderMovable").transform);
 			Component container = Script(cards, "TournamentCardContainer", "tournamentCardPrefab", Resources.Load("Prefabs/TournamentCard"),
 				"slider", slider);
@@ -169,7 +166,7 @@ namespace Example
 			GameObject root = new GameObject("RaceMenu");
 			Camera camera = ScreenCamera(root, "RaceMenuCamera");
 			GameObject cards = Node(root, "RaceCards");
-			Component slider = Script(Node(cards, "RaceSlider"), "DraggableSlider");
+			Component slider = Script(Touchable(Node(cards, "RaceSlider")), "DraggableSlider");
 			Set(slider, "movableTransform", Node(cards, "RaceSliderMovable").transform);
 			Script(cards, "TableLayout");
 			Component raceCard = ((GameObject)Resources.Load("Prefabs/RaceCard")).GetComponent(GameType("RaceCard"));
@@ -198,7 +195,7 @@ namespace Example
 			GameObject pool = Node(root, "SkillPool");
 			GameObject shelves = Node(pool, "SkillShelves");
 			Script(shelves, "TableLayout");
-			Component slider = Script(Node(pool, "SkillSlider"), "DraggableSlider");
+			Component slider = Script(Touchable(Node(pool, "SkillSlider")), "DraggableSlider");
 			Set(slider, "movableTransform", shelves.transform);
 			Component skillPool = Script(pool, "GUISkillPool", "skillContainer", shelves, "skillSlider", slider,
 				"protoShelf", Resources.Load("Prefabs/SkillShelf"), "selectedContainer", container, "centerCalculatorCamera", camera);
@@ -228,11 +225,8 @@ namespace Example
 			Component proto = Script(protoIcon, "RadioButtonGroupButton");
 			protoIcon.SetActive(false);
 			Component selector = Script(icons, "BuildPartSelectorBar", "protoButton", proto);
-			GameObject snail = Node(root, "TuningSnail");
-			foreach (string bone in new[] { "CATRigHead", "CATRigRArmPalm", "CATRigHub002" })
-				Node(snail, bone);
 			Script(root, "CharacterCreateMenu", "customizeCamera", ScreenCamera(root, "TuningCamera"), "backButton", Button(root, "TuningBackButton"),
-				"snailPreview", Script(snail, "SetSnailPartsScript"), "partList", partList, "partSelectorBuilder", selector,
+				"snailPreview", Snail(root, "TuningSnail"), "partList", partList, "partSelectorBuilder", selector,
 				"coinStore", Button(root, "TuningCoinStoreButton"), "buyNowButton", Button(root, "BuyNowButton"),
 				"tutorialDialog", Dialog(root, "TuningDialog"));
 		}
@@ -272,7 +266,7 @@ namespace Example
 			GameObject root = new GameObject("StoreMenu");
 			Camera camera = ScreenCamera(root, "StoreCamera");
 			GameObject cards = Node(root, "StoreCards");
-			Component slider = Script(Node(cards, "StoreSlider"), "HighlightingSlider", "centerCalculatorCamera", camera);
+			Component slider = Script(Touchable(Node(cards, "StoreSlider")), "HighlightingSlider", "highlighter.centerCalculatorCamera", camera);
 			Component container = Script(cards, "StoreCardContainer", "slider", slider, "coinButton", Button(cards, "StoreCoinsCard"),
 				"customizeButton", Button(cards, "StoreCustomizeCard"), "skillsButton", Button(cards, "StoreSkillsCard"));
 			Script(root, "StoreMenu", "storeCamera", camera, "cardContainer", container);
@@ -302,6 +296,18 @@ namespace Example
 		}
 
 		// ------------------------------------------------------------------ helpers
+
+		/// <summary>
+		/// Inspector references left empty (None) in the scenes, which the code fills at run time: MenuHandler's screen
+		/// cameras and screens (each screen registers itself in its Start) and its end-screen controller.
+		/// </summary>
+		static bool LeftEmpty(FieldInfo field)
+		{
+			if (field.DeclaringType.Name != "MenuHandler")
+				return false;
+			return field.FieldType == typeof(Camera) ? field.Name != "loadScreenCamera"
+				: typeof(MonoBehaviour).IsAssignableFrom(field.FieldType) && field.FieldType.Name != "Footer";
+		}
 
 		/// <summary>The game class of this name, or null while it is not in the build.</summary>
 		public static Type GameType(string name)
@@ -400,6 +406,21 @@ namespace Example
 			return go;
 		}
 
+		/// <summary>Gives the object a collider, so that touches reach it.</summary>
+		static GameObject Touchable(GameObject go)
+		{
+			go.AddComponent<BoxCollider>();
+			return go;
+		}
+
+		/// <summary>Gives the object a mesh and its renderer.</summary>
+		static GameObject Visible(GameObject go)
+		{
+			go.AddComponent<MeshFilter>();
+			go.AddComponent<MeshRenderer>();
+			return go;
+		}
+
 		/// <summary>A screen's camera with its AudioListener (the MenuHandler switches both).</summary>
 		static Camera ScreenCamera(GameObject root, string name)
 		{
@@ -413,9 +434,7 @@ namespace Example
 		/// <summary>A button of the screens (a ThreeStateUVButton with its collider), named for the host's "click".</summary>
 		static Component Button(GameObject parent, string name)
 		{
-			GameObject go = Node(parent, name);
-			go.AddComponent<BoxCollider>();
-			return Script(go, "ThreeStateUVButton");
+			return Script(Visible(Touchable(Node(parent, name))), "ThreeStateUVButton");
 		}
 
 		/// <summary>A button that navigates back (BackButton reached through the button's messages).</summary>
@@ -428,6 +447,15 @@ namespace Example
 			Set(button, "buttonMessages.messageTarget", button.gameObject);
 			Set(button, "buttonMessages.clicked", "OnButtonClicked");
 			return button;
+		}
+
+		/// <summary>A snail model on the screen (the prefab "Prefabs/MenuSnail" with its SetSnailPartsScript).</summary>
+		static Component Snail(GameObject root, string name)
+		{
+			GameObject snail = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/MenuSnail"));
+			snail.name = name;
+			snail.transform.parent = root.transform;
+			return Script(snail, "SetSnailPartsScript");
 		}
 
 		/// <summary>A dialog window with its two buttons.</summary>

@@ -15,7 +15,7 @@ public class Product
 	[SerializeField]
 	private string price;
 	[SerializeField]
-	private UVUtils.AtlasImagePosition icon;
+	private UVUtils.AtlasImagePosition icon = new UVUtils.AtlasImagePosition();
 	[SerializeField]
 	private bool isBestBuy;
 	[SerializeField]

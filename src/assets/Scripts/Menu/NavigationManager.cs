@@ -37,7 +37,7 @@ namespace AssemblyCSharp
         {
             if (!screenIDStack.Contains(screenID))
             {
-                Debug.Log("Tried to jump to the screen with ID " + screenID + ", but the navigation stack didn't contain it.");
+                UnityEngine.Debug.Log("Tried to jump to the screen with ID " + screenID + ", but the navigation stack didn't contain it.");
                 return false;
             }
 
@@ -58,7 +58,7 @@ namespace AssemblyCSharp
             }
             catch (Exception e)
             {
-                Debug.LogError(e.Message);
+                UnityEngine.Debug.LogError(e.Message);
             }
             return CurrentScreenID;
         }
@@ -72,7 +72,7 @@ namespace AssemblyCSharp
                     //for multiple exceptions
                     while(exceptionSceneIDs.Contains(GetPreviousScreenId()))
                     {
-                        Debug.Log("Removing sceneID" + GetPreviousScreenId());
+                        UnityEngine.Debug.Log("Removing sceneID" + GetPreviousScreenId());
                         screenIDStack.RemoveAt(screenIDStack.Count - 2);                 
                     }                                              
                 }
@@ -81,7 +81,7 @@ namespace AssemblyCSharp
             }
             catch (Exception e)
             {
-                Debug.LogError(e.Message);
+                UnityEngine.Debug.LogError(e.Message);
             }
             return CurrentScreenID;
         }
