@@ -151,7 +151,7 @@ namespace Example
 			Component container = Script(cards, "TournamentCardContainer", "tournamentCardPrefab", Resources.Load("Prefabs/TournamentCard"),
 				"slider", slider);
 			Fill(container, "tournamentCards", 4);
-			Component popup = Script(Node(root, "LockedPopup"), "LockedPopup");
+			Component popup = Script(Visible(Node(root, "LockedPopup")), "LockedPopup");
 			if (popup != null)
 			{
 				Set(popup, "leftButton", Button(popup.gameObject, "LockedPopupOK"));
@@ -461,7 +461,7 @@ namespace Example
 		/// <summary>A dialog window with its two buttons.</summary>
 		static Component Dialog(GameObject parent, string name)
 		{
-			GameObject go = Node(parent, name);
+			GameObject go = Visible(Node(parent, name));
 			Component dialog = Script(go, "DialogWindow");
 			Set(dialog, "leftButton", Button(go, name + "Left"));
 			Set(dialog, "rightButton", Button(go, name + "Right"));
