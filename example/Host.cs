@@ -102,6 +102,8 @@ namespace Example
 						if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)) || LeftEmpty(field))
 							continue;
 						object value = field.GetValue(component);
+						if (value != null && !(value is UnityEngine.Object) && IsSerializableClass(value.GetType()))
+							FillData(value, 0);
 						if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)
 							continue;
 						object placeholder = Placeholder(field.FieldType, field.Name, component.transform.root);
@@ -139,9 +141,47 @@ namespace Example
 				asset.name = name;
 				return asset;
 			}
-			if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.GetConstructor(Type.EmptyTypes) != null)
-				return Activator.CreateInstance(type);
+			if (IsSerializableClass(type))
+				return FillData(Activator.CreateInstance(type), 0);
 			return null;
+		}
+
+		static bool IsSerializableClass(Type type)
+		{
+			return type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.GetConstructor(Type.EmptyTypes) != null
+				&& type.Assembly != typeof(object).Assembly;
+		}
+
+		/// <summary>
+		/// As Unity's serializer, a serializable data object never holds null data: its null strings, arrays, lists and
+		/// serializable objects are made empty (references to assets and objects stay None).
+		/// </summary>
+		static object FillData(object data, int depth)
+		{
+			if (depth > 6)
+				return data;
+			foreach (FieldInfo field in data.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)))
+					continue;
+				Type type = field.FieldType;
+				object value = field.GetValue(data);
+				if (value == null)
+				{
+					if (type == typeof(string))
+						value = "";
+					else if (type.IsArray)
+						value = Array.CreateInstance(type.GetElementType(), 0);
+					else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+						value = Activator.CreateInstance(type);
+					else if (IsSerializableClass(type))
+						value = Activator.CreateInstance(type);
+					field.SetValue(data, value);
+				}
+				if (value != null && !(value is UnityEngine.Object) && IsSerializableClass(value.GetType()))
+					FillData(value, depth + 1);
+			}
+			return data;
 		}
 
 		static Transform Child(string name, Transform root)

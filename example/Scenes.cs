@@ -259,7 +259,8 @@ namespace Example
 		{
 			GameObject root = new GameObject("ResultScreenMenu");
 			Script(root, "ResultScreenMenu", "resultScreenCamera", ScreenCamera(root, "ResultsCamera"),
-				"continueButton", Button(root, "ResultsContinueButton"));
+				"continueButton", Button(root, "ResultsContinueButton"), "showedSnail1", Snail(root, "ResultsSnail1"),
+				"showedSnail2", Snail(root, "ResultsSnail2"), "showedSnail3", Snail(root, "ResultsSnail3"));
 		}
 
 		static void StoreScene()
@@ -300,10 +301,13 @@ namespace Example
 
 		/// <summary>
 		/// Inspector references left empty (None) in the scenes, which the code fills at run time: MenuHandler's screen
-		/// cameras and screens (each screen registers itself in its Start) and its end-screen controller.
+		/// cameras and screens (each screen registers itself in its Start) and its end-screen controller; MenuPlayer's
+		/// main-menu snail (the main menu hands it over).
 		/// </summary>
 		static bool LeftEmpty(FieldInfo field)
 		{
+			if (field.DeclaringType.Name == "MenuPlayer")
+				return field.Name == "snailOnMainMenu";
 			if (field.DeclaringType.Name != "MenuHandler")
 				return false;
 			return field.FieldType == typeof(Camera) ? field.Name != "loadScreenCamera"
