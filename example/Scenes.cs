@@ -51,9 +51,17 @@ namespace Example
 			StandIn.Prefabs["Prefabs/Footer"] = Footer;
 			StandIn.Prefabs["Prefabs/TournamentCard"] = go =>
 			{
+				Visible(Touchable(go));
 				Script(go, "ThreeStateUVButton");
-				Script(go, "TournamentCard", "lockContainer", Node(go, "lockContainer").AddComponent<MeshRenderer>());
-				Script(Node(go, "lockContainer"), "UVSetter");
+				GameObject lockContainer = Visible(Node(go, "lockContainer"));
+				Script(lockContainer, "UVSetter");
+				Script(go, "TournamentCard", "lockContainer", lockContainer.GetComponent<MeshRenderer>(),
+					"snailIcon", Visible(Node(go, "snailIcon")), "lockChain", Visible(Node(go, "lockChain")));
+			};
+			StandIn.Prefabs["Prefabs/PageTracker"] = go =>
+			{
+				Visible(go);
+				Script(go, "ThreeStateUVButton");
 			};
 			StandIn.Prefabs["Prefabs/RaceCard"] = go =>
 			{
@@ -108,8 +116,12 @@ namespace Example
 		static void Footer(GameObject footer)
 		{
 			Script(footer, "GUIAnchor");
-			Script(footer, "Footer", "skillButton", Button(footer, "FooterSkillButton"), "coinsButton", Button(footer, "FooterCoinsButton"),
-				"tuningButton", Button(footer, "FooterTuningButton"));
+			Component skill = Button(footer, "FooterSkillButton");
+			Component tuning = Button(footer, "FooterTuningButton");
+			Script(skill.gameObject, "GUIAnchor");
+			Script(tuning.gameObject, "GUIAnchor");
+			Script(footer, "Footer", "skillButton", skill, "coinsButton", Button(footer, "FooterCoinsButton"), "tuningButton", tuning,
+				"newSkillIcon", Visible(Node(footer, "newSkillIcon")));
 		}
 
 		// ------------------------------------------------------------------ menu screens
@@ -150,7 +162,7 @@ namespace Example
 			Component slider = Script(Touchable(Node(cards, "TournamentSlider")), "HighlightingSlider", "highlighter.centerCalculatorCamera", camera);
 			Set(slider, "movableTransform", Node(cards, "TournamentSliderMovable").transform);
 			Component container = Script(cards, "TournamentCardContainer", "tournamentCardPrefab", Resources.Load("Prefabs/TournamentCard"),
-				"slider", slider);
+				"slider", slider, "trackerBar", PageTracker(cards, "TournamentPages"));
 			Fill(container, "tournamentCards", 4);
 			Component popup = Script(Visible(Node(root, "LockedPopup")), "LockedPopup");
 			if (popup != null)
@@ -213,17 +225,17 @@ namespace Example
 			GameObject root = new GameObject("CharacterCreateMenu");
 			GameObject tabs = Node(root, "PartTabs");
 			Component partList = Script(tabs, "RadioButtonGroupContainer");
-			object[] tabButtons = new object[6];
-			string[] tabNames = { "NONE", "HEAD", "BODY", "SHELL", "ADORNMENT", "EXTENSION" };
+			string[] tabNames = { "BODY", "SHELL", "ADORNMENT", "EXTENSION", "DONE" };
+			object[] tabButtons = new object[tabNames.Length];
 			for (int i = 0; i < tabNames.Length; i++)
 			{
-				tabButtons[i] = Script(Node(tabs, tabNames[i]), "RadioButtonGroupButton", "name", tabNames[i]);
+				tabButtons[i] = Script(Visible(Touchable(Node(tabs, tabNames[i]))), "RadioButtonGroupButton", "name", tabNames[i]);
 			}
 			Set(partList, "myRadioButtons", tabButtons);
 			GameObject icons = Node(root, "PartIcons");
 			Script(icons, "RadioButtonGroupContainer");
 			GameObject protoIcon = Node(root, "PartIconProto");
-			Component proto = Script(protoIcon, "RadioButtonGroupButton");
+			Component proto = Script(Visible(Touchable(protoIcon)), "RadioButtonGroupButton");
 			protoIcon.SetActive(false);
 			Component selector = Script(icons, "BuildPartSelectorBar", "protoButton", proto);
 			Script(root, "CharacterCreateMenu", "customizeCamera", ScreenCamera(root, "TuningCamera"), "backButton", Button(root, "TuningBackButton"),
@@ -269,7 +281,7 @@ namespace Example
 			Camera camera = ScreenCamera(root, "StoreCamera");
 			GameObject cards = Node(root, "StoreCards");
 			Component slider = Script(Touchable(Node(cards, "StoreSlider")), "HighlightingSlider", "highlighter.centerCalculatorCamera", camera);
-			Component container = Script(cards, "StoreCardContainer", "slider", slider, "coinButton", Button(cards, "StoreCoinsCard"),
+			Component container = Script(cards, "StoreCardContainer", "slider", slider, "trackerBar", PageTracker(cards, "StorePages"), "coinButton", Button(cards, "StoreCoinsCard"),
 				"customizeButton", Button(cards, "StoreCustomizeCard"), "skillsButton", Button(cards, "StoreSkillsCard"));
 			Script(root, "StoreMenu", "storeCamera", camera, "cardContainer", container);
 			BackButton(root, "StoreBackButton");
@@ -461,6 +473,14 @@ namespace Example
 			snail.name = name;
 			snail.transform.parent = root.transform;
 			return Script(snail, "SetSnailPartsScript");
+		}
+
+		/// <summary>The page dots under a slider: a table of tracker buttons made from "Prefabs/PageTracker".</summary>
+		static Component PageTracker(GameObject parent, string name)
+		{
+			GameObject go = Node(parent, name);
+			Script(go, "TableLayout");
+			return Script(go, "ActivePageTracker", "trackerPrefab", Resources.Load("Prefabs/PageTracker"));
 		}
 
 		/// <summary>A dialog window with its two buttons.</summary>
