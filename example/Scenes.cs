@@ -159,10 +159,10 @@ namespace Example
 			GameObject root = new GameObject("TournamentMenu");
 			Camera camera = ScreenCamera(root, "TournamentCamera");
 			GameObject cards = Node(root, "TournamentCards");
-			Component slider = Script(Touchable(Node(cards, "TournamentSlider")), "HighlightingSlider", "highlighter.centerCalculatorCamera", camera);
-			Set(slider, "movableTransform", Node(cards, "TournamentSliderMovable").transform);
+			Component slider = Script(Touchable(Node(root, "TournamentSlider")), "HighlightingSlider", "highlighter.centerCalculatorCamera", camera);
+			Set(slider, "movableTransform", cards.transform);
 			Component container = Script(cards, "TournamentCardContainer", "tournamentCardPrefab", Resources.Load("Prefabs/TournamentCard"),
-				"slider", slider, "trackerBar", PageTracker(cards, "TournamentPages"));
+				"slider", slider, "trackerBar", PageTracker(root, "TournamentPages"));
 			Fill(container, "tournamentCards", 4);
 			Component popup = Script(Visible(Node(root, "LockedPopup")), "LockedPopup");
 			if (popup != null)
@@ -179,12 +179,12 @@ namespace Example
 			GameObject root = new GameObject("RaceMenu");
 			Camera camera = ScreenCamera(root, "RaceMenuCamera");
 			GameObject cards = Node(root, "RaceCards");
-			Component slider = Script(Touchable(Node(cards, "RaceSlider")), "DraggableSlider");
-			Set(slider, "movableTransform", Node(cards, "RaceSliderMovable").transform);
+			Component slider = Script(Touchable(Node(root, "RaceSlider")), "DraggableSlider");
+			Set(slider, "movableTransform", cards.transform);
 			Script(cards, "TableLayout");
 			Component raceCard = ((GameObject)Resources.Load("Prefabs/RaceCard")).GetComponent(GameType("RaceCard"));
 			Component container = Script(cards, "RaceCardContainer", "raceCardPrefab", raceCard, "slider", slider,
-				"raceCardSpawnPosition", Node(cards, "RaceCardSpawn").transform);
+				"raceCardSpawnPosition", Node(root, "RaceCardSpawn").transform);
 			Fill(container, "cardUVsOfTournament", 4);
 			Script(root, "RaceMenu", "raceMenuCamera", camera, "cardContainer", container);
 			BackButton(root, "RacesBackButton");
@@ -280,8 +280,9 @@ namespace Example
 			GameObject root = new GameObject("StoreMenu");
 			Camera camera = ScreenCamera(root, "StoreCamera");
 			GameObject cards = Node(root, "StoreCards");
-			Component slider = Script(Touchable(Node(cards, "StoreSlider")), "HighlightingSlider", "highlighter.centerCalculatorCamera", camera);
-			Component container = Script(cards, "StoreCardContainer", "slider", slider, "trackerBar", PageTracker(cards, "StorePages"), "coinButton", Button(cards, "StoreCoinsCard"),
+			Component slider = Script(Touchable(Node(root, "StoreSlider")), "HighlightingSlider", "highlighter.centerCalculatorCamera", camera);
+			Set(slider, "movableTransform", cards.transform);
+			Component container = Script(cards, "StoreCardContainer", "slider", slider, "trackerBar", PageTracker(root, "StorePages"), "coinButton", Button(cards, "StoreCoinsCard"),
 				"customizeButton", Button(cards, "StoreCustomizeCard"), "skillsButton", Button(cards, "StoreSkillsCard"));
 			Script(root, "StoreMenu", "storeCamera", camera, "cardContainer", container);
 			BackButton(root, "StoreBackButton");
@@ -384,7 +385,7 @@ namespace Example
 			Type element = member.Type.GetElementType();
 			Array array = Array.CreateInstance(element, count);
 			for (int i = 0; i < count; i++)
-				array.SetValue(Activator.CreateInstance(element), i);
+				array.SetValue(FillData(Activator.CreateInstance(element), 0), i);
 			member.SetValue(component, array);
 		}
 
