@@ -72,13 +72,6 @@ namespace Example
 			{
 				Script(go, "ShelfSkillSlots", "slot1", SkillSlot(go, "Slot1"), "slot2", SkillSlot(go, "Slot2"));
 			};
-			StandIn.Prefabs["Prefabs/ProductBar"] = go =>
-			{
-				Component bar = Script(go, "ProductBar");
-				Component buy = Button(go, "BuyButton");
-				Set(buy, "buttonMessages.clicked", "BuyButtonClicked");
-				Set(bar, "buyButton", buy);
-			};
 		}
 
 		// ------------------------------------------------------------------ scene 0
@@ -250,7 +243,12 @@ namespace Example
 			Script(root, "CoinStoreMenu", "coinStoreCamera", ScreenCamera(root, "CoinStoreCamera"));
 			GameObject bars = Node(root, "ProductBars");
 			Script(bars, "TableLayout");
-			Component barProto = ((GameObject)Resources.Load("Prefabs/ProductBar")).GetComponent(GameType("ProductBar"));
+			// The bars' prototype lies beside the table; its buy button sends "BuyButtonClicked" to the container.
+			GameObject proto = Node(root, "ProductBarProto");
+			Component buy = Button(proto, "BuyButton");
+			Set(buy, "buttonMessages.messageTarget", bars);
+			Set(buy, "buttonMessages.clicked", "BuyButtonClicked");
+			Component barProto = Script(proto, "ProductBar", "buyButton", buy, "coinIcon", Script(Visible(Node(proto, "CoinIcon")), "UVSetter"));
 			Component container = Script(bars, "ProductBarContainer", "protoBar", barProto, "dialogWindow", Dialog(root, "CoinStoreDialog"),
 				"currencyWhiteList", new[] { "$", "€", "£" });
 			if (container != null)
@@ -262,7 +260,8 @@ namespace Example
 					Activator.CreateInstance(product, "com.snail.coins.medium", "Bag of Eye Candies", "$2.99", 3500, true),
 					Activator.CreateInstance(product, "com.snail.coins.large", "Chest of Eye Candies", "$4.99", 7000, false),
 				});
-				Set(container, "progressIndicator", Script(Node(root, "ProgressIndicator"), "ProgressIndicator"));
+				GameObject indicator = Node(root, "ProgressIndicator");
+				Set(container, "progressIndicator", Script(indicator, "ProgressIndicator", "fader", Visible(Node(indicator, "Fader"))));
 			}
 			BackButton(root, "CoinStoreBackButton");
 		}
