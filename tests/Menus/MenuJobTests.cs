@@ -56,6 +56,23 @@ namespace Tests.Menus
 		}
 
 		[MenuFact]
+		public void TheSkillScreenShowsTheSnailsSkillsAndConfirmSavesThemAndGoesBack()
+		{
+			StartToMainMenu();
+			Click("StartGameButton");
+			Click("TuningDialogLeft");
+			Click("DONE");
+			Host.Run("frames 60");
+			Click("FooterSkillButton");
+			Assert.True(Showing("SkillSelectionCamera"));
+			Assert.True(Logged("skills_screen"));
+			Host.Run("frames 90");
+			Click("SkillsConfirmButton");
+			Assert.Equal("currentSnail,11,24;", PlayerPrefs.GetString("currentSkills"));
+			Assert.True(Showing("TournamentCamera"));
+		}
+
+		[MenuFact]
 		public void BuyingCoinsIsUnpaidUnlessTheStorePays()
 		{
 			StartToMainMenu();
