@@ -406,6 +406,7 @@ public class RaceController : MonoBehaviour
 
         numberOfPlayers = raceInfo.Players.Count;
         this.enemys = new List<Snails>();
+        isBoss = false;
         foreach (PlayerInfo ep in enemies)
         {
             Snails e = new Snails();
@@ -438,10 +439,6 @@ public class RaceController : MonoBehaviour
             {
                 isBoss = true;
                 bossId = currentAI.BossID;
-            }
-            else
-            {
-                isBoss = false;
             }
 
             ai.arcadeMinimumSpeedForce = currentAI.ArcadeMinimumSpeedForce;

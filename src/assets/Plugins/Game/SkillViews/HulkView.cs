@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using AssemblyCSharp.Game;
+using AssemblyCSharp.Reference;
 
 namespace AssemblyCSharp
 {

@@ -237,7 +237,7 @@ namespace AssemblyCSharp
 			{
 				try
 				{
-					List<string> skillResourceIds = SkillPrefabLoader.getAllPossiblePrefabURIs(skId);
+					string[] skillResourceIds = SkillPrefabLoader.getAllPossiblePrefabURIs(skId);
 		
 					//pro skill x vorladungen
 					foreach(string skillResourceId in skillResourceIds)

@@ -457,7 +457,7 @@ public class EndscreenController : UnityEngine.MonoBehaviour
 	void HandleOnSkillAdded (AssemblyCSharp.Game.Player sender, AssemblyCSharp.Game.SkillBase skill)
 	{
 		//ha támadó skill
-		if(skill.Type == AssemblyCSharp.Game.SkillBase.TYPE.TYPE_ATTACW)
+		if(skill.Type == SkillType.ATTACK)
 		{
 			//ha nem a fixstatos
 			if(!dontHandleTheeseSkills.Contains(skill.SkillCode))
@@ -466,7 +466,7 @@ public class EndscreenController : UnityEngine.MonoBehaviour
 				defenseButton.ButtonState = ButtonState.Enabled;
 				defenseButton.clickable = true;
 				skill.OnSkillExpired += new AssemblyCSharp.Game.SkillBase.skillEventDelegate(HandleSkillOnSkillExpired);
-				if(skill.DurationType == AssemblyCSharp.Game.SkillBase.DURATION_TYPE.DURATION_TYPE_PUSH)
+				if(skill.DurationType == SkillDurationType.PUSH_BASED)
 				{
 					sender.OnPush += new AssemblyCSharp.Game.Player.snailPushDelegate(HandleSenderOnPush);
 				}
@@ -482,7 +482,7 @@ public class EndscreenController : UnityEngine.MonoBehaviour
 	//ha eltunik a skill, megnezzuk hogy van-e meg ilyeskill
 	void HandleSkillOnSkillExpired (SkillBase sender)
 	{
-		if(RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.SkillList.Where(s => s.Type == SkillBase.TYPE.TYPE_ATTACW && !dontHandleTheeseSkills.Contains(s.SkillCode)).Select(s => s).Count() <= 1)
+		if(RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.SkillList.Where(s => s.Type == SkillType.ATTACK && !dontHandleTheeseSkills.Contains(s.SkillCode)).Select(s => s).Count() <= 1)
 		{
 			defenseButtonView.renderer.enabled = false;
 			defenseButton.ButtonState = ButtonState.Disabled;
@@ -492,7 +492,7 @@ public class EndscreenController : UnityEngine.MonoBehaviour
 
 	void HandleOnDefense (AssemblyCSharp.Game.Player p)
 	{
-		if (p.SkillList.Where (s => s.Type == SkillBase.TYPE.TYPE_ATTACW && !dontHandleTheeseSkills.Contains (s.SkillCode)).Select (s => s).Count () > 0)
+		if (p.SkillList.Where (s => s.Type == SkillType.ATTACK && !dontHandleTheeseSkills.Contains (s.SkillCode)).Select (s => s).Count () > 0)
 		{
 			return;
 		}
@@ -626,7 +626,7 @@ public class EndscreenController : UnityEngine.MonoBehaviour
 				acr = AudioClipRepository.getInstance();
 				foreach(Reward playerRewardItem in playerReward)
 				{
-					if(playerRewardItem.MyRevard == RevardType.COIN)
+					if(playerRewardItem.MyRevard == RewardsOnField.COIN)
 					{
 						playerRewardCoin.Add(playerRewardItem);
 					}

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using UnityEngine;
+using AssemblyCSharp.Game;
+
+/// <summary>
+/// The race board on screen: one ViewFieldSkirmish (lane) with its ViewPlayerSkirmish (snail) per field of the map.
+/// The tournament race builds it with createMapView; the skirmish and tutorial scenes add it as a component, and it
+/// builds itself from the current map at once.
+/// </summary>
+public class ViewMapSkirmish : MonoBehaviour
+{
+	private const float DEFAULT_FIELD_DISTANCE = 10f;
+
+	private static float myModelToWorldScale = 1f;
+
+	private List<ViewFieldSkirmish> myFields = new List<ViewFieldSkirmish>();
+
+	/// <summary>World units per field (model) unit along the track.</summary>
+	public static float MyModelToWorldScale
+	{
+		get { return myModelToWorldScale; }
+	}
+
+	/// <summary>The lane views, in the map's field order.</summary>
+	public List<ViewFieldSkirmish> MyFields
+	{
+		get { return myFields; }
+	}
+
+	void Awake()
+	{
+		Map map = Map.getGlobalReference();
+		if (map != null && map.GetFieldList().Count > 0)
+		{
+			createMapView(map, map.GetFieldList().Count, map.GetFieldList().First.Value.Length, Vector3.zero, DEFAULT_FIELD_DISTANCE, Vector3.one, null);
+		}
+	}
+
+	/// <summary>
+	/// Builds the lanes and snails: lane i starts at startPos moved i * fieldDistance sideways; a field of the map is
+	/// fieldLengthInWorldCoord long on screen. The owner's snail gets playerSize, the others enemySizes in turn.
+	/// </summary>
+	public void createMapView(Map map, int numberOfFields, float fieldLengthInWorldCoord, Vector3 startPos, float fieldDistance, Vector3 playerSize, List<Vector3> enemySizes)
+	{
+		exit();
+		int ownerId = -1;
+		RaceSettings raceSettings = RaceSettings.getRaceSettingsInstance();
+		if (raceSettings != null && raceSettings.Owner != null)
+		{
+			ownerId = raceSettings.Owner.IngamePlayer.Id;
+		}
+		int lane = 0;
+		int enemy = 0;
+		foreach (Field field in map.GetFieldList())
+		{
+			if (lane >= numberOfFields)
+			{
+				break;
+			}
+			if (field.Length > 0)
+			{
+				myModelToWorldScale = fieldLengthInWorldCoord / field.Length;
+			}
+			Vector3 size = playerSize;
+			if (field.MyPlayer.Id != ownerId && enemySizes != null && enemySizes.Count > 0)
+			{
+				size = enemySizes[Mathf.Clamp(enemy, 0, enemySizes.Count - 1)];
+				enemy++;
+			}
+			GameObject fieldObject = new GameObject("ViewField" + field.FieldId);
+			ViewFieldSkirmish fieldView = fieldObject.AddComponent<ViewFieldSkirmish>();
+			fieldView.createFieldView(field, startPos + new Vector3(lane * fieldDistance, 0, 0), size);
+			myFields.Add(fieldView);
+			lane++;
+		}
+	}
+
+	/// <summary>Lets go of the lane views (their GameObjects are destroyed by whoever ends the race).</summary>
+	public void exit()
+	{
+		myFields.Clear();
+	}
+}
