@@ -13,7 +13,7 @@ public class ProtoLevel : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        if (InitGame2.raceStartMode == default(RaceStartModeEnum))
+        if (InitGame2.raceStartMode == default(RaceStartMode))
 	        return;
 
         menuHandler = GameObject.Find("MenuHandler").GetComponent<MenuHandler>();

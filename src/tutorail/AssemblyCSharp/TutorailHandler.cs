@@ -5,6 +5,9 @@ using AssemblyCSharp;
 
 public class TutorailHandler : MonoBehaviour {
 
+    /// <summary>The codes of the skills the tutorial points at (Ooze is ChewingGum, Shield is StoneSkin).</summary>
+    private enum SkillCode { OozeSkill = 10, BombSkill = 11, ShieldSkill = 12, SprintSkill = 24 }
+
     private RaceController raceHandler;
     private TournamentInfo tutorialDB;
     private int currentTutorailID;

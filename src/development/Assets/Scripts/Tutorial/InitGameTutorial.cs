@@ -107,7 +107,7 @@ public class InitGameTutorial : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (goTime) { //wait for signal
-			if (InitGame2.raceStartMode == RaceStartMode.TUTORIAL
+			if (InitGameTutorial.raceStartMode == RaceStartMode.TUTORIAL
 			    || MenuHandler.GetInstance ().LoadedScene == MenuHandler.GetInstance ().tutorialSceneId) {
 					StepTime (Time.deltaTime);
 			}
@@ -181,7 +181,7 @@ public class InitGameTutorial : MonoBehaviour {
             };
 
             player.PlayerColor = playerColors[player.Id];
-			raceSettings.addPlayerToSnailObject(snail,player, false);
+			raceSettings.addPlayerToSnailObject(snail,player, i == 3);
 
 			foreach(Player p in raceSettings.getPlayers()){
 				if (p.Id != 3){
@@ -272,7 +272,8 @@ public class InitGameTutorial : MonoBehaviour {
 				UnityEngine.Random.Range(1, 19), // Number of heads, with -Randomization
 				UnityEngine.Random.Range(1, 26), // Number of bodies, with -Randomization
 				UnityEngine.Random.Range(1, 22), // Number of shields, with -Randomization
-				UnityEngine.Random.Range(1, 11)  // Number of Accessories, minimum 1 is always none
+				UnityEngine.Random.Range(1, 11), // Number of Accessories, minimum 1 is always none
+				0
 			}
 		};
 
