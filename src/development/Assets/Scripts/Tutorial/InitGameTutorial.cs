@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using AssemblyCSharp.Reference;
 using AssemblyCSharp.Game;
+using DBObj = AssemblyCSharp.DBObj;
 
 public class InitGameTutorial : MonoBehaviour {
     public class PlayerColors
