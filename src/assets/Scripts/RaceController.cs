@@ -408,6 +408,7 @@ public class RaceController : MonoBehaviour
         this.enemys = new List<Snails>();
         enemySizes = new List<Vector3>();
         enemyAIPropertys = new List<SnailAI>();
+        isBoss = false;
         foreach (PlayerInfo ep in enemies)
         {
             Snails e = new Snails();
@@ -438,10 +439,6 @@ public class RaceController : MonoBehaviour
             {
                 isBoss = true;
                 bossId = currentAI.BossID;
-            }
-            else
-            {
-                isBoss = false;
             }
 
             ai.arcadeMinimumSpeedForce = currentAI.ArcadeMinimumSpeedForce;
