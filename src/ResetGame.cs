@@ -37,7 +37,7 @@ public class ResetGame : MonoBehaviour {
 
             //-- Delete meshbuilders
             TFontRepository.getInstance().DeleteMeshBuilders(
-                new string[] { "card", "Card", "Footer" }
+                "card", "Card", "Footer"
             );
             TFontRepository.getInstance().ClearInstance();
 
