@@ -20,6 +20,7 @@ namespace AssemblyCSharp
 
 		private SkillBase skill;
 		private Field field;
+		private Color glowColor = Color.white;
 
 		/// <summary>The skill shown; setting it hooks its events and makes this its View.</summary>
 		public SkillBase Skill
@@ -50,6 +51,21 @@ namespace AssemblyCSharp
 		{
 			get { return field; }
 			set { field = value; }
+		}
+
+		/// <summary>The colour of the field prefab's glow (its child "glow").</summary>
+		public Color GlowColor
+		{
+			get { return glowColor; }
+			set
+			{
+				glowColor = value;
+				Transform glow = fieldPrefab != null ? fieldPrefab.transform.FindChild("glow") : null;
+				if (glow != null && glow.renderer != null)
+				{
+					glow.renderer.material.color = value;
+				}
+			}
 		}
 
 		/// <summary>

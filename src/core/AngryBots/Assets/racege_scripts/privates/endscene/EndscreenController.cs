@@ -3,6 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
+using DBObj = AssemblyCSharp.DBObj;
 using AssemblyCSharp.Reference;
 using AssemblyCSharp.Game;
 
