@@ -48,6 +48,7 @@ namespace Example
 		static void RegisterPrefabs()
 		{
 			StandIn.Prefabs["Prefabs/MenuSnail"] = Snail;
+			RegisterRacePrefabs();
 			StandIn.Prefabs["Prefabs/Footer"] = Footer;
 			StandIn.Prefabs["Prefabs/TournamentCard"] = go =>
 			{
@@ -98,7 +99,9 @@ namespace Example
 
 			Script(new GameObject("SplashScreen"), "SplashScreen", "enable", true, "finishedEventTarget", handler,
 				"finishedEventName", "OnSplashScreenFinished", "fadeSpeed", 2f, "waitTime", 0.5f);
-			Script(new GameObject("AudioClipRepository"), "AudioClipRepository");
+			// the race countdown's voice: one clip for 3, 2, 1 and go
+			Script(new GameObject("AudioClipRepository"), "AudioClipRepository", "countDown",
+				new object[] { Clip("countDown3"), Clip("countDown2"), Clip("countDown1"), Clip("countDownGo") });
 			Script(new GameObject("MenuPlayer"), "MenuPlayer", "flurryApiKey", "flurry-key");
 			Script(new GameObject("TournamentControl"), "TournamentControl");
 			GameObject spriteManagers = new GameObject("SpriteManagerDB");
@@ -181,9 +184,11 @@ namespace Example
 		static void LoadGameScene()
 		{
 			GameObject root = new GameObject("LoadGameScreen");
-			Component click = Script(Node(root, "ContinueButton"), "RaceSkillButton");
+			GameObject continueButton = Visible(Touchable(Node(root, "ContinueButton")));
+			Component click = Script(continueButton, "RaceSkillButton");
 			Script(root, "LoadGame", "loadGameCamera", ScreenCamera(root, "LoadGameCamera"), "hider", Node(root, "Hider"),
-				"progressBarFinishTime", 1f, "myClick", click);
+				"progressBarFinishTime", 1f, "myClick", click, "background", Visible(Node(root, "LoadBackground")),
+				"snailOnScene", Node(root, "LoadingSnail"), "continueButton", continueButton.GetComponent<MeshRenderer>());
 		}
 
 		static void SkillSelectionScene()
