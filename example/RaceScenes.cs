@@ -144,7 +144,9 @@ namespace Example
 				"stars", stars, "starContainer", Script(shells, "ShellRewardContainer"), "rewardBackground", rewardBackground,
 				"rewardSkin", Visible(Node(go, "RewardSkin")), "rewardCoin", Visible(Node(go, "RewardCoin")), "rewardSkill", Visible(Node(go, "RewardSkill")),
 				"rewardSkillIcon", Visible(Node(go, "RewardSkillIcon")), "pulzingButton", pulzing, "pulzingButton2", pulzing2,
-				"pulzingSkillIndicator", indicator, "tutorailTurtle", turtle, "tutorailNext", Visible(Touchable(Node(go, "TutorialNext"))));
+				"myWindow", Dialog(go, "EndDialog"), "newSkillDialogWindow", Dialog(go, "NewSkillDialog"),
+				"endRaceScenewinner", Visible(Node(go, "YouWin")), "endRaceScenelooser", Visible(Node(go, "YouLose")),
+				"endRaceScenewinnerShell", Visible(Node(go, "YouWinShell")), "pulzingSkillIndicator", indicator, "tutorailTurtle", turtle, "tutorailNext", Visible(Touchable(Node(go, "TutorialNext"))));
 			Script(Node(go, "TutorialNext"), "RaceSkillButton");
 		}
 

@@ -107,7 +107,7 @@ namespace AssemblyCSharp
 			{
 				playerView.ActiveSkillView = null;
 			}
-			if (gameObject != null)
+			if (this != null)
 			{
 				Destroy(gameObject);
 			}
