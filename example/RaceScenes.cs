@@ -10,6 +10,9 @@ namespace Example
 	/// </summary>
 	public static partial class Host
 	{
+		/// <summary>How long a boss cut scene's clip lasts.</summary>
+		public const float CutSceneSeconds = 4f;
+
 		static readonly string[] Maps = { "Forest", "IceLand", "Halloween", "Desert" };
 
 		/// <summary>Skill prefab names (SkillLevel_*.NAME) with the children their views look up.</summary>
@@ -51,7 +54,9 @@ namespace Example
 			{
 				StandIn.Prefabs["Prefabs/BossCutScenes/miniboss" + i] = go =>
 				{
-					go.AddComponent<Animation>();
+					// the cut scene's clip plays by itself and lasts CutSceneSeconds
+					go.AddComponent<Animation>().Play();
+					go.AddComponent<ClipLength>().seconds = CutSceneSeconds;
 					Script(go, "BossCutScene", "myCamera", ScreenCamera(go, "CutSceneCamera"));
 				};
 			}
@@ -169,6 +174,24 @@ namespace Example
 				child.AddComponent<Animation>();
 				child.AddComponent<LineRenderer>();
 			}
+		}
+	}
+
+	/// <summary>
+	/// Unity's part of an animation clip that the stand-in does not have: its length. The Animation on the same object
+	/// stops once the clip has played for seconds.
+	/// </summary>
+	public sealed class ClipLength : MonoBehaviour
+	{
+		public float seconds;
+
+		private float played;
+
+		void Update()
+		{
+			played += Time.deltaTime;
+			if (played >= seconds && animation != null)
+				animation.Stop();
 		}
 	}
 }
