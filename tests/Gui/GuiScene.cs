@@ -1,18 +1,21 @@
 using System;
-using Example;
+using System.Reflection;
 using UnityEngine;
 
 namespace Tests.Gui
 {
 	/// <summary>
-	/// The host started on an empty scene 0, with an orthographic screen camera at the origin (as a menu screen's) set
-	/// as the touch camera, and a way to add widgets the way a scene load does (fields set before Awake).
+	/// A bare screen for the widgets, apart from the menus' scenes: a fresh stand-in with an orthographic screen camera
+	/// at the origin set as the touch camera (as a menu screen's), and a way to add widgets the way a scene load does
+	/// (fields set before Awake). Input goes through the host's commands (Host.Run).
 	/// </summary>
 	static class GuiScene
 	{
 		public static Camera Start()
 		{
-			Host.Start();
+			StandIn.Reset();
+			// The font repository is a game singleton whose objects the reset has just destroyed: start it anew.
+			typeof(TFontRepository).GetField("singleton_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			GameObject go = new GameObject("ScreenCamera");
 			go.tag = "MainCamera";
 			go.transform.position = new Vector3(0f, 0f, -10f);
