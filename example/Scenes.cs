@@ -99,6 +99,7 @@ namespace Example
 			Script(new GameObject("SplashScreen"), "SplashScreen", "enable", true, "finishedEventTarget", handler,
 				"finishedEventName", "OnSplashScreenFinished", "fadeSpeed", 2f, "waitTime", 0.5f);
 			Script(new GameObject("AudioClipRepository"), "AudioClipRepository");
+			Script(new GameObject("TouchHandler"), "TouchHandler");
 			Script(new GameObject("MenuPlayer"), "MenuPlayer", "flurryApiKey", "flurry-key");
 			Script(new GameObject("TournamentControl"), "TournamentControl");
 			GameObject spriteManagers = new GameObject("SpriteManagerDB");

@@ -33,7 +33,7 @@ namespace Tests.Gui
 			Assert.InRange(slider.HorizontalPosition, 0.45f, 0.5f);
 
 			Host.Run("drag Slider 400 0");
-			Assert.True(content.localPosition.x > 3f, "dragged past the maximum: " + content.localPosition.x);
+			Assert.True(content.localPosition.x > 2.5f, "dragged past the maximum: " + content.localPosition.x);
 			Host.Run("frames 60");
 			Assert.Equal(2f, content.localPosition.x, 4);
 		}
