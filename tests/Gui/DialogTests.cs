@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using AssemblyCSharp.UVUtils;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -6,6 +8,57 @@ namespace Tests.Gui
 {
 	public class DialogTests : GameTest
 	{
+		static ThreeStateUVButton DialogButton(string name, Transform dialog)
+		{
+			ThreeStateUVButton button = GuiScene.Add<ThreeStateUVButton>(name, b =>
+			{
+				b.gameObject.AddComponent<MeshFilter>();
+				b.gameObject.AddComponent<MeshRenderer>();
+				b.normalImage = new AtlasImagePosition();
+				b.clickedImage = new AtlasImagePosition();
+				b.disabledImage = new AtlasImagePosition();
+			});
+			button.transform.parent = dialog;
+			return button;
+		}
+
+		[Fact]
+		public void ADialogWindowAnswersOkOrCancelThroughItsButtons()
+		{
+			GuiScene.Start();
+			DialogWindow dialog = GuiScene.Add<DialogWindow>("Dialog", d =>
+			{
+				d.gameObject.AddComponent<MeshFilter>();
+				d.gameObject.AddComponent<MeshRenderer>();
+				d.dialogAtlas = new DialogWindow.DialogAtlas();
+				d.tweenScale = new Vector3(1f, 1f, 1f);
+				d.scaleAnimationTime = 0.2f;
+				d.timeToButtonShow = 0.3f;
+				d.leftButton = DialogButton("LeftButton", d.transform);
+				d.rightButton = DialogButton("RightButton", d.transform);
+				d.textLabel = new GameObject("DialogText").AddComponent<TLabel>();
+				d.textLabel.transform.parent = d.transform;
+			});
+			List<string> answers = new List<string>();
+			dialog.onLeftClicked += b => answers.Add("left " + dialog.dialogResult);
+			dialog.onRightClicked += b => answers.Add("right " + dialog.dialogResult);
+			Host.Run("frames 1");
+
+			dialog.ShowDialog("Reset the game?", DialogWindow.DialogButtons.OkCancel);
+			Assert.False(dialog.rightButton.gameObject.active);
+			Host.Run("frames 15");
+			Assert.True(dialog.renderer.enabled);
+			Assert.Equal("Reset the game?", dialog.textLabel.Text);
+			Host.Run("click RightButton");
+			Assert.False(dialog.renderer.enabled);
+			Assert.False(dialog.leftButton.gameObject.active);
+
+			dialog.ShowDialog("Buy the Gold speed package?", DialogWindow.DialogButtons.OkCancel);
+			Host.Run("frames 15");
+			Host.Run("click LeftButton");
+			Assert.Equal(new[] { "right Cancel", "left OK" }, answers);
+		}
+
 		[Fact]
 		public void ASkillInfoDialogTakesTheTouchesWhileShownAndATouchHidesIt()
 		{
