@@ -48,6 +48,15 @@ namespace Example
 		static void RegisterPrefabs()
 		{
 			StandIn.Prefabs["Prefabs/MenuSnail"] = Snail;
+			StandIn.Prefabs["Prefabs/confirmWindow"] = go =>
+			{
+				foreach (string button in new[] { "ok_button", "cancel_button" })
+				{
+					Node(go, button).AddComponent<BoxCollider>();
+					Script(Node(go, button), "buttonHandler");
+				}
+				Script(Node(go, "textbox"), "TextBoxBehaviour");
+			};
 			StandIn.Prefabs["Prefabs/Footer"] = Footer;
 			StandIn.Prefabs["Prefabs/TournamentCard"] = go =>
 			{
