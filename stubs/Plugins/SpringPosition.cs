@@ -15,9 +15,9 @@ public class SpringPosition
 	public bool enabled = true;
 
 	/// <summary>
-	/// How fast the spring pulls (NGUI's default).
+	/// How fast the spring pulls (NGUI's default strength).
 	/// </summary>
-	public float strength = 10f;
+	private const float Strength = 10f;
 
 	/// <summary>
 	/// Ask the spring under way to stop: the next call answers true without moving.
@@ -43,7 +43,7 @@ public class SpringPosition
 			return true;
 		}
 		Vector3 current = worldSpace ? target.position : target.localPosition;
-		Vector3 next = Vector3.Lerp(current, position, 1f - (float)Math.Exp(-strength * Time.deltaTime));
+		Vector3 next = Vector3.Lerp(current, position, 1f - (float)Math.Exp(-Strength * Time.deltaTime));
 		bool arrived = (next - position).sqrMagnitude < 0.0001f;
 		if (arrived)
 		{

@@ -2,30 +2,16 @@ using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// One touch (or mouse) event as the TouchHandler hands it on: which finger, where on the screen, how many taps,
-/// its phase and, for a release, whether it ended over the object that was pressed.
+/// One touch (or mouse) event as the TouchHandler hands it on: where on the screen it is and, for a release, whether
+/// it ended over the object that was pressed. (It is made from the finger's id, tap count and phase as Unity's Touch
+/// gives them; the controls read only the position and the release's place.)
 /// </summary>
 public class TouchInfo
 {
 	/// <summary>
-	/// The finger's id (0 for the mouse).
-	/// </summary>
-	public int fingerId { get; private set; }
-
-	/// <summary>
 	/// The screen position in pixels, from the bottom left.
 	/// </summary>
 	public Vector2 position { get; private set; }
-
-	/// <summary>
-	/// The number of taps the finger made at this place.
-	/// </summary>
-	public int tapCount { get; private set; }
-
-	/// <summary>
-	/// The phase of the touch (Began for a press, Ended for a release).
-	/// </summary>
-	public TouchPhase phase { get; private set; }
 
 	/// <summary>
 	/// For a release: INSIDE when it ended over the object that was pressed, else OUTSIDE.
@@ -45,10 +31,7 @@ public class TouchInfo
 	/// </summary>
 	public TouchInfo(int fingerId, Vector3 mousePosition, int tapCount, TouchPhase phase, MouseUpPosition touchUpRelativePosition)
 	{
-		this.fingerId = fingerId;
 		this.position = new Vector2(mousePosition.x, mousePosition.y);
-		this.tapCount = tapCount;
-		this.phase = phase;
 		this.touchUpRelativePosition = touchUpRelativePosition;
 	}
 }
