@@ -406,6 +406,7 @@ public class RaceController : MonoBehaviour
 
         numberOfPlayers = raceInfo.Players.Count;
         this.enemys = new List<Snails>();
+        isBoss = false;
         enemySizes = new List<Vector3>();
         enemyAIPropertys = new List<SnailAI>();
         foreach (PlayerInfo ep in enemies)
@@ -438,10 +439,6 @@ public class RaceController : MonoBehaviour
             {
                 isBoss = true;
                 bossId = currentAI.BossID;
-            }
-            else
-            {
-                isBoss = false;
             }
 
             ai.arcadeMinimumSpeedForce = currentAI.ArcadeMinimumSpeedForce;
