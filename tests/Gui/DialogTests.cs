@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using AssemblyCSharp.UVUtils;
 using Example;
 using UnityEngine;
@@ -57,6 +59,28 @@ namespace Tests.Gui
 			Host.Run("frames 15");
 			Host.Run("click LeftButton");
 			Assert.Equal(new[] { "right Cancel", "left OK" }, answers);
+		}
+
+		[Fact]
+		public void AConfirmWindowAnswersYesOrNoAndHoldsTheOtherTouchesMeanwhile()
+		{
+			Host.Start();
+			// The object pools are a game singleton whose objects earlier tests' resets destroyed: start them anew.
+			typeof(GameObjectRepository).GetField("singleton_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			((IDictionary)typeof(GameObjectRepository).GetField("repository", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+			List<bool> answers = new List<bool>();
+			ConfirmWindow confirm = new ConfirmWindow("Do you really want to reset the game?");
+			confirm.OnButtonClick += (window, result) => answers.Add(result);
+
+			confirm.showConfirmDialog();
+			Assert.False(TouchHandler.getInstance().enableTouchHandling);
+			Host.Run("click ok_button");
+			Assert.True(TouchHandler.getInstance().enableTouchHandling);
+			Assert.Null(GameObject.Find("ok_button"));
+
+			confirm.showConfirmDialog();
+			Host.Run("click cancel_button");
+			Assert.Equal(new[] { true, false }, answers);
 		}
 
 		[Fact]
