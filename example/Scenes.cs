@@ -48,6 +48,15 @@ namespace Example
 		static void RegisterPrefabs()
 		{
 			StandIn.Prefabs["Prefabs/MenuSnail"] = Snail;
+			StandIn.Prefabs["Prefabs/confirmWindow"] = go =>
+			{
+				foreach (string button in new[] { "ok_button", "cancel_button" })
+				{
+					Node(go, button).AddComponent<BoxCollider>();
+					Script(Node(go, button), "buttonHandler");
+				}
+				Script(Node(go, "textbox"), "TextBoxBehaviour");
+			};
 			RegisterRacePrefabs();
 			StandIn.Prefabs["Prefabs/Footer"] = Footer;
 			StandIn.Prefabs["Prefabs/TournamentCard"] = go =>
@@ -103,6 +112,7 @@ namespace Example
 			// the race countdown's voice: one clip for 3, 2, 1 and go
 			Script(new GameObject("AudioClipRepository"), "AudioClipRepository", "countDown",
 				new object[] { Clip("countDown3"), Clip("countDown2"), Clip("countDown1"), Clip("countDownGo") });
+			Script(new GameObject("TouchHandler"), "TouchHandler");
 			Script(new GameObject("MenuPlayer"), "MenuPlayer", "flurryApiKey", "flurry-key");
 			Script(new GameObject("TournamentControl"), "TournamentControl");
 			GameObject spriteManagers = new GameObject("SpriteManagerDB");
