@@ -10,7 +10,7 @@ namespace Example
 	/// Build indices follow MenuHandler.MenuSceneNames (0 root, 1 Main, 2 Options, 3 Tournaments, 4 Races, 5 LoadGame,
 	/// 6 Credits, 7 SkillSelection, 8 Tuning, 9 CoinStore, 10 Results), then the screens loaded on demand (11 Store,
 	/// 12 SkillTree, 13 SkillScreen, 14 CharacterSelect, 15 CharacterSheet, 16 Attributes, 17 SkirmishSetup).
-	/// Game scripts are named, not referenced: a script whose class is not in the build yet is left out.
+	/// Game scripts are named as a scene names them, with the inspector values set by field name.
 	/// </summary>
 	public static partial class Host
 	{
@@ -341,18 +341,16 @@ namespace Example
 				: typeof(MonoBehaviour).IsAssignableFrom(field.FieldType) && field.FieldType.Name != "Footer";
 		}
 
-		/// <summary>The game class of this name, or null while it is not in the build.</summary>
+		/// <summary>The game class of this name.</summary>
 		public static Type GameType(string name)
 		{
-			return Type.GetType(name + ", Assembly-CSharp");
+			return Type.GetType(name + ", Assembly-CSharp", true);
 		}
 
-		/// <summary>Adds the game script (when its class is in the build) and sets its inspector values (name, value pairs).</summary>
+		/// <summary>Adds the game script and sets its inspector values (name, value pairs).</summary>
 		static Component Script(GameObject go, string typeName, params object[] values)
 		{
 			Type type = GameType(typeName);
-			if (type == null)
-				return null;
 			Component component = go.GetComponent(type) ?? go.AddComponent(type);
 			for (int i = 0; i + 1 < values.Length; i += 2)
 				Set(component, (string)values[i], values[i + 1]);

@@ -6,16 +6,6 @@ using Xunit;
 
 namespace Tests.Menus
 {
-	/// <summary>A test of the menus, run from scene 0; skipped while MenuHandler is not in the build yet.</summary>
-	public sealed class MenuFactAttribute : FactAttribute
-	{
-		public MenuFactAttribute()
-		{
-			if (Host.GameType("MenuHandler") == null)
-				Skip = "MenuHandler is not in the build yet (it needs the race side: RaceController, ProtoLevel, Tutorial).";
-		}
-	}
-
 	/// <summary>Drives the program as the host does: scene 0, frames, clicks; reads which screen shows.</summary>
 	static class MenuFlow
 	{

@@ -8,7 +8,7 @@ namespace Tests.Menus
 	/// <summary>The menu jobs, each from scene 0 through the host's frames and clicks.</summary>
 	public class MenuJobTests : GameTest
 	{
-		[MenuFact]
+		[Fact]
 		public void TheSplashAndTheLoadScreenLeadToTheMainMenuWithTheDefaultSnail()
 		{
 			StartToMainMenu();
@@ -17,7 +17,7 @@ namespace Tests.Menus
 			Assert.StartsWith("currentSnail", PlayerPrefs.GetString("snails"));
 		}
 
-		[MenuFact]
+		[Fact]
 		public void TheFirstStartGoesThroughTheUpgradePitToTheTournaments()
 		{
 			StartToMainMenu();
@@ -38,7 +38,7 @@ namespace Tests.Menus
 			Assert.True(Showing("TournamentCamera"));
 		}
 
-		[MenuFact]
+		[Fact]
 		public void ALockedTournamentShowsThePopupAnOpenOneTheRaces()
 		{
 			StartToMainMenu();
@@ -55,7 +55,7 @@ namespace Tests.Menus
 			Assert.True(Logged("tour_fairy_forest"));
 		}
 
-		[MenuFact]
+		[Fact]
 		public void TheSkillScreenShowsTheSnailsSkillsAndConfirmSavesThemAndGoesBack()
 		{
 			StartToMainMenu();
@@ -72,7 +72,7 @@ namespace Tests.Menus
 			Assert.True(Showing("TournamentCamera"));
 		}
 
-		[MenuFact]
+		[Fact]
 		public void BuyingCoinsIsUnpaidUnlessTheStorePays()
 		{
 			StartToMainMenu();
@@ -91,7 +91,7 @@ namespace Tests.Menus
 			Assert.True(Logged("com.snail.coins.small_purchase"));
 		}
 
-		[MenuFact]
+		[Fact]
 		public void OptionsCreditsAndBackRetraceTheScreens()
 		{
 			StartToMainMenu();
@@ -105,7 +105,7 @@ namespace Tests.Menus
 			Assert.True(Showing("MainMenuCamera"));
 		}
 
-		[MenuFact]
+		[Fact]
 		public void MoreGamesOpensTheStorePageAndQuitEndsTheProgram()
 		{
 			StartToMainMenu();
