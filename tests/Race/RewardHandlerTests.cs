@@ -29,7 +29,8 @@ namespace Tests.Race
 			Host.Start();
 			Snails mine = new Snails { Name = "Me", PartCodes = new[] { 1, 1, 1, 0, 0 } };
 			mine.SaveMeFull();
-			new GameObject("MenuPlayer").AddComponent<MenuPlayer>().CurrentSnail = mine;
+			GameObject.Find("MenuPlayer").GetComponent<MenuPlayer>().CurrentSnail = mine;
+			StandIn.Frame();
 			TournamentControl control = TournamentControl.getInstance();
 			control.SelectedTournament = 1;
 			control.SelectedRace = 1;

@@ -137,10 +137,10 @@ public class MenuPlayer : MonoBehaviour
 			snailOnMainMenu.extension	=currentSnail.PartCodes[4];
 		}
 		getMenuPlayerInstance ().snailOnMainMenu.HideAdornment ();
+		UpdateLocalDB();
 		mySkinsDB = SkinsDB.getInstance();
 		mySkinsDB.load();
 		mySkinsDB.UnlockDefaultBodyParts(currentSnail);
-		UpdateLocalDB();
 		Statistics temp = new Statistics();
 		temp.load();
 		achievements = new Achievements(temp);
