@@ -9,7 +9,7 @@ namespace Example
 	/// The host's scene and prefab tables: what Unity's scenes and prefabs hold that the code looks up by name.
 	/// Build indices follow MenuHandler.MenuSceneNames (0 root, 1 Main, 2 Options, 3 Tournaments, 4 Races, 5 LoadGame,
 	/// 6 Credits, 7 SkillSelection, 8 Tuning, 9 CoinStore, 10 Results), then the screens loaded on demand (11 Store,
-	/// 12 SkillTree, 13 SkillScreen, 14 CharacterSelect, 15 CharacterSheet, 16 Attributes, 17 SkirmishSetup).
+	/// 12 SkillTree, 13 SkillScreen, 14 CharacterSelect, 15 CharacterSheet, 16 Attributes, 17 SkirmishSetup; 18 ProtoLevel, the skirmish race, and 19 Tutorial in RaceScenes.cs).
 	/// Game scripts are named, not referenced: a script whose class is not in the build yet is left out.
 	/// </summary>
 	public static partial class Host
@@ -21,6 +21,7 @@ namespace Example
 			"creditsScreenSceneId", 6, "skillSelectionMenuSceneId", 7, "customizeMenuSceneId", 8, "coinStoreMenuSceneId", 9,
 			"resultScreenSceneId", 10, "storeMenuSceneId", 11, "skillTreeSceneId", 12, "skillScreenSceneId", 13,
 			"characterSelectSceneId", 14, "characterSheetSceneId", 15, "attributesScreenSceneId", 16, "skirmishSetupSceneId", 17,
+			"protoLevelSceneId", 18, "tutorialSceneId", 19,
 		};
 
 		static void RegisterScenes()
@@ -42,12 +43,15 @@ namespace Example
 			StandIn.Scenes[14] = CharacterSelectScene;
 			StandIn.Scenes[15] = () => MenuScreen("CharacterSheetMenu", "CharacterSheetMenu", "characterSheetCamera", null);
 			StandIn.Scenes[16] = () => MenuScreen("AttributeMenu", "AttributeMenu", "attributesCamera", null);
-			StandIn.Scenes[17] = () => MenuScreen("SkirmishSetupMenu", "SkirmishSetupMenu", "skirmishSetupCamera", "SkirmishBackButton");
+			StandIn.Scenes[17] = SkirmishSetupScene;
+			StandIn.Scenes[18] = ProtoLevelScene;
+			StandIn.Scenes[19] = TutorialScene;
 		}
 
 		static void RegisterPrefabs()
 		{
 			StandIn.Prefabs["Prefabs/MenuSnail"] = Snail;
+			RegisterRacePrefabs();
 			StandIn.Prefabs["Prefabs/Footer"] = Footer;
 			StandIn.Prefabs["Prefabs/TournamentCard"] = go =>
 			{

@@ -1,0 +1,73 @@
+using System.Reflection;
+using AssemblyCSharp.DBObj;
+using AssemblyCSharp.Game;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Race
+{
+	/// <summary>
+	/// The skirmish race (proto level, scene 18) as the skirmish setup starts it, and the test-bench race.
+	/// </summary>
+	public class SkirmishTests : GameTest
+	{
+		static void Frames(int n)
+		{
+			for (int i = 0; i < n; i++)
+				StandIn.Frame();
+		}
+
+		/// <summary>
+		/// The game up to its menus, then the skirmish setup's start (SkirmishSetupMenu.startButtonClicked after its
+		/// skill check): the selected skills and difficulty into MenuSkirmishRaceSetup, the proto level and result
+		/// screen preloaded, MenuHandler.startGame once loaded.
+		/// </summary>
+		static MenuHandler StartSkirmish()
+		{
+			Host.Start();
+			Frames(60);
+			MenuHandler menuHandler = MenuHandler.GetInstance();
+			menuHandler.PreloadScenes(new[] { menuHandler.skirmishSetupSceneId }, 0, false);
+			Frames(2);
+			MenuSkirmishRaceSetup setup = MenuSkirmishRaceSetup.getMenuSkirmishRaceSetupInstance();
+			string name = MenuPlayer.getMenuPlayerInstance().CurrentSnail.Name;
+			setup.SelectedSkills = new[] { new Skills(name, 11, 1, 0), new Skills(name, 10, 1, 0), new Skills(name, 24, 1, 0) };
+			typeof(MenuSkirmishRaceSetup).GetMethod("Refresh", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(setup, null);
+			InitGame2.raceStartMode = RaceStartMode.FROM_MENU;
+			LoadScreenBehaviour loader = menuHandler.PreloadScenes(new[] { menuHandler.protoLevelSceneId, menuHandler.resultScreenSceneId }, 0, true);
+			loader.GetProgressFunction = menuHandler.GetProgress;
+			loader.LoadSuccessFunction = menuHandler.startGame;
+			Frames(10);
+			return menuHandler;
+		}
+
+		[Fact]
+		public void ASkirmishRaceFromTheSetupEndsInTheResultsWithTheXpSaved()
+		{
+			MenuHandler menuHandler = StartSkirmish();
+			Assert.Equal(menuHandler.protoLevelSceneId, menuHandler.LoadedScene);
+			RaceSettings race = RaceSettings.getRaceSettingsInstance();
+			Assert.Equal(4, race.getPlayers().Count);
+			Player me = race.Owner.IngamePlayer;
+			int xpBefore = MenuPlayer.getMenuPlayerInstance().CurrentSnail.ExperiencePoints;
+
+			for (int i = 0; i < 3000 && !me.FinishedTheRace; i++)
+			{
+				StandIn.Key(KeyCode.Space);
+				Frames(2);
+			}
+			Assert.True(me.FinishedTheRace);
+			Frames(5);
+			Assert.True(EndRaceScript.myXP > 0);
+
+			StandIn.Click(GameObject.Find("ResultsNowButton"));
+			Frames(10);
+			Assert.True(Map.getGlobalReference().CheckEndCondition() || Map.getGlobalReference().ElapsedTime > 600f);
+			Assert.Equal(menuHandler.resultScreenSceneId, menuHandler.LoadedScene);
+			string name = MenuPlayer.getMenuPlayerInstance().CurrentSnail.Name;
+			Snails saved = Snails.loadAllSnails().Find(s => s.Name == name);
+			Assert.Equal(xpBefore + EndRaceScript.myXP, saved.ExperiencePoints);
+		}
+	}
+}
