@@ -10,6 +10,30 @@ namespace Example
 	/// </summary>
 	public static partial class Host
 	{
+		/// <summary>
+		/// The menu scenes' objects are on the "Menu" layer, as in the game's scenes: MenuHandler.destroyNonMenuObjcts
+		/// (end of a skirmish or tutorial race) keeps them and takes the rest away.
+		/// </summary>
+		static void PutMenuScenesOnMenuLayer()
+		{
+			foreach (int id in new System.Collections.Generic.List<int>(StandIn.Scenes.Keys))
+			{
+				if (id > 17)
+					continue;
+				Action build = StandIn.Scenes[id];
+				StandIn.Scenes[id] = () =>
+				{
+					var before = new System.Collections.Generic.HashSet<UnityEngine.Object>(UnityEngine.Object.FindObjectsOfType(typeof(GameObject)));
+					build();
+					foreach (GameObject go in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
+					{
+						if (!before.Contains(go))
+							go.layer = LayerMask.NameToLayer("Menu");
+					}
+				};
+			}
+		}
+
 		/// <summary>The skirmish setup screen with the objects the race reads from it ("RaceSettings", the difficulty group).</summary>
 		static void SkirmishSetupScene()
 		{
@@ -24,7 +48,9 @@ namespace Example
 				GameObject button = Node(group, names[i]);
 				button.AddComponent<BoxCollider>();
 				button.AddComponent<MeshRenderer>();
-				buttons[i] = Script(button, "ToggleButtonBehaviour");
+				Node(button, "on").AddComponent<MeshRenderer>();
+				Node(button, "off").AddComponent<MeshRenderer>();
+				buttons[i] = Script(button, "ToggleButtonBehaviour", "on", Node(button, "on"), "off", Node(button, "off"));
 			}
 			Script(group, "RadioButtonGroupBehaviour", "buttons", buttons, "defaultOnButton", buttons[1]);
 		}

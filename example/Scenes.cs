@@ -46,6 +46,7 @@ namespace Example
 			StandIn.Scenes[17] = SkirmishSetupScene;
 			StandIn.Scenes[18] = ProtoLevelScene;
 			StandIn.Scenes[19] = TutorialScene;
+			PutMenuScenesOnMenuLayer();
 		}
 
 		static void RegisterPrefabs()

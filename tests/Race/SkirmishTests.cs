@@ -23,18 +23,21 @@ namespace Tests.Race
 		/// skill check): the selected skills and difficulty into MenuSkirmishRaceSetup, the proto level and result
 		/// screen preloaded, MenuHandler.startGame once loaded.
 		/// </summary>
-		static MenuHandler StartSkirmish()
+		MenuHandler StartSkirmish()
 		{
 			Host.Start();
 			Frames(60);
 			MenuHandler menuHandler = MenuHandler.GetInstance();
 			menuHandler.PreloadScenes(new[] { menuHandler.skirmishSetupSceneId }, 0, false);
 			Frames(2);
+			StandIn.Click(GameObject.Find("DifficultyHard"));
+			Frames(2);
 			MenuSkirmishRaceSetup setup = MenuSkirmishRaceSetup.getMenuSkirmishRaceSetupInstance();
 			string name = MenuPlayer.getMenuPlayerInstance().CurrentSnail.Name;
 			setup.SelectedSkills = new[] { new Skills(name, 11, 1, 0), new Skills(name, 10, 1, 0), new Skills(name, 24, 1, 0) };
 			typeof(MenuSkirmishRaceSetup).GetMethod("Refresh", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(setup, null);
 			InitGame2.raceStartMode = RaceStartMode.FROM_MENU;
+			menuHandler.UnloadScenes(menuHandler.menuScenes);
 			LoadScreenBehaviour loader = menuHandler.PreloadScenes(new[] { menuHandler.protoLevelSceneId, menuHandler.resultScreenSceneId }, 0, true);
 			loader.GetProgressFunction = menuHandler.GetProgress;
 			loader.LoadSuccessFunction = menuHandler.startGame;

@@ -944,7 +944,9 @@ public class MenuHandler : MonoBehaviour
 		audioRepo.stopAllAudioSources(audioRepo.menu_music);
 		
 		loadLevel=-1;
-		UnloadScenes(this.menuScenes);
+		List<int> unloadables=new List<int>(this.menuScenes);
+		unloadables.Remove(this.resultScreenSceneId);
+		UnloadScenes(unloadables.ToArray());
 		
 		protoLevel.Initialize();
 		
