@@ -91,6 +91,9 @@ namespace Example
 		/// serializer would: strings "", lists and arrays empty, a blank placeholder for a reference (a GameObject
 		/// named after the field, carrying a component of the field's type, each type once per root; a blank asset).
 		/// </summary>
+		/// <summary>Slots the scenes leave empty, filled at run time (a tournament race's end screen registers itself in MenuHandler).</summary>
+		static readonly HashSet<string> LeftEmpty = new HashSet<string> { "MenuHandler.currentEndScreenController" };
+
 		static void FillPlaceholders(IList<Component> components)
 		{
 			foreach (Component component in components)
@@ -99,7 +102,8 @@ namespace Example
 				{
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)))
+						if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true))
+							|| LeftEmpty.Contains(type.Name + "." + field.Name))
 							continue;
 						object value = field.GetValue(component);
 						if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)

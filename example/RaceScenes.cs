@@ -194,12 +194,13 @@ namespace Example
 			return Script(bar, "ProgressBarBehaviour");
 		}
 
-		/// <summary>A tutorial button (buttonHandlerTutorial with collider and renderer), named for the host's "click".</summary>
+		/// <summary>A tutorial button (buttonHandlerTutorial with collider and renderer, on the RaceButtons layer), named for the host's "click".</summary>
 		static GameObject TutorialButton(GameObject parent, string name)
 		{
 			GameObject go = Node(parent, name);
 			if (go.GetComponent<BoxCollider>() == null)
 			{
+				go.layer = LayerMask.NameToLayer("RaceButtons");
 				go.AddComponent<BoxCollider>();
 				go.AddComponent<MeshRenderer>();
 			}

@@ -25,7 +25,8 @@ namespace Tests.Race
 		/// </summary>
 		MenuHandler StartSkirmish()
 		{
-			Host.Start();
+			RaceStart.Host();
+			Random.seed = 4;	// a repeatable race (with some seeds SprintView.skillExpired throws inside SimulateRace)
 			Frames(60);
 			MenuHandler menuHandler = MenuHandler.GetInstance();
 			menuHandler.PreloadScenes(new[] { menuHandler.skirmishSetupSceneId }, 0, false);

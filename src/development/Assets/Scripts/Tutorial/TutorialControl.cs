@@ -8,10 +8,10 @@ using AssemblyCSharp.Game;
 /// (InitGameTutorial.AbbleToDefense) and which skill lesson the skill buttons give (GameButtonsScriptTutorial.TutorialPases).
 /// <list type="bullet">
 /// <item>0-4: intro pages (next); 5: pump once; 6: pump the meter up to 85%; 7: page (next).</item>
-/// <item>8: the countdown and the start run; 9 once the race is on.</item>
+/// <item>8: the countdown and the start; 9 once the race is on. From 8 on the race runs except in 9 and 11.</item>
 /// <item>9: attack lesson, race held: fire a skill at the green target (player 4), then 10.</item>
-/// <item>10: the race runs, page (next); 11: defence lesson, race held: defend (button or shake), then 12.</item>
-/// <item>12-15: pages (next); 16: self-cast lesson, race held: cast a skill on yourself, then 17.</item>
+/// <item>10: page (next); 11: defence lesson, race held: defend (button or shake), then 12.</item>
+/// <item>12-15: pages (next); 16: self-cast lesson (once the skill is off cooldown): cast a skill on yourself, then 17.</item>
 /// <item>17 and on: the free race, skills and defence open; 19 when the player has finished.</item>
 /// </list>
 /// </summary>
@@ -93,7 +93,7 @@ public class TutorialControl : MonoBehaviour
 		appliedPhase = phases;
 		if (initGame != null)
 		{
-			initGame.goTime = phases == 8 || phases == 10 || phases >= 17;
+			initGame.goTime = phases >= 8 && phases != 9 && phases != 11;
 			initGame.AbbleToDefense = phases == 11 || phases >= 17;
 		}
 		if (gameButtons != null)
