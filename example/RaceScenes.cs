@@ -64,7 +64,7 @@ namespace Example
 		{
 			GameObject root = new GameObject("ProtoLevel");
 			GameObject world = Node(root, "World");
-			Component initGame = Script(world, "InitGame2", "fieldLength", 750, "fieldDistance", 50, "timeToRace", 5f,
+			Component initGame = Script(world, "InitGame2", "numberOfPlayers", 4, "fieldLength", 750, "fieldDistance", 50, "timeToRace", 5f,
 				"defaultForce", 70f, "maxSpeed", 160f, "delayBetweenPushes", 2f, "CooldownOnRaceStart", 3f, "AIfromMenu", true);
 			GameObject mainCamera = RaceCamera(root, "Main Camera", initGame);
 			Camera buttons = Node(root, "ButtonsCamera").AddComponent<Camera>();
@@ -162,12 +162,12 @@ namespace Example
 			StandIn.Prefabs["Prefabs/testAI"] = go => TestAI(go);
 		}
 
-		/// <summary>An AI of three skills, even preferences, arcade mode on.</summary>
+		/// <summary>An AI with the skills 11 (bomb) and 10 (gum), even preferences, arcade mode on.</summary>
 		static Component TestAI(GameObject go)
 		{
-			return Script(go, "AIProperties", "numberOfSkills", 3, "skillPoints", 3, "attributePoints", 3, "tierMax", 2f,
-				"skillList", new object[] { 11, 10, 24 }, "skillUsePreference", new object[] { 1, 1, 1 },
-				"targetSelectPreference", new object[] { 1, 1, 1 }, "skillDistribution", new object[] { 1, 1, 1 },
+			return Script(go, "AIProperties", "setManualAISkills", true, "numberOfSkills", 2, "skillPoints", 2, "attributePoints", 3, "tierMax", 2f,
+				"skillList", new object[] { 11, 10 }, "skillUsePreference", new object[] { 1, 1 },
+				"targetSelectPreference", new object[] { 1, 1, 1 }, "skillDistribution", new object[] { 1, 1 },
 				"attributeDistribution", new object[] { 1, 1, 1 }, "reakcionTimeMin", 300f, "reakcionTimeMax", 600f,
 				"arcadeDistance", 30f, "arcadeDifficulity", 1f, "arcadeMinimumSpeedForce", 1.5f);
 		}
