@@ -53,6 +53,7 @@ namespace Tests.Race
 			Assert.Equal(menuHandler.protoLevelSceneId, menuHandler.LoadedScene);
 			RaceSettings race = RaceSettings.getRaceSettingsInstance();
 			Assert.Equal(4, race.getPlayers().Count);
+			Assert.All(race.getSnailObjects(), snail => Assert.Equal(5, snail.PartCodes.Length));
 			Player me = race.Owner.IngamePlayer;
 			int xpBefore = MenuPlayer.getMenuPlayerInstance().CurrentSnail.ExperiencePoints;
 

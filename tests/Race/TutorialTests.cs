@@ -92,5 +92,15 @@ namespace Tests.Race
 			Frames(5);
 			Assert.Equal(menuHandler.characterSheetSceneId, menuHandler.LoadedScene);
 		}
+
+		[Fact]
+		public void SkipEndsTheTutorialInTheCharacterSheet()
+		{
+			MenuHandler menuHandler = StartTutorial();
+			Click("SkipButton");
+			Frames(5);
+			Assert.Equal(menuHandler.characterSheetSceneId, menuHandler.LoadedScene);
+			Assert.Null(GameObject.Find("World"));
+		}
 	}
 }
