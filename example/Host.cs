@@ -91,9 +91,6 @@ namespace Example
 		/// serializer would: strings "", lists and arrays empty, a blank placeholder for a reference (a GameObject
 		/// named after the field, carrying a component of the field's type, each type once per root; a blank asset).
 		/// </summary>
-		/// <summary>Slots the scenes leave empty, filled at run time (a tournament race's end screen registers itself in MenuHandler).</summary>
-		static readonly HashSet<string> LeftEmpty = new HashSet<string> { "MenuHandler.currentEndScreenController" };
-
 		static void FillPlaceholders(IList<Component> components)
 		{
 			foreach (Component component in components)
@@ -102,8 +99,7 @@ namespace Example
 				{
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true))
-							|| LeftEmpty.Contains(type.Name + "." + field.Name))
+						if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)) || LeftEmpty(field))
 							continue;
 						object value = field.GetValue(component);
 						if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)

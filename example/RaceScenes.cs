@@ -4,208 +4,194 @@ using UnityEngine;
 namespace Example
 {
 	/// <summary>
-	/// The skirmish and tutorial races' part of the host: the skirmish setup's race settings (scene 17), the proto
-	/// level (scene 18, the skirmish race), the tutorial (scene 19), and the Player1-4 / testAI prefabs the
-	/// test-bench and skirmish races read.
+	/// The host's prefab table for the tournament race on screen: the four map prefabs (field with its camera, start
+	/// sign, finish), the race console with the HUD and end screen, the skill prefabs the views take from the pool, the
+	/// boss cut scenes and the active skill icon; and the parts of the snail model that the skill views reach.
 	/// </summary>
 	public static partial class Host
 	{
-		/// <summary>
-		/// The menu scenes' objects are on the "Menu" layer, as in the game's scenes: MenuHandler.destroyNonMenuObjcts
-		/// (end of a skirmish or tutorial race) keeps them and takes the rest away.
-		/// </summary>
-		static void PutMenuScenesOnMenuLayer()
+		/// <summary>How long a boss cut scene's clip lasts.</summary>
+		public const float CutSceneSeconds = 4f;
+
+		static readonly string[] Maps = { "Forest", "IceLand", "Halloween", "Desert" };
+
+		/// <summary>Skill prefab names (SkillLevel_*.NAME) with the children their views look up.</summary>
+		static readonly string[][] SkillPrefabs =
 		{
-			foreach (int id in new System.Collections.Generic.List<int>(StandIn.Scenes.Keys))
-			{
-				if (id > 17)
-					continue;
-				Action build = StandIn.Scenes[id];
-				StandIn.Scenes[id] = () =>
-				{
-					var before = new System.Collections.Generic.HashSet<UnityEngine.Object>(UnityEngine.Object.FindObjectsOfType(typeof(GameObject)));
-					build();
-					foreach (GameObject go in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
-					{
-						if (!before.Contains(go))
-							go.layer = LayerMask.NameToLayer("Menu");
-					}
-				};
-			}
-		}
+			new[] { "onField/Bubble Gum" },
+			new[] { "onField/Bomb", "bomb_spark_01", "bomb_explosion_01", "bomb_explosion_01_smoke" },
+			new[] { "onField/Turn Back" },
+			new[] { "onField/Hobble" },
+			new[] { "onSnail/Hobble" },
+			new[] { "onField/Infection", "infection_smoke_02" },
+			new[] { "onField/Stun", "stun_birds_01" },
+			new[] { "onField/Poison" },
+			new[] { "onField/Stop", "skill_stobtable_01", "glow" },
+			new[] { "onField/Blizzard", "Blizzard", "blizzard_snowflakes_02", "blizzard_snowflakes_03" },
+			new[] { "onField/Fire", "skill_fire_onfield_01", "skill_fire_onsnail_01", "glow" },
+			new[] { "onField/GeneralTrap", "Smoke", "csilivili" },
+			new[] { "onSnail/GeneralTrap" },
+			new[] { "onSnail/Lasso", "lasso_trail_01" },
+			new[] { "onSnail/Rocket", "Rocket" },
+		};
 
-		/// <summary>The skirmish setup screen with the objects the race reads from it ("RaceSettings", the difficulty group).</summary>
-		static void SkirmishSetupScene()
-		{
-			MenuScreen("SkirmishSetupMenu", "SkirmishSetupMenu", "skirmishSetupCamera", "SkirmishBackButton");
-			GameObject root = GameObject.Find("SkirmishSetupMenu");
-			Script(Node(root, "RaceSettings"), "MenuSkirmishRaceSetup");
-			GameObject group = Node(root, "DifficultyRadioButtonGroup");
-			object[] buttons = new object[3];
-			string[] names = { "DifficultyEasy", "DifficultyMedium", "DifficultyHard" };
-			for (int i = 0; i < 3; i++)
-			{
-				GameObject button = Node(group, names[i]);
-				button.AddComponent<BoxCollider>();
-				button.AddComponent<MeshRenderer>();
-				Node(button, "on").AddComponent<MeshRenderer>();
-				Node(button, "off").AddComponent<MeshRenderer>();
-				buttons[i] = Script(button, "ToggleButtonBehaviour", "on", Node(button, "on"), "off", Node(button, "off"));
-			}
-			Script(group, "RadioButtonGroupBehaviour", "buttons", buttons, "defaultOnButton", buttons[1]);
-		}
-
-		/// <summary>
-		/// The skirmish race ("proto level"): ProtoLevel on the scene root, InitGame2 on "World" with the snail
-		/// constants, the race camera, the bunny and "Banana" it finds, the pump button, the end-of-race script with its
-		/// results button and XP labels.
-		/// </summary>
-		static void ProtoLevelScene()
-		{
-			GameObject root = new GameObject("ProtoLevel");
-			GameObject world = Node(root, "World");
-			Component initGame = Script(world, "InitGame2", "numberOfPlayers", 4, "fieldLength", 750, "fieldDistance", 50, "timeToRace", 5f,
-				"defaultForce", 70f, "maxSpeed", 160f, "delayBetweenPushes", 2f, "CooldownOnRaceStart", 3f, "AIfromMenu", true);
-			GameObject mainCamera = RaceCamera(root, "Main Camera", initGame);
-			Camera buttons = Node(root, "ButtonsCamera").AddComponent<Camera>();
-			Set(initGame, "buttonsCamera", buttons);
-			Set(initGame, "mainCamera", mainCamera.GetComponent(GameType("CameraMoveForTest")));
-			Set(initGame, "start", Script(Node(root, "Start"), "UVChangerForStart"));
-			Script(Node(root, "Banana"), "BananaProperties", "timeBetweenBananas", new object[] { 5f, 10f },
-				"timeToDieBanana", new object[] { 3f, 5f }, "speedBanana", new object[] { 1f, 2f }, "sizeBanana", 5f);
-			Node(root, "animals_bunny_01").AddComponent<Animation>();
-			Script(root, "ProtoLevel", "gameCamera", mainCamera.GetComponent<Camera>(), "buttonCamera", buttons, "initGame", initGame);
-
-			GameObject pump = Node(root, "PumpButton");
-			pump.AddComponent<BoxCollider>();
-			Script(pump, "PumpButton", "initGame", initGame, "pumpMeter", PumpMeter(root), "moving", Node(pump, "PumpMoving"));
-
-			GameObject results = Node(root, "ResultsNowButton");
-			results.AddComponent<BoxCollider>();
-			Script(Node(root, "XPMesure"), "TextBoxBehaviour");
-			Script(Node(root, "LevelNumber"), "TextBoxBehaviour");
-			Node(root, "levelUp").AddComponent<MeshRenderer>();
-			Script(Node(root, "EndRace"), "EndRaceScript", "resultsButton", Script(results, "buttonHandler"), "initGame", initGame,
-				"mainCamera", mainCamera, "endRaceCamera", mainCamera.GetComponent(GameType("InterpolateCameraScript")),
-				"menuCamera", Node(root, "EndRaceMenuCamera").AddComponent<Camera>());
-		}
-
-		/// <summary>
-		/// The tutorial race: "Main Camera", "Buttons_Camera" and "World" (InitGameTutorial, TutorialControl) at the
-		/// root as Tutorial finds them; the skill buttons "skill1"-"skill3" and targets "aim1"-"aim3", the pump,
-		/// defence, next and skip buttons, and the end-of-race script.
-		/// </summary>
-		static void TutorialScene()
-		{
-			GameObject world = new GameObject("World");
-			Component initGame = Script(world, "InitGameTutorial", "pumpMitigationModifier", 0.5f);
-			Component control = Script(world, "TutorialControl", "initGame", initGame);
-			GameObject mainCamera = RaceCamera(world, "Main Camera", null);
-			mainCamera.transform.parent = null;
-			GameObject buttonsCamera = new GameObject("Buttons_Camera");
-			buttonsCamera.AddComponent<Camera>();
-
-			GameObject root = new GameObject("TutorialScene");
-			Script(root, "Tutorial");
-			object[] skills = new object[3];
-			object[] aims = new object[3];
-			object[] glows = new object[4];
-			for (int i = 0; i < 3; i++)
-			{
-				GameObject skill = TutorialButton(root, "skill" + (i + 1));
-				skill.AddComponent<MeshFilter>();
-				Node(skill, "cd_plane");
-				skills[i] = skill.GetComponent(GameType("buttonHandlerTutorial"));
-				aims[i] = TutorialButton(root, "aim" + (i + 1)).GetComponent(GameType("buttonHandlerTutorial"));
-			}
-			for (int i = 0; i < 4; i++)
-			{
-				GameObject glow = Node(root, "pathGlow" + (i + 1));
-				glow.AddComponent<MeshRenderer>();
-				ParticleAnimator animator = glow.AddComponent<ParticleAnimator>();
-				animator.colorAnimation = new Color[5];
-				glows[i] = animator;
-			}
-			Component buttons = Script(Node(root, "GameButtons"), "GameButtonsScriptTutorial", "skillButtons", skills, "aimButtons", aims,
-				"pathGlows", glows, "initGame", initGame, "control", control, "buttonCamera", buttonsCamera.GetComponent<Camera>());
-			Set(control, "gameButtons", buttons);
-
-			GameObject pump = Node(root, "PumpButton");
-			pump.AddComponent<BoxCollider>();
-			GameObject meter = Node(root, "pumpMeter");
-			Node(meter, "Body");
-			Script(pump, "PumpButtonTutorial", "initGame", initGame, "myControl", control, "pumpMeter", PumpMeter(root),
-				"moving", Node(pump, "PumpMoving"));
-			Script(Node(root, "DefenseButton"), "DefenseTutorial", "btn", TutorialButton(root, "DefenseButton").GetComponent(GameType("buttonHandlerTutorial")));
-			Script(Node(root, "NextButton"), "NextButton", "myControl", control, "btn", TutorialButton(root, "NextButton").GetComponent(GameType("buttonHandlerTutorial")));
-			Script(Node(root, "SkipButton"), "SkipTutorial", "btn", TutorialButton(root, "SkipButton").GetComponent(GameType("buttonHandlerTutorial")));
-			GameObject results = Node(root, "TutorialResultsButton");
-			results.AddComponent<BoxCollider>();
-			Script(Node(root, "EndRace"), "EndRaceScriptTutorial", "resultsButton", Script(results, "buttonHandler"), "myControl", control,
-				"mainCamera", mainCamera);
-		}
-
-		/// <summary>The Player1-4 prefabs (Player_Attr: player 1 human with skills 11, 10, 24, the others AI) and testAI.</summary>
 		static void RegisterRacePrefabs()
 		{
-			for (int i = 1; i <= 4; i++)
+			for (int i = 0; i < Maps.Length; i++)
 			{
-				int id = i;
-				StandIn.Prefabs["Prefabs/Player" + id] = go =>
+				string map = Maps[i];
+				StandIn.Prefabs["Prefabs/GameField/" + map + "/" + map] = RaceField;
+				StandIn.Prefabs["Prefabs/GameField/" + map + "/" + map + "Start"] = go => Script(go, "GUIInterface");
+				StandIn.Prefabs["Prefabs/GameField/" + map + "/" + map + "End"] = RaceFinish;
+			}
+			StandIn.Prefabs["Prefabs/GameField/Forest/GameConsoleForest"] = RaceConsole;
+			foreach (string[] skill in SkillPrefabs)
+			{
+				string[] children = skill;
+				StandIn.Prefabs["Prefabs/Skills/" + skill[0]] = go => SkillPrefab(go, children);
+			}
+			for (int i = 1; i <= 11; i++)
+			{
+				StandIn.Prefabs["Prefabs/BossCutScenes/miniboss" + i] = go =>
 				{
-					Type control = GameType("PlayerControl");
-					Script(go, "Player_Attr", "controlledBy", Enum.Parse(control, id == 1 ? "HUMAN" : "AI"),
-						"skillList", new object[] { 11, 10, 24 }, "skillLevels", new object[] { 1, 1, 1 },
-						"AI_properties", id == 1 ? null : TestAI(go));
+					// the cut scene's clip plays by itself and lasts CutSceneSeconds
+					go.AddComponent<Animation>().Play();
+					go.AddComponent<ClipLength>().seconds = CutSceneSeconds;
+					Script(go, "BossCutScene", "myCamera", ScreenCamera(go, "CutSceneCamera"));
 				};
 			}
-			StandIn.Prefabs["Prefabs/testAI"] = go => TestAI(go);
-		}
-
-		/// <summary>An AI with the skills 11 (bomb) and 10 (gum), even preferences, arcade mode on.</summary>
-		static Component TestAI(GameObject go)
-		{
-			return Script(go, "AIProperties", "setManualAISkills", true, "numberOfSkills", 2, "skillPoints", 2, "attributePoints", 3, "tierMax", 2f,
-				"skillList", new object[] { 11, 10 }, "skillUsePreference", new object[] { 1, 1 },
-				"targetSelectPreference", new object[] { 1, 1, 1 }, "skillDistribution", new object[] { 1, 1 },
-				"attributeDistribution", new object[] { 1, 1, 1 }, "reakcionTimeMin", 300f, "reakcionTimeMax", 600f,
-				"arcadeDistance", 30f, "arcadeDifficulity", 1f, "arcadeMinimumSpeedForce", 1.5f);
-		}
-
-		/// <summary>A race camera: Camera, CameraMoveForTest (following the menu player), ShakeCameraScript, InterpolateCameraScript.</summary>
-		static GameObject RaceCamera(GameObject root, string name, Component initGame)
-		{
-			GameObject go = Node(root, name);
-			go.AddComponent<Camera>();
-			go.AddComponent<AudioListener>();
-			Component shake = Script(go, "ShakeCameraScript");
-			Script(go, "CameraMoveForTest", "shakeScript", shake, "myWorld", initGame);
-			Script(go, "InterpolateCameraScript", "pointsToFollowForPosition", new object[] { Vector3.zero, Vector3.zero },
-				"pointsToFollowForRotation", new object[] { Vector3.zero, Vector3.zero });
-			return go;
-		}
-
-		/// <summary>A progress bar with its Body, Right and Left parts.</summary>
-		static Component PumpMeter(GameObject root)
-		{
-			GameObject bar = Node(root, "PumpMeterBar");
-			foreach (string part in new[] { "Body", "Right", "Left" })
-				Node(bar, part).AddComponent<MeshRenderer>();
-			return Script(bar, "ProgressBarBehaviour");
-		}
-
-		/// <summary>A tutorial button (buttonHandlerTutorial with collider and renderer, on the RaceButtons layer), named for the host's "click".</summary>
-		static GameObject TutorialButton(GameObject parent, string name)
-		{
-			GameObject go = Node(parent, name);
-			if (go.GetComponent<BoxCollider>() == null)
+			StandIn.Prefabs["Prefabs/ActiveSkillIndicatorIcon"] = go =>
 			{
-				go.layer = LayerMask.NameToLayer("RaceButtons");
-				go.AddComponent<BoxCollider>();
-				go.AddComponent<MeshRenderer>();
+				Visible(Node(go, "BackGround"));
+				Visible(Node(go, "icon"));
+			};
+			Action<GameObject> snail = StandIn.Prefabs["Prefabs/MenuSnail"];
+			StandIn.Prefabs["Prefabs/MenuSnail"] = go =>
+			{
+				snail(go);
+				// what the race's skill views reach on the snail: its animations, the sprint blur, the poison whirlwind
+				go.AddComponent<Animation>();
+				Node(go, "sprint_blur_01").AddComponent<ParticleEmitter>();
+				Node(go, "skill_poison_whirlwind_01").AddComponent<Animation>();
+			};
+		}
+
+		/// <summary>A map's field: its GameController with the race camera ("Main Camera") and the blanket over it.</summary>
+		static void RaceField(GameObject go)
+		{
+			Script(go, "GUIInterface");
+			GameObject cameraObject = Node(go, "Main Camera");
+			Camera camera = cameraObject.AddComponent<Camera>();
+			cameraObject.AddComponent<AudioListener>();
+			Component shake = Script(cameraObject, "ShakeCameraScript");
+			Script(cameraObject, "CameraMoveForTest");
+			Script(cameraObject, "InterpolateCameraScript");
+			Script(cameraObject, "VortexEffect");
+			Node(cameraObject, "FlashbangAnimation").AddComponent<Animation>();
+			Script(go, "GameController", "mainCamera", camera, "BlanketOnCamera", Visible(Node(cameraObject, "BlanketOnCamera")),
+				"shakeScript", shake, "poisonSkill", Node(cameraObject, "PoisonSkill").AddComponent<ParticleEmitter>());
+		}
+
+		/// <summary>A map's finish: the EndController with the win and lost markers of both snails.</summary>
+		static void RaceFinish(GameObject go)
+		{
+			Script(go, "GUIInterface");
+			foreach (string name in new[] { "p1_win", "p1_lost", "p2_win", "p2_lost" })
+			{
+				GameObject marker = Node(go, name);
+				marker.AddComponent<Animation>();
+				marker.AddComponent<ParticleSystem>();
+				marker.SetActive(false);
 			}
-			Script(go, "buttonHandlerTutorial");
-			return go;
+			Script(go, "EndController");
+		}
+
+		/// <summary>
+		/// The race console: HUD camera and countdown, three skill buttons (SkillButton1-3), the defence button, the end
+		/// screen's labels, stars, rewards and its Replay, Next, Menu and Skills buttons.
+		/// </summary>
+		static void RaceConsole(GameObject go)
+		{
+			Script(go, "GUIInterface");
+			Camera camera = ScreenCamera(go, "ConsoleCamera");
+			Component countDown = Script(Visible(Node(go, "CountDown")), "CountDown", "myCamera", camera);
+			GameObject bar = Node(go, "SkillButtons");
+			object[] skillButtons = new object[3];
+			for (int i = 0; i < 3; i++)
+				skillButtons[i] = Script(Visible(Touchable(Node(bar, "SkillButton" + (i + 1)))), "RaceSkillButton");
+			Component buttons = Script(bar, "GameButtonsScript2", "skillButtons", skillButtons);
+			GameObject defenseView = Visible(Node(go, "DefenseButtonView"));
+			Node(defenseView, "shakebutton_glow_01").AddComponent<ParticleEmitter>();
+			Script(defenseView, "DefenseButtonViewScript");
+			GameObject shells = Node(go, "StarShells");
+			object[] stars = new object[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject star = Visible(Node(shells, "Star" + (i + 1)));
+				Node(star, "result_stars_01").AddComponent<ParticleSystem>();
+				stars[i] = star;
+			}
+			GameObject rewardBackground = Visible(Node(go, "RewardBackground"));
+			Node(rewardBackground, "result_stars_01").AddComponent<ParticleEmitter>();
+			GameObject turtle = Visible(Node(go, "TutorialTurtle"));
+			Script(Node(turtle, "tutorialText"), "TLabel");
+			GameObject pulzing = Visible(Touchable(Node(go, "PulzingButton")));
+			Script(pulzing, "RaceSkillButton");
+			Script(pulzing, "SkillButtonPulze");
+			GameObject pulzing2 = Visible(Touchable(Node(go, "PulzingButton2")));
+			Script(pulzing2, "RaceSkillButton");
+			Script(pulzing2, "SkillButtonPulze");
+			GameObject indicator = Node(go, "PulzingSkillIndicator");
+			Script(indicator, "ActiveSkillIndicatorManager");
+			Script(go, "EndscreenController", "myCamera", camera, "countDown", countDown, "buttons", buttons,
+				"defenseButton", Script(Visible(Touchable(Node(go, "DefenseButton"))), "BaseThreeStateButton"), "defenseButtonView", defenseView,
+				"replay", Button(go, "Replay"), "next", Button(go, "Next"), "menu", Button(go, "Menu"), "skills", Button(go, "Skills"),
+				"stars", stars, "starContainer", Script(shells, "ShellRewardContainer"), "rewardBackground", rewardBackground,
+				"rewardSkin", Visible(Node(go, "RewardSkin")), "rewardCoin", Visible(Node(go, "RewardCoin")), "rewardSkill", Visible(Node(go, "RewardSkill")),
+				"rewardSkillIcon", Visible(Node(go, "RewardSkillIcon")), "pulzingButton", pulzing, "pulzingButton2", pulzing2,
+				"myWindow", Dialog(go, "EndDialog"), "newSkillDialogWindow", Dialog(go, "NewSkillDialog"),
+				"endRaceScenewinner", Visible(Node(go, "YouWin")), "endRaceScenelooser", Visible(Node(go, "YouLose")),
+				"endRaceScenewinnerShell", Visible(Node(go, "YouWinShell")), "pulzingSkillIndicator", indicator, "tutorailTurtle", turtle, "tutorailNext", Visible(Touchable(Node(go, "TutorialNext"))));
+			Script(Node(go, "TutorialNext"), "RaceSkillButton");
+		}
+
+		/// <summary>A blank audio clip (the art is not here).</summary>
+		static AudioClip Clip(string name)
+		{
+			AudioClip clip = (AudioClip)Activator.CreateInstance(typeof(AudioClip), true);
+			clip.name = name;
+			return clip;
+		}
+
+		/// <summary>A skill's prefab: a visible object with the named children (each with a renderer, particles and an animation).</summary>
+		static void SkillPrefab(GameObject go, string[] children)
+		{
+			Visible(go);
+			for (int i = 1; i < children.Length; i++)
+			{
+				GameObject child = Visible(Node(go, children[i]));
+				child.AddComponent<ParticleEmitter>();
+				child.AddComponent<Animation>();
+				child.AddComponent<LineRenderer>();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Unity's part of an animation clip that the stand-in does not have: its length. The Animation on the same object
+	/// stops once the clip has played for seconds.
+	/// </summary>
+	public sealed class ClipLength : MonoBehaviour
+	{
+		public float seconds;
+
+		private float played;
+
+		void Update()
+		{
+			played += Time.deltaTime;
+			if (played >= seconds && animation != null)
+				animation.Stop();
 		}
 	}
 }

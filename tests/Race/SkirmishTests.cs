@@ -10,8 +10,14 @@ namespace Tests.Race
 	/// <summary>
 	/// The skirmish race (proto level, scene 18) as the skirmish setup starts it, and the test-bench race.
 	/// </summary>
-	public class SkirmishTests : GameTest
+	public class SkirmishTests : GameTest, System.IDisposable
 	{
+		void System.IDisposable.Dispose()
+		{
+			RaceStart.End();
+			Dispose();
+		}
+
 		static void Frames(int n)
 		{
 			for (int i = 0; i < n; i++)

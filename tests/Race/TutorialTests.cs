@@ -9,8 +9,14 @@ namespace Tests.Race
 	/// The tutorial race (scene 19) as the skirmish setup's tutorial map starts it: its phases on the expected presses,
 	/// its end in the character sheet.
 	/// </summary>
-	public class TutorialTests : GameTest
+	public class TutorialTests : GameTest, System.IDisposable
 	{
+		void System.IDisposable.Dispose()
+		{
+			RaceStart.End();
+			Dispose();
+		}
+
 		static void Frames(int n)
 		{
 			for (int i = 0; i < n; i++)

@@ -406,9 +406,9 @@ public class RaceController : MonoBehaviour
 
         numberOfPlayers = raceInfo.Players.Count;
         this.enemys = new List<Snails>();
+        isBoss = false;
         enemySizes = new List<Vector3>();
         enemyAIPropertys = new List<SnailAI>();
-        isBoss = false;
         foreach (PlayerInfo ep in enemies)
         {
             Snails e = new Snails();
