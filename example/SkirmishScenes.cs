@@ -102,6 +102,7 @@ namespace Example
 			Component control = Script(world, "TutorialControl", "initGame", initGame);
 			GameObject mainCamera = RaceCamera(world, "Main Camera", null);
 			mainCamera.transform.parent = null;
+			Set(mainCamera.GetComponent(GameType("CameraMoveForTest")), "playerID", 3);
 			GameObject buttonsCamera = new GameObject("Buttons_Camera");
 			buttonsCamera.AddComponent<Camera>();
 
