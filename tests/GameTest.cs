@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,9 @@ namespace Tests
 			Directory.CreateDirectory(data);
 			Environment.SetEnvironmentVariable("SNAIL_DATA", data);
 			Console.SetOut(output);
+			// Each test is a fresh program: the game's static singletons that hold scene objects start empty.
+			foreach (Type type in new[] { typeof(TFontRepository), typeof(GameObjectRepository) })
+				type.GetField("singleton_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
 
 		public void Dispose()
