@@ -114,9 +114,11 @@ namespace Example
 
 			Script(new GameObject("SplashScreen"), "SplashScreen", "enable", true, "finishedEventTarget", handler,
 				"finishedEventName", "OnSplashScreenFinished", "fadeSpeed", 2f, "waitTime", 0.5f);
-			// the race countdown's voice: one clip for 3, 2, 1 and go
+			// the race countdown's voice: one clip for 3, 2, 1 and go; one clip for each sound the race picks at random
 			Script(new GameObject("AudioClipRepository"), "AudioClipRepository", "countDown",
-				new object[] { Clip("countDown3"), Clip("countDown2"), Clip("countDown1"), Clip("countDownGo") });
+				new object[] { Clip("countDown3"), Clip("countDown2"), Clip("countDown1"), Clip("countDownGo") },
+				"skill_sprint", new object[] { Clip("sprint") }, "race_laughter", new object[] { Clip("laughter") },
+				"skill_intimidation_buff", new object[] { Clip("intimidationBuff") }, "skill_intimidation_debuff", new object[] { Clip("intimidationDebuff") });
 			Script(new GameObject("TouchHandler"), "TouchHandler");
 			Script(new GameObject("MenuPlayer"), "MenuPlayer", "flurryApiKey", "flurry-key");
 			Script(new GameObject("TournamentControl"), "TournamentControl");

@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.Reflection;
+using AssemblyCSharp.Game;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Race
+{
+	/// <summary>
+	/// The in-race tutorial of tournament 1's first race (TutorailHandler): from the race's load it pauses the race on
+	/// the bomb's pulsing button, then the sprint's, and goes on to its end on the expected presses.
+	/// </summary>
+	public class InRaceTutorialTests : GameTest
+	{
+		public InRaceTutorialTests()
+		{
+			// the skill prefab pools are static; a test's game starts with none, as a program's does
+			typeof(GameObjectRepository).GetField("repository", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Dictionary<string, GameObjectCache>());
+			typeof(GameObjectRepository).GetField("singleton_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		}
+
+		static bool Pulzing(string button)
+		{
+			return GameObject.Find(button).GetComponent<SkillButtonPulze>().IsPulzing;
+		}
+
+		static void FramesUntilPulzing(string button)
+		{
+			for (int i = 0; i < 100 && !Pulzing(button); i++)
+				Host.Run("frames 10");
+			Assert.True(Pulzing(button));
+		}
+
+		[Fact]
+		public void TheFirstRaceTeachesTheBombAndTheSprintOnTheirButtons()
+		{
+			Host.Start();
+			Host.Run("frames 60");
+			TournamentControl.getInstance().SelectedTournament = 1;
+			TournamentControl.getInstance().SelectedRace = 1;
+			MenuHandler.GetInstance().LoadRace();
+			Host.Run("frames 60");
+			Host.Run("click ContinueButton");
+			Player me = RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer;
+			GameObject turtle = GameObject.Find("TutorialTurtle");
+
+			FramesUntilPulzing("SkillButton1");
+			Assert.Equal(8, turtle.layer);
+			float pausedAt = me.Position;
+			Host.Run("click SkillButton1");
+			Host.Run("frames 90");
+			Assert.False(Pulzing("SkillButton1"));
+			Assert.True(me.SkillStates.IsSkillOnCoolDown(11));
+			Assert.Equal(pausedAt, me.Position);
+			Assert.NotNull(GameObject.Find("TutorialCircle"));
+
+			Host.Run("click TutorialNext");
+			Host.Run("frames 10");
+			Assert.Equal(0, turtle.layer);
+			Assert.Null(GameObject.Find("TutorialCircle"));
+			Assert.True(me.Position > pausedAt);
+
+			FramesUntilPulzing("SkillButton2");
+			Assert.Equal(8, turtle.layer);
+			Host.Run("click SkillButton2");
+			Host.Run("frames 10");
+			Assert.False(Pulzing("SkillButton2"));
+			Assert.True(me.SkillStates.IsSkillOnCoolDown(24));
+			Assert.Equal(0, turtle.layer);
+			Host.Run("frames 200");
+			TutorailHandler handler = (TutorailHandler)Object.FindObjectOfType(typeof(TutorailHandler));
+			Assert.Equal(-1, typeof(TutorailHandler).GetField("currentTutorailID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(handler));
+		}
+	}
+}
