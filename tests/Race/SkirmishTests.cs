@@ -63,6 +63,27 @@ namespace Tests.Race
 			Player me = race.Owner.IngamePlayer;
 			int xpBefore = MenuPlayer.getMenuPlayerInstance().CurrentSnail.ExperiencePoints;
 
+			// the race's keys (Player1's Player_Attr): Q the bomb, then 2 its target (the second other snail), W the sprint, Tab and a shake the defence
+			Frames(300);
+			int defences = 0;
+			me.OnDefense += p => defences++;
+			int target = me.Id <= 2 ? 3 : 2;
+			StandIn.Key(KeyCode.Q);
+			Frames(1);
+			Assert.False(me.SkillStates.IsSkillOnCoolDown(11));
+			StandIn.Key(KeyCode.Alpha2);
+			Frames(1);
+			Assert.True(me.SkillStates.IsSkillOnCoolDown(11));
+			Assert.Contains(Map.getGlobalReference().GetField(target).Skills, s => s.skill.CastingPlayerId == me.Id);
+			StandIn.Key(KeyCode.W);
+			Frames(1);
+			Assert.True(me.SkillStates.IsSkillOnCoolDown(24));
+			StandIn.Key(KeyCode.Tab);
+			Frames(1);
+			StandIn.Shake();
+			Frames(1);
+			Assert.Equal(2, defences);
+
 			for (int i = 0; i < 3000 && !me.FinishedTheRace; i++)
 			{
 				StandIn.Key(KeyCode.Space);
