@@ -135,11 +135,10 @@ namespace Example
 			Node(rewardBackground, "result_stars_01").AddComponent<ParticleEmitter>();
 			GameObject turtle = Visible(Node(go, "TutorialTurtle"));
 			Script(Node(turtle, "tutorialText"), "TLabel");
-			GameObject pulzing = Visible(Touchable(Node(go, "PulzingButton")));
-			Script(pulzing, "RaceSkillButton");
+			// the tutorial's pulsing buttons are the first two skill buttons (Bomb and Sprint: "tap on its icon")
+			GameObject pulzing = ((Component)skillButtons[0]).gameObject;
 			Script(pulzing, "SkillButtonPulze");
-			GameObject pulzing2 = Visible(Touchable(Node(go, "PulzingButton2")));
-			Script(pulzing2, "RaceSkillButton");
+			GameObject pulzing2 = ((Component)skillButtons[1]).gameObject;
 			Script(pulzing2, "SkillButtonPulze");
 			GameObject indicator = Node(go, "PulzingSkillIndicator");
 			Script(indicator, "ActiveSkillIndicatorManager");
@@ -152,7 +151,7 @@ namespace Example
 				"myWindow", Dialog(go, "EndDialog"), "newSkillDialogWindow", Dialog(go, "NewSkillDialog"),
 				"endRaceScenewinner", Visible(Node(go, "YouWin")), "endRaceScenelooser", Visible(Node(go, "YouLose")),
 				"endRaceScenewinnerShell", Visible(Node(go, "YouWinShell")), "pulzingSkillIndicator", indicator, "tutorailTurtle", turtle, "tutorailNext", Visible(Touchable(Node(go, "TutorialNext"))));
-			Script(Node(go, "TutorialNext"), "RaceSkillButton");
+			Script(Node(go, "TutorialNext"), "RaceSkillButton", "isEnabled", true);
 		}
 
 		/// <summary>A blank audio clip (the art is not here).</summary>

@@ -114,9 +114,12 @@ namespace Example
 
 			Script(new GameObject("SplashScreen"), "SplashScreen", "enable", true, "finishedEventTarget", handler,
 				"finishedEventName", "OnSplashScreenFinished", "fadeSpeed", 2f, "waitTime", 0.5f);
-			// the race countdown's voice: one clip for 3, 2, 1 and go
+			// the race countdown's voice: one clip for 3, 2, 1 and go; the race's sound lists a clip each (the skills'
+			// views and the race's laughter pick one at random)
 			Script(new GameObject("AudioClipRepository"), "AudioClipRepository", "countDown",
-				new object[] { Clip("countDown3"), Clip("countDown2"), Clip("countDown1"), Clip("countDownGo") });
+				new object[] { Clip("countDown3"), Clip("countDown2"), Clip("countDown1"), Clip("countDownGo") },
+				"skill_intimidation_buff", new object[] { Clip("skill_intimidation_buff") }, "skill_intimidation_debuff", new object[] { Clip("skill_intimidation_debuff") },
+				"skill_sprint", new object[] { Clip("skill_sprint") }, "race_laughter", new object[] { Clip("race_laughter") });
 			Script(new GameObject("TouchHandler"), "TouchHandler");
 			Script(new GameObject("MenuPlayer"), "MenuPlayer", "flurryApiKey", "flurry-key");
 			Script(new GameObject("TournamentControl"), "TournamentControl");
