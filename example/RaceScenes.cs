@@ -50,6 +50,8 @@ namespace Example
 				string[] children = skill;
 				StandIn.Prefabs["Prefabs/Skills/" + skill[0]] = go => SkillPrefab(go, children);
 			}
+			// the evocation's glow on the snail is the prefab's own particle emitter (EvocationView sets its emit)
+			StandIn.Prefabs["Prefabs/Skills/onSnail/Evocation"] = go => Visible(go).AddComponent<ParticleEmitter>();
 			for (int i = 1; i <= 11; i++)
 			{
 				StandIn.Prefabs["Prefabs/BossCutScenes/miniboss" + i] = go =>
