@@ -227,7 +227,8 @@ namespace Example
 				"protoShelf", Resources.Load("Prefabs/SkillShelf"), "selectedContainer", container, "centerCalculatorCamera", camera);
 			GameObject description = Node(root, "SkillDescription");
 			Component upgrade = Button(description, "UpgradeSkillButton");
-			Component desc = Script(description, "SkillDescription", "updateButton", upgrade);
+			Component desc = Script(description, "SkillDescription", "updateButton", upgrade, "skillName", Script(Node(description, "SkillName"), "TLabel"),
+				"skillDesc", Script(Node(description, "SkillText"), "TLabel"), "skillPrice", Script(Node(description, "SkillPrice"), "TLabel"));
 			Script(root, "SkillSelectionMenu", "skillSelectionMenuCamera", camera, "selectedContainer", container, "skillPool", skillPool,
 				"backButton", Button(root, "SkillsBackButton"), "confirmButton", Button(root, "SkillsConfirmButton"),
 				"UpgradeButton", upgrade, "currentSkillDesc", desc, "dialog", Dialog(root, "SkillsDialog"));
@@ -253,7 +254,8 @@ namespace Example
 			Component selector = Script(icons, "BuildPartSelectorBar", "protoButton", proto);
 			Script(root, "CharacterCreateMenu", "customizeCamera", ScreenCamera(root, "TuningCamera"), "backButton", Button(root, "TuningBackButton"),
 				"snailPreview", Snail(root, "TuningSnail"), "partList", partList, "partSelectorBuilder", selector,
-				"coinStore", Button(root, "TuningCoinStoreButton"), "buyNowButton", Button(root, "BuyNowButton"),
+				"coinStore", Button(root, "TuningCoinStoreButton"), "buyNowSign", Visible(Node(root, "BuyNowSign")),
+				"buyNowButton", Button(Node(root, "BuyNowSign"), "BuyNowButton"),
 				"tutorialDialog", Dialog(root, "TuningDialog"));
 		}
 
@@ -505,7 +507,8 @@ namespace Example
 		static Component Dialog(GameObject parent, string name)
 		{
 			GameObject go = Visible(Node(parent, name));
-			Component dialog = Script(go, "DialogWindow");
+			Component dialog = Script(go, "DialogWindow", "tweenScale", Vector3.one, "scaleAnimationTime", 0.5f,
+				"textLabel", Script(Node(go, name + "Text"), "TLabel"));
 			Set(dialog, "leftButton", Button(go, name + "Left"));
 			Set(dialog, "rightButton", Button(go, name + "Right"));
 			return dialog;
@@ -520,7 +523,7 @@ namespace Example
 			go.AddComponent<BoxCollider>();
 			foreach (string marker in new[] { "EmptyMarker", "NewMarker", "hider", "BuyMarker" })
 				Node(go, marker).AddComponent<MeshRenderer>();
-			return Script(go, "GUISkillSlot");
+			return Script(go, "GUISkillSlot", "enableDoubleClick", true);
 		}
 
 		/// <summary>
