@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Example;
 using UnityEngine;
@@ -17,6 +18,8 @@ namespace Tests.Menus
 			// The font repository is a static singleton holding a GameObject; a fresh program starts without it, while
 			// in this test process it would outlive the previous test's objects.
 			typeof(TFontRepository).GetField("singleton_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			// so are the object pools (the confirm window, the skills' prefabs)
+			typeof(GameObjectRepository).GetField("repository", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Dictionary<string, GameObjectCache>());
 			Host.Start();
 			for (int i = 0; i < 600 && !Showing("MainMenuCamera"); i++)
 				StandIn.Frame();

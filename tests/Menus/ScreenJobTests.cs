@@ -99,5 +99,37 @@ namespace Tests.Menus
 			Assert.Equal("currentSnail,11,24,13;", PlayerPrefs.GetString("currentSkills"));
 			Assert.True(Showing("TournamentCamera"));
 		}
+
+		[Fact]
+		public void TheVolumeSliderSavesTheMusicVolume()
+		{
+			StartToMainMenu();
+			Click("OptionsButton");
+			Host.Run("drag VolumeKnob -100 0");
+			int percent = GameObject.Find("VolumeKnob").GetComponent<VolumeControl>().percent;
+			Assert.InRange(percent, 1, 99);
+			Assert.Equal(percent / 100f, OtherOptions.getInstance().MusicVolume);
+			Assert.Equal((percent / 100f).ToString("0.000", System.Globalization.CultureInfo.InvariantCulture), PlayerPrefs.GetString("MusicVolume").Split(',')[1]);
+		}
+
+		[Fact]
+		public void ResetThroughItsConfirmWindowWipesTheSave()
+		{
+			StartToMainMenu();
+			Click("OptionsButton");
+			Click("ResetButton");
+			Assert.Equal("currentSnail,11,24;", PlayerPrefs.GetString("currentSkills"));
+			Click("ok_button");
+			Assert.Equal("", PlayerPrefs.GetString("snails"));
+			Assert.Equal("", PlayerPrefs.GetString("skills"));
+			Assert.Equal("", PlayerPrefs.GetString("currentSkills"));
+			Assert.True(TouchHandler.getInstance().enableTouchHandling);
+
+			// the main menu makes the default snail with its two skills anew
+			Click("OptionsBackButton");
+			Assert.True(Showing("MainMenuCamera"));
+			Assert.StartsWith("currentSnail, 0, 1, 1, 1, 0, 0", PlayerPrefs.GetString("snails"));
+			Assert.Equal("currentSnail,11,24;", PlayerPrefs.GetString("currentSkills"));
+		}
 	}
 }
