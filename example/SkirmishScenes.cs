@@ -34,11 +34,13 @@ namespace Example
 			}
 		}
 
-		/// <summary>The skirmish setup screen with the objects the race reads from it ("RaceSettings", the difficulty group).</summary>
+		/// <summary>The skirmish setup screen with the objects the race reads from it ("RaceSettings", the difficulty group), and its start button's art.</summary>
 		static void SkirmishSetupScene()
 		{
 			MenuScreen("SkirmishSetupMenu", "SkirmishSetupMenu", "skirmishSetupCamera", "SkirmishBackButton");
 			GameObject root = GameObject.Find("SkirmishSetupMenu");
+			GameObject start = Touchable(Node(root, "startButton"));
+			Script(root, "SkirmishSetupMenu", "startButton", Script(start, "ButtonBehaviour", "plain", Visible(Node(start, "plain")), "highlight", Visible(Node(start, "highlight"))));
 			Script(Node(root, "RaceSettings"), "MenuSkirmishRaceSetup");
 			GameObject group = Node(root, "DifficultyRadioButtonGroup");
 			object[] buttons = new object[3];

@@ -32,7 +32,7 @@ namespace Tests.Race
 		MenuHandler StartSkirmish()
 		{
 			RaceStart.Host();
-			Random.seed = 4;	// a repeatable race (with some seeds SprintView.skillExpired throws inside SimulateRace)
+			Random.seed = 4;	// a repeatable race (one where an AI's trap flew: GeneralTrapView looked for the lanes in the tournament's RaceController)
 			Frames(60);
 			MenuHandler menuHandler = MenuHandler.GetInstance();
 			menuHandler.PreloadScenes(new[] { menuHandler.skirmishSetupSceneId }, 0, false);
@@ -100,6 +100,7 @@ namespace Tests.Race
 			string name = MenuPlayer.getMenuPlayerInstance().CurrentSnail.Name;
 			Snails saved = Snails.loadAllSnails().Find(s => s.Name == name);
 			Assert.Equal(xpBefore + EndRaceScript.myXP, saved.ExperiencePoints);
+			Assert.Empty(StandIn.Exceptions);
 		}
 	}
 }
