@@ -92,5 +92,32 @@ namespace Tests.Race
 			Host.Run("frames 300");
 			Assert.True(Me.Position > 0);
 		}
+		[Fact]
+		public void AfterALostRaceSkillsGoesOnAndLeadsToTheSkillScreen()
+		{
+			StartToFirstRaceCard();
+			RunTheTutorialRaceToTheEndScreen();
+			Assert.Null(GameObject.Find("Skills"));	// a won race: the end screen hides it
+			Click("Next");
+			Host.Run("frames 90");
+			Click("SkillsConfirmButton");
+			Host.Run("frames 60");
+			foreach (PlayerInfo player in TournamentControl.getInstance().Tournaments[1].Races[2].Players.Values)
+			{
+				if (player.ControlledBy == ControlSource.AI)
+					player.Speed = 100;	// the race's data: enemies the player can't beat
+			}
+			Click("RaceCard_2");
+			Host.Run("frames 90");
+			Click("ContinueButton");
+			for (int i = 0; i < 6000 && !Me.FinishedTheRace; i++)
+				StandIn.Frame();
+			Host.Run("frames 600");
+			Assert.Equal(3, Me.Statistics.getItem("race_position"));
+			Click("EndDialogLeft");
+			Click("Skills");
+			Host.Run("frames 90");
+			Assert.True(Showing("SkillSelectionCamera"));
+		}
 	}
 }
