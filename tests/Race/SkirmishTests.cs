@@ -4,6 +4,7 @@ using AssemblyCSharp.Game;
 using Example;
 using UnityEngine;
 using Xunit;
+using static Tests.Race.RaceStart;
 
 namespace Tests.Race
 {
@@ -16,12 +17,6 @@ namespace Tests.Race
 		{
 			RaceStart.End();
 			Dispose();
-		}
-
-		static void Frames(int n)
-		{
-			for (int i = 0; i < n; i++)
-				StandIn.Frame();
 		}
 
 		/// <summary>

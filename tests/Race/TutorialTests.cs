@@ -2,6 +2,7 @@ using AssemblyCSharp.Game;
 using Example;
 using UnityEngine;
 using Xunit;
+using static Tests.Race.RaceStart;
 
 namespace Tests.Race
 {
@@ -15,12 +16,6 @@ namespace Tests.Race
 		{
 			RaceStart.End();
 			Dispose();
-		}
-
-		static void Frames(int n)
-		{
-			for (int i = 0; i < n; i++)
-				StandIn.Frame();
 		}
 
 		static void Click(string name)
