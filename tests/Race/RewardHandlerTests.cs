@@ -77,6 +77,7 @@ namespace Tests.Race
 			Assert.Equal(12 + 50, CoinsDB.getInstance().CoinCount);
 			RaceInfo saved = RacesDB.getInstance().load()[1].Races[1];
 			Assert.True(saved.IsCompleted);
+			Assert.True(saved.IsTutorialCompleted);
 			Assert.Equal(3, saved.StarsAquired);
 			Assert.Equal(result["raceTime"], saved.RaceTime.ToString());
 			Snails snail = new Snails();

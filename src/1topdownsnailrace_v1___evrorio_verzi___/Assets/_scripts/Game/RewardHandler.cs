@@ -151,7 +151,8 @@ namespace AssemblyCSharp.Game
 		}
 
 		/// <summary>
-		/// Marks the race completed in the saved races, keeping its best time and its most stars.
+		/// Marks the race completed in the saved races, keeping its best time and its most stars; its in-race tutorial
+		/// (TutorailHandler) is then done too, as TournamentControl.IsTutorialCompleted counts it.
 		/// </summary>
 		private static void saveRace(int tournamentId, int raceId, int raceTime, int stars)
 		{
@@ -171,6 +172,7 @@ namespace AssemblyCSharp.Game
 			}
 
 			race.IsCompleted = true;
+			race.IsTutorialCompleted = true;
 			if (race.RaceTime <= 0 || raceTime < race.RaceTime) // -1 (or 0) when the race has no time yet
 				race.RaceTime = raceTime;
 			race.StarsAquired = Math.Max(race.StarsAquired, stars);
