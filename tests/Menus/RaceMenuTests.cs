@@ -1,5 +1,6 @@
 using AssemblyCSharp.DBObj;
 using AssemblyCSharp.Game;
+using AssemblyCSharp.Reference;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -56,7 +57,8 @@ namespace Tests.Menus
 			Assert.True(me.FinishedTheRace);
 			Host.Run("frames 600");
 			Assert.Equal("1", RaceController.getGlobalReference().FlurryParameters["position"]);
-			Click("EndDialogLeft");
+			Assert.Equal(SkillCode.GetSkillParams(13, 1).Description, GameObject.Find("NewSkillDialogText").GetComponent<TLabel>().Text);
+			Click("NewSkillDialogLeft");
 			Click("Next");
 			Assert.True(Showing("ResultsCamera"));
 			Assert.Equal(2, PlayerPrefs.GetInt("PlayerProgress"));

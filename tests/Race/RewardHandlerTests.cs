@@ -3,6 +3,7 @@ using System.Linq;
 using AssemblyCSharp;
 using AssemblyCSharp.DBObj;
 using AssemblyCSharp.Game;
+using AssemblyCSharp.Reference;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -23,18 +24,23 @@ namespace Tests.Race
 		Player me;
 		RaceInfo race;
 
-		/// <summary>Race 1 of tournament 1 (12 coins in 3 groups, stars at 150, 350 and 550, 50 coins for a win).</summary>
-		void StartRace(float myHeadStart)
+		/// <summary>Race 1 of tournament 1 (12 coins in 3 groups, stars at 150, 350 and 550, 50 coins for a win), or another
+		/// race of the data in the same program; the player's snail "Me" has skill 11 (Bomb) at level 1.</summary>
+		void StartRace(float myHeadStart, int tournamentId = 1, int raceId = 1)
 		{
-			Host.Start();
-			Snails mine = new Snails { Name = "Me", PartCodes = new[] { 1, 1, 1, 0, 0 } };
-			mine.SaveMeFull();
-			GameObject.Find("MenuPlayer").GetComponent<MenuPlayer>().CurrentSnail = mine;
-			StandIn.Frame();
+			if (game == null)
+			{
+				Host.Start();
+				Snails mine = new Snails { Name = "Me", PartCodes = new[] { 1, 1, 1, 0, 0 } };
+				mine.SnailSkills.Add(new Skills("Me", 11, 1, SkillCode.Decode(11, 1).SkillCharge));
+				mine.SaveMeFull();
+				GameObject.Find("MenuPlayer").GetComponent<MenuPlayer>().CurrentSnail = mine;
+				StandIn.Frame();
+			}
 			TournamentControl control = TournamentControl.getInstance();
-			control.SelectedTournament = 1;
-			control.SelectedRace = 1;
-			race = control.Tournaments[1].Races[1];
+			control.SelectedTournament = tournamentId;
+			control.SelectedRace = raceId;
+			race = control.Tournaments[tournamentId].Races[raceId];
 
 			handler = new RewardHandler();
 			new GameObject("RaceSettings").AddComponent<RaceSettings>();
@@ -87,6 +93,32 @@ namespace Tests.Race
 			Statistics statistics = new Statistics();
 			statistics.load();
 			Assert.Equal(1, statistics.getItem("number_of_races_won"));
+		}
+
+		/// <summary>The races of the data with the other kinds of reward: 1-2 (shell 2, strength +1), 2-1 (skill 10 +2
+		/// charges), 2-2 (adornment 3, skill 11 +1 level), 2-3 (skill 20 at level 1, speed 5).</summary>
+		[Fact]
+		public void AWinGrantsTheRacesRewardsToTheSnail()
+		{
+			foreach (int[] tournamentAndRace in new[] { new[] { 1, 2 }, new[] { 2, 1 }, new[] { 2, 2 }, new[] { 2, 3 } })
+			{
+				StartRace(10, tournamentAndRace[0], tournamentAndRace[1]);
+				Assert.Equal("1", RaceToTheEnd()["position"]);
+			}
+
+			NextRun();
+			Snails snail = new Snails();
+			snail.LoadMeFull("Me");
+			Assert.Equal(new[] { 1, 0, 5 }, new[] { snail.SnailAttributes.Strength, snail.SnailAttributes.Dexterity, snail.SnailAttributes.Speed });
+			Dictionary<int, Skills> skills = snail.SnailSkills.ToDictionary(s => s.SkillCode);
+			Assert.Equal(new[] { 10, 11, 20 }, skills.Keys.OrderBy(code => code));
+			Assert.Equal(new[] { 1, 2, 1 }, new[] { skills[10].SkillLevel, skills[11].SkillLevel, skills[20].SkillLevel });
+			Assert.Equal(SkillCode.Decode(10, 1).SkillCharge + 2, skills[10].SkillCharge);
+			Assert.Equal(new[] { 10, 20 }, NewSkillsDB.Load().Keys.OrderBy(code => code));
+			SkinsDB skins = SkinsDB.getInstance();
+			skins.load();
+			Assert.True(skins.isPartUnlocked(SnailPartType.SHELL, 2, "Me"));
+			Assert.True(skins.isPartUnlocked(SnailPartType.ADORNMENT, 3, "Me"));
 		}
 
 		[Fact]

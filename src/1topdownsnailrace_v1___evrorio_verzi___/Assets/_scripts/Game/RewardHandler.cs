@@ -10,7 +10,8 @@ namespace AssemblyCSharp.Game
 	/// What a tournament race hands out. While the race runs (checkReward, every frame) each snail picks up the coins
 	/// and stars of Map.Rewards it passes; when the player finishes (saveGame) it saves what the race earned, which
 	/// nothing else records: a win completes the race in RacesDB with its best time and most stars, adds the coins
-	/// picked up and the race's coin reward to CoinsDB and has the end screen show the race's reward (showRewards);
+	/// picked up and the race's coin reward to CoinsDB, grants the race's other rewards to the player's snail
+	/// (grantReward) and has the end screen show the race's reward (showRewards);
 	/// every finish gives the player's snail its XP and closes the race in the player's statistics.
 	/// RaceController makes one for each race; the end screen reaches it through getGlobalReference.
 	/// </summary>
@@ -113,8 +114,13 @@ namespace AssemblyCSharp.Game
 			if (place == 1)
 			{
 				saveRace(control.SelectedTournament, control.SelectedRace, raceTime, stars);
+				Snails snail = MenuPlayer.getMenuPlayerInstance().CurrentSnail;
+				snail.LoadMeFull(snail.Name); // the skills bought in the menus since it was loaded
 				foreach (RewardInfo reward in race.Rewards)
+				{
 					coins += reward.Conv.Coins;
+					grantReward(reward, snail);
+				}
 				CoinsDB.getInstance().CoinCount += coins;
 				if (race.Rewards.Count > 0 && showRewards != null)
 					showRewards();
@@ -177,6 +183,54 @@ namespace AssemblyCSharp.Game
 				race.RaceTime = raceTime;
 			race.StarsAquired = Math.Max(race.StarsAquired, stars);
 			races.save();
+		}
+
+		/// <summary>
+		/// Grants a reward of a won race but its coins (saveGame adds those) to the player's snail, as the game's
+		/// stores keep each kind: a body part unlocked for the snail in SkinsDB; an attribute set or raised in the
+		/// snail's Attributes; a skill level set or raised, or charges added, in the snail's Skills, where a skill the
+		/// snail did not have starts at level 1 with its level 1 charges and is listed in NewSkillsDB (the new skills
+		/// the end screen and the skill menu show). MenuPlayer.isLevelUp then saves the snail with its attributes and skills.
+		/// </summary>
+		private static void grantReward(RewardInfo reward, Snails snail)
+		{
+			RewardInfo.Converter conv = reward.Conv;
+			if (reward.RewardType == RewardType.SKIN)
+			{
+				SkinsDB.getInstance().unlockSkin((SnailPartType)conv.PartType, conv.PartId, snail.Name); // BODY, SHELL, ADORNMENT alike in both
+				SkinsDB.getInstance().save();
+			}
+			else if (conv.AttributeType == "strength")
+				snail.SnailAttributes.Strength = setOrAdd(conv, snail.SnailAttributes.Strength);
+			else if (conv.AttributeType == "dexterity")
+				snail.SnailAttributes.Dexterity = setOrAdd(conv, snail.SnailAttributes.Dexterity);
+			else if (conv.AttributeType == "speed")
+				snail.SnailAttributes.Speed = setOrAdd(conv, snail.SnailAttributes.Speed);
+			else if (conv.SkillCode >= 0)
+			{
+				Skills skill = snail.SnailSkills.Find(s => s.SkillCode == conv.SkillCode);
+				bool isNew = skill == null;
+				if (isNew)
+				{
+					skill = new Skills(snail.Name, conv.SkillCode, 0, SkillCode.Decode(conv.SkillCode, 1).SkillCharge);
+					snail.SnailSkills.Add(skill);
+				}
+				skill.SkillLevel = Math.Max(1, setOrAdd(conv, skill.SkillLevel));
+				skill.SkillCharge += conv.ChargesToAdd;
+				if (isNew && !NewSkillsDB.Load().ContainsKey(skill.SkillCode))
+				{
+					NewSkillsDB.Add(skill.SkillCode, skill.SkillLevel);
+					NewSkillsDB.Save();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The value a SET_ reward sets, else the value raised by what an ADD_ reward adds.
+		/// </summary>
+		private static int setOrAdd(RewardInfo.Converter conv, int value)
+		{
+			return conv.ValueToSet >= 0 ? conv.ValueToSet : value + conv.PointsToAdd;
 		}
 
 		/// <summary>
