@@ -52,6 +52,13 @@ namespace Example
 			}
 			// the evocation's glow on the snail is the prefab's own particle emitter (EvocationView sets its emit)
 			StandIn.Prefabs["Prefabs/Skills/onSnail/Evocation"] = go => Visible(go).AddComponent<ParticleEmitter>();
+			// the spell reflect's shield: SpellReflectDefault with its animated shield and the glow's particle emitter
+			StandIn.Prefabs["Prefabs/Skills/onSnail/SpellReflect"] = go =>
+			{
+				GameObject shield = Node(go, "SpellReflectDefault");
+				SkillPrefab(Node(shield, "glow"), new[] { "", "skill_spellreflect_glow_01" });
+				SkillPrefab(shield, new[] { "", "skill_spellreflect_01" });
+			};
 			for (int i = 1; i <= 11; i++)
 			{
 				StandIn.Prefabs["Prefabs/BossCutScenes/miniboss" + i] = go =>

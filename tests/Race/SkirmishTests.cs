@@ -24,7 +24,7 @@ namespace Tests.Race
 		/// skill check): the selected skills and difficulty into MenuSkirmishRaceSetup, the proto level and result
 		/// screen preloaded, MenuHandler.startGame once loaded.
 		/// </summary>
-		MenuHandler StartSkirmish()
+		MenuHandler StartSkirmish(int first = 11, int second = 10, int third = 24)
 		{
 			RaceStart.Host();
 			Random.seed = 4;	// a repeatable race (one where an AI's trap flew: GeneralTrapView looked for the lanes in the tournament's RaceController)
@@ -36,7 +36,7 @@ namespace Tests.Race
 			Frames(2);
 			MenuSkirmishRaceSetup setup = MenuSkirmishRaceSetup.getMenuSkirmishRaceSetupInstance();
 			string name = MenuPlayer.getMenuPlayerInstance().CurrentSnail.Name;
-			setup.SelectedSkills = new[] { new Skills(name, 11, 1, 0), new Skills(name, 10, 1, 0), new Skills(name, 24, 1, 0) };
+			setup.SelectedSkills = new[] { new Skills(name, first, 1, 0), new Skills(name, second, 1, 0), new Skills(name, third, 1, 0) };
 			typeof(MenuSkirmishRaceSetup).GetMethod("Refresh", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(setup, null);
 			InitGame2.raceStartMode = RaceStartMode.FROM_MENU;
 			menuHandler.UnloadScenes(menuHandler.menuScenes);
@@ -95,6 +95,24 @@ namespace Tests.Race
 			string name = MenuPlayer.getMenuPlayerInstance().CurrentSnail.Name;
 			Snails saved = Snails.loadAllSnails().Find(s => s.Name == name);
 			Assert.Equal(xpBefore + EndRaceScript.myXP, saved.ExperiencePoints);
+			Assert.Empty(StandIn.Exceptions);
+		}
+
+		/// <summary>
+		/// A skill bought in the skill screen and chosen in the setup whose view turned to the tournament's race camera:
+		/// the spell reflect (third skill, W) shows on the snail, faces the skirmish's camera and ends without throwing.
+		/// </summary>
+		[Fact]
+		public void TheSpellReflectRunsInASkirmish()
+		{
+			StartSkirmish(40, 27, 36);
+			Player me = RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer;
+			Frames(300);
+			StandIn.Key(KeyCode.W);
+			Frames(30);
+			Assert.True(me.SkillStates.IsSkillOnCoolDown(36));
+			Assert.NotNull(GameObject.Find("SpellReflectObject"));
+			Frames(600);
 			Assert.Empty(StandIn.Exceptions);
 		}
 	}
