@@ -96,7 +96,9 @@ namespace Example
 			Script(cameraObject, "CameraMoveForTest");
 			Script(cameraObject, "InterpolateCameraScript");
 			Script(cameraObject, "VortexEffect");
-			Node(cameraObject, "FlashbangAnimation").AddComponent<Animation>();
+			GameObject flashbang = Node(cameraObject, "FlashbangAnimation");
+			flashbang.AddComponent<Animation>();
+			flashbang.AddComponent<MeshRenderer>().enabled = false;
 			Script(go, "GameController", "mainCamera", camera, "BlanketOnCamera", Visible(Node(cameraObject, "BlanketOnCamera")),
 				"shakeScript", shake, "poisonSkill", Node(cameraObject, "PoisonSkill").AddComponent<ParticleEmitter>());
 		}

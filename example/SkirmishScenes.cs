@@ -185,6 +185,9 @@ namespace Example
 			Script(go, "CameraMoveForTest", "shakeScript", shake, "myWorld", initGame);
 			Script(go, "InterpolateCameraScript", "pointsToFollowForPosition", new object[] { Vector3.zero, Vector3.zero },
 				"pointsToFollowForRotation", new object[] { Vector3.zero, Vector3.zero });
+			GameObject flashbang = Node(go, "FlashbangAnimation");
+			flashbang.AddComponent<Animation>();
+			flashbang.AddComponent<MeshRenderer>().enabled = false;
 			return go;
 		}
 

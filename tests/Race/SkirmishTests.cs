@@ -115,5 +115,24 @@ namespace Tests.Race
 			Frames(600);
 			Assert.Empty(StandIn.Exceptions);
 		}
+
+		/// <summary>
+		/// A flashbang trap (40) laid on the player's lane the way a sprung GeneralTrap lays it (Player.FireTrap): the
+		/// player's snail runs into it and its view dims the skirmish's game camera (its FlashbangAnimation child).
+		/// </summary>
+		[Fact]
+		public void AFlashbangTrapDimsTheSkirmishCamera()
+		{
+			MenuHandler menuHandler = StartSkirmish();
+			Player me = RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer;
+			Player other = Map.getGlobalReference().GetField(me.Id == 1 ? 2 : 1).MyPlayer;
+			Frames(200);
+			me.FireTrap(40, other, me.Position + 5f, me.Id);
+			Frames(30);
+			Assert.Empty(StandIn.Exceptions);
+			Assert.True(menuHandler.protoLevelGameCamera.transform.FindChild("FlashbangAnimation").renderer.enabled);
+			Frames(300);
+			Assert.Empty(StandIn.Exceptions);
+		}
 	}
 }
