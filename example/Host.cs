@@ -99,7 +99,7 @@ namespace Example
 				{
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)) || LeftEmpty(field))
+						if (!IsSerialized(field) || LeftEmpty(field))
 							continue;
 						object value = field.GetValue(component);
 						if (value != null && !(value is UnityEngine.Object) && IsSerializableClass(value.GetType()))
@@ -116,12 +116,6 @@ namespace Example
 
 		static object Placeholder(Type type, string name, Transform root)
 		{
-			if (type == typeof(string))
-				return "";
-			if (type.IsArray)
-				return Array.CreateInstance(type.GetElementType(), 0);
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-				return Activator.CreateInstance(type);
 			if (type.IsAbstract || type.IsInterface)
 				return null;
 			if (type == typeof(GameObject))
@@ -141,15 +135,34 @@ namespace Example
 				asset.name = name;
 				return asset;
 			}
-			if (IsSerializableClass(type))
-				return FillData(Activator.CreateInstance(type), 0);
-			return null;
+			return EmptyData(type, 0);
+		}
+
+		/// <summary>A field Unity's serializer keeps: public or [SerializeField], not readonly or [NonSerialized].</summary>
+		static bool IsSerialized(FieldInfo field)
+		{
+			return !field.IsInitOnly && !field.IsDefined(typeof(NonSerializedAttribute), false) && (field.IsPublic || field.IsDefined(typeof(SerializeField), true));
 		}
 
 		static bool IsSerializableClass(Type type)
 		{
 			return type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.GetConstructor(Type.EmptyTypes) != null
 				&& type.Assembly != typeof(object).Assembly;
+		}
+
+		/// <summary>What Unity's serializer gives a data field it holds no value for: "", an empty array or list, a
+		/// filled serializable object; null for anything else.</summary>
+		static object EmptyData(Type type, int depth)
+		{
+			if (type == typeof(string))
+				return "";
+			if (type.IsArray)
+				return Array.CreateInstance(type.GetElementType(), 0);
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+				return Activator.CreateInstance(type);
+			if (IsSerializableClass(type))
+				return FillData(Activator.CreateInstance(type), depth);
+			return null;
 		}
 
 		/// <summary>
@@ -162,23 +175,12 @@ namespace Example
 				return data;
 			foreach (FieldInfo field in data.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			{
-				if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)))
+				if (!IsSerialized(field))
 					continue;
-				Type type = field.FieldType;
 				object value = field.GetValue(data);
 				if (value == null)
-				{
-					if (type == typeof(string))
-						value = "";
-					else if (type.IsArray)
-						value = Array.CreateInstance(type.GetElementType(), 0);
-					else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-						value = Activator.CreateInstance(type);
-					else if (IsSerializableClass(type))
-						value = Activator.CreateInstance(type);
-					field.SetValue(data, value);
-				}
-				if (value != null && !(value is UnityEngine.Object) && IsSerializableClass(value.GetType()))
+					field.SetValue(data, EmptyData(field.FieldType, depth + 1));
+				else if (!(value is UnityEngine.Object) && IsSerializableClass(value.GetType()))
 					FillData(value, depth + 1);
 			}
 			return data;
