@@ -50,7 +50,7 @@ namespace AssemblyCSharp
 			base.skillActivated(sender);
 
 			// only affect the reference player
-			gameCamera = MenuHandler.GetInstance().LoadedScene == MenuHandler.GetInstance().protoLevelSceneId ? MenuHandler.GetInstance().protoLevelGameCamera : RaceController.getGlobalReference().GameGUI.FieldControll.GameCamera;
+			gameCamera = GameCamera;
 			goFlashbang = gameCamera.gameObject.transform.FindChild("FlashbangAnimation").gameObject;
 
 			if (playerView.Player.Id == RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.Id)

@@ -123,6 +123,19 @@ namespace AssemblyCSharp
 			}
 		}
 
+		/// <summary>
+		/// The race's game camera: the proto level's in a skirmish (the scene ProtoLevel hands its camera to the
+		/// MenuHandler in), else the tournament race's.
+		/// </summary>
+		protected static Camera GameCamera
+		{
+			get
+			{
+				MenuHandler menuHandler = MenuHandler.GetInstance();
+				return menuHandler.LoadedScene == menuHandler.protoLevelSceneId ? menuHandler.protoLevelGameCamera : RaceController.getGlobalReference().GameGUI.FieldControll.GameCamera;
+			}
+		}
+
 		/// <summary>Puts go on this snail's lane at the world point of positionOnField (a field position).</summary>
 		protected void setGameObjectWorldPosition(GameObject go, float positionOnField)
 		{
