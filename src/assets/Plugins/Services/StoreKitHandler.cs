@@ -78,42 +78,36 @@ public class StoreKitHandler
 		return products.TryGetValue(productID, out product) ? product : null;
 	}
 
-	private IAPEvent Close(IAPEvent callback)
+	/// <summary>Ends the pending purchase and hands its product to the callback that answers it.</summary>
+	private void Answer(IAPEvent callback, string productID)
 	{
 		pendingProductID = null;
 		onFinish = onError = onFailLoad = onCancel = null;
-		return callback;
+		if (callback != null)
+			callback(productID);
 	}
 
 	private void OnPurchaseSuccessful(string productID)
 	{
 		if (pendingProductID == null)
 			return;
-		IAPEvent callback = Close(onFinish);
-		if (callback != null)
-			callback(productID);
+		Answer(onFinish, productID);
 	}
 
 	private void OnPurchaseCancelled(string reason)
 	{
 		if (pendingProductID == null)
 			return;
-		string productID = pendingProductID;
 		Debug.Log("[StoreKitHandler] purchase cancelled: " + reason);
-		IAPEvent callback = Close(onCancel);
-		if (callback != null)
-			callback(productID);
+		Answer(onCancel, pendingProductID);
 	}
 
 	private void OnPurchaseFailed(string error)
 	{
 		if (pendingProductID == null)
 			return;
-		string productID = pendingProductID;
 		Debug.Log("[StoreKitHandler] purchase failed: " + error);
-		IAPEvent callback = Close(onError);
-		if (callback != null)
-			callback(productID);
+		Answer(onError, pendingProductID);
 	}
 
 	private void OnProductListReceived(List<StoreKitProduct> storeProducts)
