@@ -27,7 +27,6 @@ namespace Example
 			new[] { "onField/Stun", "stun_birds_01" },
 			new[] { "onField/Poison" },
 			new[] { "onField/Stop", "skill_stobtable_01", "glow" },
-			new[] { "onField/Blizzard", "Blizzard", "blizzard_snowflakes_02", "blizzard_snowflakes_03" },
 			new[] { "onField/Fire", "skill_fire_onfield_01", "skill_fire_onsnail_01", "glow" },
 			new[] { "onField/GeneralTrap", "Smoke", "csilivili" },
 			new[] { "onSnail/GeneralTrap" },
@@ -52,6 +51,13 @@ namespace Example
 			}
 			// the evocation's glow on the snail is the prefab's own particle emitter (EvocationView sets its emit)
 			StandIn.Prefabs["Prefabs/Skills/onSnail/Evocation"] = go => Visible(go).AddComponent<ParticleEmitter>();
+			// the blizzard's cloud is its Blizzard child's own particle emitter, the snowflakes are that child's children
+			StandIn.Prefabs["Prefabs/Skills/onField/Blizzard"] = go =>
+			{
+				GameObject cloud = Node(Visible(go), "Blizzard");
+				SkillPrefab(cloud, new[] { "", "blizzard_snowflakes_02", "blizzard_snowflakes_03" });
+				cloud.AddComponent<ParticleEmitter>();
+			};
 			// the spell reflect's shield: SpellReflectDefault with its animated shield and the glow's particle emitter
 			StandIn.Prefabs["Prefabs/Skills/onSnail/SpellReflect"] = go =>
 			{

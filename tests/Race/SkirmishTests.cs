@@ -134,5 +134,25 @@ namespace Tests.Race
 			Frames(300);
 			Assert.Empty(StandIn.Exceptions);
 		}
+
+		/// <summary>
+		/// A poison (27) and a blizzard (29) laid on the player's lane: their views, written for the tournament's screen
+		/// (RaceController's GUI, absent in a skirmish), run in the skirmish and expire without throwing.
+		/// </summary>
+		[Fact]
+		public void PoisonAndBlizzardRunInASkirmish()
+		{
+			StartSkirmish();
+			Player me = RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer;
+			Player other = Map.getGlobalReference().GetField(me.Id == 1 ? 2 : 1).MyPlayer;
+			Frames(200);
+			other.FireTrap(27, other, me.Position + 3f, me.Id);
+			other.FireTrap(29, other, me.Position + 6f, me.Id);
+			Frames(30);
+			Assert.DoesNotContain(Map.getGlobalReference().GetField(me.Id).Skills, s => s.skill.SkillCode == 27 || s.skill.SkillCode == 29);	// both taken by the snail
+			Assert.NotNull(Object.FindObjectOfType(typeof(AssemblyCSharp.BlizzardView)));
+			Frames(600);
+			Assert.Empty(StandIn.Exceptions);
+		}
 	}
 }

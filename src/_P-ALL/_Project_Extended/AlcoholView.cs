@@ -13,7 +13,7 @@ namespace AssemblyCSharp
 
             blur = Whirlwind.GetComponent<Animation>();
 
-            if (this.playerView.Player.Id == RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.Id)
+            if (this.playerView.Player.Id == RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.Id && !InSkirmish)
 				RaceController.getGlobalReference().GameGUI.FieldControll.setPoisonSkill(true);
 			else
 			{
@@ -43,7 +43,8 @@ namespace AssemblyCSharp
                 }
             }
             base.skillExpired(null);
-            RaceController.getGlobalReference().GameGUI.FieldControll.setPoisonSkill(false);
+            if (!InSkirmish)
+                RaceController.getGlobalReference().GameGUI.FieldControll.setPoisonSkill(false);
         }
 		
 		protected override void onUpdate ()
