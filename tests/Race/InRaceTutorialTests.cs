@@ -4,12 +4,14 @@ using AssemblyCSharp.Game;
 using Example;
 using UnityEngine;
 using Xunit;
+using static Tests.Menus.MenuFlow;
 
 namespace Tests.Race
 {
 	/// <summary>
-	/// The in-race tutorial of tournament 1's first race (TutorailHandler): from the race's load it pauses the race on
-	/// the bomb's pulsing button, then the sprint's, and goes on to its end on the expected presses.
+	/// The in-race tutorial of tournament 1's first races (TutorailHandler): from the race's load it pauses the race on
+	/// the bomb's pulsing button, then the sprint's, and goes on to its end on the expected presses; the second race
+	/// stops for a shake when an opponent's attack lands on the player's snail.
 	/// </summary>
 	public class InRaceTutorialTests : GameTest
 	{
@@ -32,16 +34,21 @@ namespace Tests.Race
 			Assert.True(Pulzing(button));
 		}
 
-		[Fact]
-		public void TheFirstRaceTeachesTheBombAndTheSprintOnTheirButtons()
+		static void StartRace(int race)
 		{
 			Host.Start();
 			Host.Run("frames 60");
 			TournamentControl.getInstance().SelectedTournament = 1;
-			TournamentControl.getInstance().SelectedRace = 1;
+			TournamentControl.getInstance().SelectedRace = race;
 			MenuHandler.GetInstance().LoadRace();
 			Host.Run("frames 60");
 			Host.Run("click ContinueButton");
+		}
+
+		[Fact]
+		public void TheFirstRaceTeachesTheBombAndTheSprintOnTheirButtons()
+		{
+			StartRace(1);
 			Player me = RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer;
 			GameObject turtle = GameObject.Find("TutorialTurtle");
 
@@ -71,6 +78,27 @@ namespace Tests.Race
 			Host.Run("frames 200");
 			TutorailHandler handler = (TutorailHandler)Object.FindObjectOfType(typeof(TutorailHandler));
 			Assert.Equal(-1, typeof(TutorailHandler).GetField("currentTutorailID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(handler));
+		}
+
+		[Fact]
+		public void TheSecondRaceStopsForTheShakeWhenAnAttackLandsOnThePlayer()
+		{
+			StartRace(2);
+			Player me = RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer;
+			GameObject turtle = GameObject.Find("TutorialTurtle");
+			for (int i = 0; i < 3000 && turtle.layer != 8; i++)
+				Host.Run("frames 1");
+			Assert.Equal(8, turtle.layer);
+			Assert.Contains(me.SkillList, s => s.Type == SkillType.ATTACK && !s.IsExpired());
+			float pausedAt = me.Position;
+			Host.Run("frames 30");
+			Assert.Equal(pausedAt, me.Position);
+
+			Host.Run("shake");
+			Host.Run("frames 30");
+			Assert.True(Logged("tutorial_3"));
+			Assert.Equal(0, turtle.layer);
+			Assert.True(me.Position > pausedAt);
 		}
 	}
 }

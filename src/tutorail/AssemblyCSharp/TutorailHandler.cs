@@ -335,7 +335,7 @@ public class TutorailHandler : MonoBehaviour {
         {
             foreach (SkillBase i in RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.SkillList)
             {
-                if (i.Type == SkillType.DEFENSE && i.SkillCode != (int)SkillCode.ShieldSkill)
+                if (i.Type == SkillType.ATTACK && i.SkillCode != (int)SkillCode.ShieldSkill)
                 {
                     doItOnceShakePauseSearch = false;
                 }
