@@ -18,16 +18,6 @@ namespace Tests.Race
 			Example.Host.Start();
 		}
 
-		/// <summary>
-		/// Sets back the start modes a test set: in NEW mode every InitGame2 that starts (a blank one in another test's
-		/// scene too) builds a test-bench race.
-		/// </summary>
-		public static void End()
-		{
-			InitGame2.raceStartMode = RaceStartMode.NONE;
-			InitGameTutorial.raceStartMode = RaceStartMode.NONE;
-		}
-
 		public static void Frames(int n)
 		{
 			for (int i = 0; i < n; i++)

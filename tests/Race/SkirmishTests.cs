@@ -11,14 +11,8 @@ namespace Tests.Race
 	/// <summary>
 	/// The skirmish race (proto level, scene 18) as the skirmish setup starts it, and the test-bench race.
 	/// </summary>
-	public class SkirmishTests : GameTest, System.IDisposable
+	public class SkirmishTests : GameTest
 	{
-		void System.IDisposable.Dispose()
-		{
-			RaceStart.End();
-			Dispose();
-		}
-
 		/// <summary>
 		/// The game up to its menus, then the skirmish setup's start (SkirmishSetupMenu.startButtonClicked after its
 		/// skill check): the selected skills and difficulty into MenuSkirmishRaceSetup, the proto level and result

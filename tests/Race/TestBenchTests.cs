@@ -8,14 +8,8 @@ namespace Tests.Race
 	/// The test-bench race: the proto level loaded in RaceStartMode.NEW, its players from the Player1-4 prefabs, the
 	/// human (Player1) on the keyboard.
 	/// </summary>
-	public class TestBenchTests : GameTest, System.IDisposable
+	public class TestBenchTests : GameTest
 	{
-		void System.IDisposable.Dispose()
-		{
-			RaceStart.End();
-			Dispose();
-		}
-
 		static Map StartTestBench()
 		{
 			RaceStart.Host();

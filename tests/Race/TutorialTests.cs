@@ -10,14 +10,8 @@ namespace Tests.Race
 	/// The tutorial race (scene 19) as the skirmish setup's tutorial map starts it: its phases on the expected presses,
 	/// its end in the character sheet.
 	/// </summary>
-	public class TutorialTests : GameTest, System.IDisposable
+	public class TutorialTests : GameTest
 	{
-		void System.IDisposable.Dispose()
-		{
-			RaceStart.End();
-			Dispose();
-		}
-
 		static void Click(string name)
 		{
 			StandIn.Click(GameObject.Find(name));
