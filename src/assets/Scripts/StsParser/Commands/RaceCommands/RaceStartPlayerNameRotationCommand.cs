@@ -2,26 +2,16 @@ using UnityEngine;
 
 namespace AssemblyCSharp.StsParser
 {
-	/// <summary>
-	/// STS <c>StartPlayerNameRotation</c>: sets <see cref="RaceInfo.StartPlayerNameRotation"/> of the current race from three floats (x y z).
-	/// </summary>
-	public class RaceStartPlayerNameRotationCommand : CommandBase
-	{
-		/// <summary>
-		/// Initializes a new instance of the <see cref="StsParser.RaceStartPlayerNameRotationCommand"/> class.
-		/// </summary>
-		/// <param name="info">Info.</param>
-		public RaceStartPlayerNameRotationCommand (TournamentWorkInfo info) : base (info)
-		{
-		}
+    public class RaceStartPlayerNameRotationCommand : CommandBase
+    {
+        public RaceStartPlayerNameRotationCommand(TournamentWorkInfo info)
+            : base(info)
+        {
+        }
 
-		/// <summary>
-		/// Execute the specified command with arguments.
-		/// </summary>
-		/// <param name="args">Arguments: x y z.</param>
-		public override void execute (string[] args)
-		{
-			base.WorkInfo.CurrentRaceInfo.StartPlayerNameRotation = new Vector3 (float.Parse (args [0]), float.Parse (args [1]), float.Parse (args [2]));
-		}
-	}
+        public override void execute(string[] args)
+        {
+            base.WorkInfo.CurrentRaceInfo.StartPlayerNameRotation = new Vector3(float.Parse(args[0]), float.Parse(args[1]), float.Parse(args[2]));
+        }
+    }
 }
