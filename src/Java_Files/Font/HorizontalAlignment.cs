@@ -1,12 +1,6 @@
-/// <summary>
-/// Horizontal alignment of a TLabel's lines.
-/// </summary>
 public enum HorizontalAlignment
 {
-	/// <summary>Lines start at the label position.</summary>
-	LEFT = 0,
-	/// <summary>Lines are centred on the label position.</summary>
-	CENTER = 1,
-	/// <summary>Lines end at the label position.</summary>
-	RIGHT = 2
+    LEFT = 0,
+    CENTER = 1,
+    RIGHT = 2
 }
