@@ -1,14 +1,8 @@
 using System.Collections;
 using UnityEngine;
 
-/// <summary>
-/// Transform helpers: a search through all descendants, a reset to the parent's origin and a timed scaling.
-/// </summary>
 public static class TransformExtensions
 {
-	/// <summary>
-	/// The first descendant (depth first, the transform itself included) with that name, or null.
-	/// </summary>
 	public static Transform FindRecursively(this Transform transform, string name)
 	{
 		if (transform.name == name)
@@ -26,9 +20,6 @@ public static class TransformExtensions
 		return null;
 	}
 
-	/// <summary>
-	/// Puts the transform at the origin with no rotation and unit scale: of the world when worldSpace, else of its parent.
-	/// </summary>
 	public static void resetToOrigin(this Transform transform, bool worldSpace)
 	{
 		if (worldSpace)
@@ -44,9 +35,6 @@ public static class TransformExtensions
 		transform.localScale = Vector3.one;
 	}
 
-	/// <summary>
-	/// A coroutine that scales the transform evenly from its present local scale to the target over the given time.
-	/// </summary>
 	public static IEnumerator ScaleOverTime(this Transform transform, Vector3 targetScale, float time)
 	{
 		Vector3 startScale = transform.localScale;

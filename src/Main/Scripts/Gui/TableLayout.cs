@@ -2,36 +2,18 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Arranges items in a grid under this transform: left to right in rows of <see cref="columns"/>, rows downwards,
-/// one <see cref="horizontalPadding"/> and <see cref="verticalPadding"/> apart, the first item at the local origin.
-/// The items are <see cref="tableItems"/>, or the children when that list is empty. Each placed item gets the message
-/// OnPositioningInTable with its local position (so it may animate itself there).
-/// </summary>
+//Places the items (the children when tableItems is empty) left to right in rows of columns, rows downwards,
+//and sends each one OnPositioningInTable with its local position.
 public class TableLayout : MonoBehaviour
 {
 	public int columns = 1;
 	public float horizontalPadding = 1f;
 	public float verticalPadding = 1f;
-
-	/// <summary>
-	/// Seconds between placing one item and the next (0: all at once).
-	/// </summary>
 	public float positioningDelay = 0f;
-
-	/// <summary>
-	/// The items in table order (the children are used when it is empty).
-	/// </summary>
 	public List<Transform> tableItems = new List<Transform>();
 
-	/// <summary>
-	/// True while the items are still being placed one by one.
-	/// </summary>
 	public bool isRefreshing { get; private set; }
 
-	/// <summary>
-	/// Places every item in its cell.
-	/// </summary>
 	public void Refresh()
 	{
 		StopAllCoroutines();
@@ -49,9 +31,6 @@ public class TableLayout : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Forgets the items and stops placing them.
-	/// </summary>
 	public void Reset()
 	{
 		StopAllCoroutines();
@@ -59,9 +38,6 @@ public class TableLayout : MonoBehaviour
 		tableItems.Clear();
 	}
 
-	/// <summary>
-	/// Forgets the items.
-	/// </summary>
 	public void Clear()
 	{
 		tableItems.Clear();

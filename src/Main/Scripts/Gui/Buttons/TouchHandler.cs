@@ -2,18 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
 
-/// <summary>
-/// The game's touch layer. Each frame it reads the fingers (the mouse where there are none), casts a ray from
-/// CurrentCamera through each one and hands a TouchInfo to what it hits: the enabled BaseButtonHandlers of the
-/// pressed object get mouseDown, and on the release of that finger mouseUp (INSIDE when it is lifted over the same
-/// object, else OUTSIDE); the object also gets the messages OnTouchDown and OnTouchUp, and while the finger moves
-/// OnDragging, at its release OnDrop (to what lies under the finger) and OnDragEnded.
-/// </summary>
+//Casts each finger (the mouse where there are none) from CurrentCamera and hands a TouchInfo to the enabled
+//BaseButtonHandlers of the pressed object; it sends the object OnTouchDown, OnTouchUp, OnDragging, OnDrop and OnDragEnded too.
 public class TouchHandler : MonoBehaviour
 {
-	/// <summary>
-	/// One finger that pressed something and is not yet lifted.
-	/// </summary>
 	private class PressedTouch
 	{
 		public GameObject target;
@@ -24,32 +16,16 @@ public class TouchHandler : MonoBehaviour
 
 	private static TouchHandler instance;
 
-	/// <summary>
-	/// The camera of the screen now shown: touches are cast from it (Camera.main when null).
-	/// </summary>
 	public static Camera CurrentCamera { get; set; }
 
-	/// <summary>
-	/// When false only the first finger counts (the menus); the race turns it on so several buttons can be held.
-	/// </summary>
 	public bool enableMultiTouch = false;
-
-	/// <summary>
-	/// When false no touch reaches anything (while a modal window or a purchase is pending).
-	/// </summary>
 	public bool enableTouchHandling = true;
-
-	/// <summary>
-	/// During a race the ray goes through the race scenery to the first button behind it; in the menus the nearest hit takes the touch.
-	/// </summary>
+	//In a race the ray goes through the scenery to the first button behind it; in the menus the nearest hit takes the touch.
 	public bool race_mode = false;
 
 	private readonly List<GameObject> whiteList = new List<GameObject>();
 	private readonly Dictionary<int, PressedTouch> pressedTouches = new Dictionary<int, PressedTouch>();
 
-	/// <summary>
-	/// The scene's TouchHandler; one is made when the scene has none.
-	/// </summary>
 	public static TouchHandler getInstance()
 	{
 		if (instance == null)
@@ -63,9 +39,6 @@ public class TouchHandler : MonoBehaviour
 		return instance;
 	}
 
-	/// <summary>
-	/// While the list holds objects, only they (and their children) take touches (a dialog's buttons).
-	/// </summary>
 	public void AddToWhiteList(GameObject obj)
 	{
 		if (!whiteList.Contains(obj))
@@ -74,9 +47,6 @@ public class TouchHandler : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Adds each object to the white list.
-	/// </summary>
 	public void AddToWhiteList(List<GameObject> objects)
 	{
 		foreach (GameObject obj in objects)
@@ -85,9 +55,6 @@ public class TouchHandler : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Every object takes touches again.
-	/// </summary>
 	public void ClearWhiteList()
 	{
 		whiteList.Clear();
@@ -216,9 +183,6 @@ public class TouchHandler : MonoBehaviour
 		return CurrentCamera != null ? CurrentCamera : Camera.main;
 	}
 
-	/// <summary>
-	/// The object a finger at that screen point touches, or null (nothing there, no camera, or not on the white list).
-	/// </summary>
 	private GameObject ObjectUnder(Vector3 screenPosition)
 	{
 		Camera cam = TouchCamera();

@@ -3,9 +3,6 @@ using UnityEngine;
 
 namespace AssemblyCSharp.Debug
 {
-	/// <summary>
-	/// The in-game debug console: keeps every line written to it and hands it on to the engine's log by severity.
-	/// </summary>
 	public class SnailConsole : MonoBehaviour
 	{
 		public List<string> lines = new List<string>();
