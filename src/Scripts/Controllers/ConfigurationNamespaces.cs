@@ -1,5 +1,4 @@
-// The namespaces of the newer configuration code that TournamentControl imports. Nothing of theirs is used here
-// beyond the imports, so they are declared empty.
+// the namespaces TournamentControl imports
 
 namespace Assets.Scripts.Skills
 {

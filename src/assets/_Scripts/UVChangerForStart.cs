@@ -1,31 +1,27 @@
 using UnityEngine;
 
-/// <summary>
-/// The skirmish start sign: once StartCountDown is on, it shows the next image of its texture strip (3, 2, 1, go)
-/// every secondsPerImage seconds by moving the material's texture offset.
-/// </summary>
+// the skirmish start sign: the next image of its texture strip (3, 2, 1, go) every secondsPerImage
 public class UVChangerForStart : MonoBehaviour
 {
-	public int numberOfImages = 4;
-	public float secondsPerImage = 1f;
+    public int numberOfImages = 4;
+    public float secondsPerImage = 1f;
 
-	private bool startCountDown;
-	private float elapsed;
+    private bool startCountDown;
+    private float elapsed;
 
-	/// <summary>Starts (true) the countdown; it runs on from where it is.</summary>
-	public bool StartCountDown
-	{
-		set { startCountDown = value; }
-	}
+    public bool StartCountDown
+    {
+        set { startCountDown = value; }
+    }
 
-	void Update()
-	{
-		if (!startCountDown || renderer == null || numberOfImages <= 0)
-		{
-			return;
-		}
-		elapsed += Time.deltaTime;
-		int image = Mathf.Clamp((int)(elapsed / secondsPerImage), 0, numberOfImages - 1);
-		renderer.material.mainTextureOffset = new Vector2((float)image / numberOfImages, 0);
-	}
+    void Update()
+    {
+        if (!startCountDown || renderer == null || numberOfImages <= 0)
+        {
+            return;
+        }
+        elapsed += Time.deltaTime;
+        int image = Mathf.Clamp((int)(elapsed / secondsPerImage), 0, numberOfImages - 1);
+        renderer.material.mainTextureOffset = new Vector2((float)image / numberOfImages, 0);
+    }
 }

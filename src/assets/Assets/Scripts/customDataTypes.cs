@@ -1,4 +1,4 @@
-// GUIInterface and GameController import this namespace; nothing of it is used beyond the import, so it is declared empty.
+// the namespace GUIInterface and GameController import
 namespace customDataTypes
 {
 }

@@ -1,4 +1,4 @@
-// The namespace SkillBase.cs imports (using AssemblyCSharp.View.Skills); the skill views stand in AssemblyCSharp, so it holds none.
+// the namespace SkillBase imports (the skill views stand in AssemblyCSharp)
 namespace AssemblyCSharp.View.Skills
 {
 }
