@@ -9,7 +9,7 @@ namespace Example
 	/// The host's scene and prefab tables: what Unity's scenes and prefabs hold that the code looks up by name.
 	/// Build indices follow MenuHandler.MenuSceneNames (0 root, 1 Main, 2 Options, 3 Tournaments, 4 Races, 5 LoadGame,
 	/// 6 Credits, 7 SkillSelection, 8 Tuning, 9 CoinStore, 10 Results), then the screens loaded on demand (11 Store,
-	/// 12 SkillTree, 13 SkillScreen, 14 CharacterSelect, 15 CharacterSheet, 16 Attributes, 17 SkirmishSetup; 18 ProtoLevel, the skirmish race, and 19 Tutorial in SkirmishScenes.cs).
+	/// 12 SkillTree, 13 SkillScreen, 14 CharacterSelect, 15 CharacterSheet, 16 Attributes).
 	/// Game scripts are named as a scene names them, with the inspector values set by field name.
 	/// </summary>
 	public static partial class Host
@@ -43,10 +43,6 @@ namespace Example
 			StandIn.Scenes[14] = CharacterSelectScene;
 			StandIn.Scenes[15] = () => MenuScreen("CharacterSheetMenu", "CharacterSheetMenu", "characterSheetCamera", null);
 			StandIn.Scenes[16] = () => MenuScreen("AttributeMenu", "AttributeMenu", "attributesCamera", null);
-			StandIn.Scenes[17] = SkirmishSetupScene;
-			StandIn.Scenes[18] = ProtoLevelScene;
-			StandIn.Scenes[19] = TutorialScene;
-			PutMenuScenesOnMenuLayer();
 		}
 
 		static void RegisterPrefabs()
@@ -62,7 +58,6 @@ namespace Example
 				Script(Node(go, "textbox"), "TextBoxBehaviour");
 			};
 			RegisterRacePrefabs();
-			RegisterSkirmishPrefabs();
 			StandIn.Prefabs["Prefabs/Footer"] = Footer;
 			StandIn.Prefabs["Prefabs/TournamentCard"] = go =>
 			{

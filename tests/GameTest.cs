@@ -28,14 +28,8 @@ namespace Tests
 				type.GetField("singleton_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
 
-		/// <summary>
-		/// Also sets back the race start modes a test set: in NEW mode every InitGame2 that starts (a blank one in
-		/// another test's scene too) builds a test-bench race.
-		/// </summary>
 		public void Dispose()
 		{
-			InitGame2.raceStartMode = RaceStartMode.NONE;
-			InitGameTutorial.raceStartMode = RaceStartMode.NONE;
 			Console.SetOut(stdout);
 		}
 	}
