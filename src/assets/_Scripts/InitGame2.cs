@@ -187,16 +187,6 @@ public class InitGame2 : MonoBehaviour
             defenseButtons.TryGetValue(Event.current.keyCode, out playerNr);
             if (playerNr != 0)
                 raceSettings[playerNr - 1].IngamePlayer.ApplyDefense();
-
-            playerNr = 0;
-            doBanana.TryGetValue(Event.current.keyCode, out playerNr);
-            if (playerNr != 0)
-                foreach (Banana banana in map.BananaList)   // the key taps the first banana in play
-                    if (!banana.IsExpired())
-                    {
-                        raceSettings[playerNr - 1].IngamePlayer.TryToBanana(banana.Position);
-                        break;
-                    }
         }
     }
 
@@ -239,7 +229,7 @@ public class InitGame2 : MonoBehaviour
             {
                 Snails snailObject = randomizeSnail();
                 raceSettings.addSnailObject(snailObject);
-                raceSettings.addPlayerToSnailObject(snailObject, new Player(new Statistics()), i == fieldOfPlayerFromMenu);
+                raceSettings.addPlayerToSnailObject(snailObject, new Player(new Statistics()));
             }
 
             for (int i = 1; i <= numberOfPlayers; ++i)
@@ -386,12 +376,11 @@ public class InitGame2 : MonoBehaviour
         return new Snails()
         {
             Name = "snailAI",
-            PartCodes = new int[5] { 
+            PartCodes = new int[4] { 
                 Random.Range(1, 19), 
                 Random.Range(1, 26),
                 Random.Range(1, 22),
-                Random.Range(1, 11),
-                0
+                Random.Range(1, 11)
             }
         };
     }

@@ -76,10 +76,10 @@ public class SkirmishSetupMenu : MonoBehaviour
             {
                 return;
             }
-            this.menuHandler.UnloadScenes(this.menuHandler.menuScenes);
             LoadScreenBehaviour loader = this.menuHandler.PreloadScenes(new int[2] { menuHandler.protoLevelSceneId, menuHandler.resultScreenSceneId }, 0, true);
             loader.GetProgressFunction = new LoadScreenBehaviour.GetProgress(this.menuHandler.GetProgress);
             loader.LoadSuccessFunction = new LoadScreenBehaviour.LoadSuccess(this.menuHandler.startGame);
+            this.menuHandler.UnloadScenes(this.menuHandler.menuScenes);
         }
         else
         {

@@ -944,9 +944,7 @@ public class MenuHandler : MonoBehaviour
 		audioRepo.stopAllAudioSources(audioRepo.menu_music);
 		
 		loadLevel=-1;
-		List<int> unloadables=new List<int>(this.menuScenes);
-		unloadables.Remove(this.resultScreenSceneId);
-		UnloadScenes(unloadables.ToArray());
+		UnloadScenes(this.menuScenes);
 		
 		protoLevel.Initialize();
 		

@@ -108,7 +108,7 @@ public class InitGameTutorial : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (goTime) { //wait for signal
-			if (InitGameTutorial.raceStartMode == RaceStartMode.TUTORIAL
+			if (InitGame2.raceStartMode == RaceStartMode.TUTORIAL
 			    || MenuHandler.GetInstance ().LoadedScene == MenuHandler.GetInstance ().tutorialSceneId) {
 					StepTime (Time.deltaTime);
 			}
@@ -182,7 +182,7 @@ public class InitGameTutorial : MonoBehaviour {
             };
 
             player.PlayerColor = playerColors[player.Id];
-			raceSettings.addPlayerToSnailObject(snail,player, i == 3);
+			raceSettings.addPlayerToSnailObject(snail,player, false);
 
 			foreach(Player p in raceSettings.getPlayers()){
 				if (p.Id != 3){
@@ -273,8 +273,7 @@ public class InitGameTutorial : MonoBehaviour {
 				UnityEngine.Random.Range(1, 19), // Number of heads, with -Randomization
 				UnityEngine.Random.Range(1, 26), // Number of bodies, with -Randomization
 				UnityEngine.Random.Range(1, 22), // Number of shields, with -Randomization
-				UnityEngine.Random.Range(1, 11), // Number of Accessories, minimum 1 is always none
-				0
+				UnityEngine.Random.Range(1, 11)  // Number of Accessories, minimum 1 is always none
 			}
 		};
 
