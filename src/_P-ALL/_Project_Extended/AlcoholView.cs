@@ -13,7 +13,7 @@ namespace AssemblyCSharp
 
             blur = Whirlwind.GetComponent<Animation>();
 
-            if (this.playerView.Player.Id == RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.Id && !InSkirmish)
+            if (this.playerView.Player.Id == RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.Id)
 				RaceController.getGlobalReference().GameGUI.FieldControll.setPoisonSkill(true);
 			else
 			{
@@ -43,8 +43,7 @@ namespace AssemblyCSharp
                 }
             }
             base.skillExpired(null);
-            if (!InSkirmish)
-                RaceController.getGlobalReference().GameGUI.FieldControll.setPoisonSkill(false);
+            RaceController.getGlobalReference().GameGUI.FieldControll.setPoisonSkill(false);
         }
 		
 		protected override void onUpdate ()

@@ -41,7 +41,7 @@ namespace AssemblyCSharp
 
         protected override void skillActivated(AssemblyCSharp.Game.SkillBase sender)
         {
-            if (Field.MyPlayer.AI_Instance == null && !InSkirmish)
+            if (Field.MyPlayer.AI_Instance == null)
             {
                 RaceController.getGlobalReference().GameGUI.ConsoleControll.setBlizzardSkillScreen(true);
                 semaphore.skillStarted();
@@ -63,7 +63,7 @@ namespace AssemblyCSharp
             this.peSump.emit = false;
 
             this.powerOff = true;
-            if (Field.MyPlayer.AI_Instance == null && !InSkirmish)
+            if (Field.MyPlayer.AI_Instance == null)
             {
                 semaphore.skillExpired();
                 if (!semaphore.isViewActive())

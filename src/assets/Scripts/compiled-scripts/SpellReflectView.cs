@@ -36,7 +36,7 @@ public class SpellReflectView : SkillViewBase {
 		goSpellReflect.transform.position = playerView.transform.position;
 		peSpellreflect = goSkillSpellReflectGlow01.GetComponent<ParticleEmitter>();
 		
-		Vector3 pos = GameCamera.transform.position - goSpellReflect.transform.position;
+		Vector3 pos = RaceController.getGlobalReference().GameGUI.FieldControll.GameCamera.transform.position - goSpellReflect.transform.position;
 		pos.Normalize();
 		
 		goSkillSpellReflect01.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
@@ -51,7 +51,7 @@ public class SpellReflectView : SkillViewBase {
 	{
 		if (goSpellReflect != null && playerView != null)
 		{
-			Vector3 pos = GameCamera.transform.position - goSpellReflect.transform.position;
+			Vector3 pos = RaceController.getGlobalReference().GameGUI.FieldControll.GameCamera.transform.position - goSpellReflect.transform.position;
 			pos.Normalize();
 			goSpellReflect.transform.position = playerView.transform.position;
 			goSpellReflect.transform.rotation = Quaternion.FromToRotation(Vector3.left, pos);

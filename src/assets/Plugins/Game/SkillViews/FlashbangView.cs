@@ -50,7 +50,7 @@ namespace AssemblyCSharp
 			base.skillActivated(sender);
 
 			// only affect the reference player
-			gameCamera = GameCamera;
+			gameCamera = RaceController.getGlobalReference().GameGUI.FieldControll.GameCamera;
 			goFlashbang = gameCamera.gameObject.transform.FindChild("FlashbangAnimation").gameObject;
 
 			if (playerView.Player.Id == RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.Id)

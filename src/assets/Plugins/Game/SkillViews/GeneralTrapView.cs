@@ -36,7 +36,7 @@ namespace AssemblyCSharp
 			
 			endPosition = goGeneralTrap.transform.position;
 
-			foreach(ViewFieldSkirmish fieldViews in FindObjectsOfType(typeof(ViewFieldSkirmish)))
+			foreach(ViewFieldSkirmish fieldViews in RaceController.getGlobalReference().GameGUI.MyViewSkirmishMap.MyFields)
 			{
 				if(fieldViews.Player_view.Player.Id == this.Skill.CastingPlayerId)
 				{

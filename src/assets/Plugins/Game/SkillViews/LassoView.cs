@@ -48,7 +48,7 @@ namespace AssemblyCSharp
 
 			lrLasso = ((Transform) goLasso.transform.FindChild("lasso_trail_01")).GetComponent<LineRenderer>();
 
-			foreach(ViewFieldSkirmish fieldViews in FindObjectsOfType(typeof(ViewFieldSkirmish)))
+			foreach(ViewFieldSkirmish fieldViews in RaceController.getGlobalReference().GameGUI.MyViewSkirmishMap.MyFields)
 			{
 				if(fieldViews.Player_view.Player.Id == this.Skill.CastingPlayerId)
 				{

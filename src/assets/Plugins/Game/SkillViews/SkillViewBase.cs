@@ -123,24 +123,6 @@ namespace AssemblyCSharp
 			}
 		}
 
-		/// <summary>
-		/// Whether the race is a skirmish (the proto level is loaded): it has no RaceController, so none of the
-		/// tournament's GUI (RaceController.GameGUI) either.
-		/// </summary>
-		protected static bool InSkirmish
-		{
-			get { return MenuHandler.GetInstance().LoadedScene == MenuHandler.GetInstance().protoLevelSceneId; }
-		}
-
-		/// <summary>
-		/// The race's game camera: the proto level's in a skirmish (the scene ProtoLevel hands its camera to the
-		/// MenuHandler in), else the tournament race's.
-		/// </summary>
-		protected static Camera GameCamera
-		{
-			get { return InSkirmish ? MenuHandler.GetInstance().protoLevelGameCamera : RaceController.getGlobalReference().GameGUI.FieldControll.GameCamera; }
-		}
-
 		/// <summary>Puts go on this snail's lane at the world point of positionOnField (a field position).</summary>
 		protected void setGameObjectWorldPosition(GameObject go, float positionOnField)
 		{

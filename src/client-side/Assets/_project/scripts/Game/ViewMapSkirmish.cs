@@ -4,13 +4,10 @@ using AssemblyCSharp.Game;
 
 /// <summary>
 /// The race board on screen: one ViewFieldSkirmish (lane) with its ViewPlayerSkirmish (snail) per field of the map.
-/// The tournament race builds it with createMapView; the skirmish and tutorial scenes add it as a component, and it
-/// builds itself from the current map at once.
+/// The tournament race builds it with createMapView.
 /// </summary>
 public class ViewMapSkirmish : MonoBehaviour
 {
-	private const float DEFAULT_FIELD_DISTANCE = 10f;
-
 	private static float myModelToWorldScale = 1f;
 
 	private List<ViewFieldSkirmish> myFields = new List<ViewFieldSkirmish>();
@@ -25,15 +22,6 @@ public class ViewMapSkirmish : MonoBehaviour
 	public List<ViewFieldSkirmish> MyFields
 	{
 		get { return myFields; }
-	}
-
-	void Awake()
-	{
-		Map map = Map.getGlobalReference();
-		if (map != null && map.GetFieldList().Count > 0)
-		{
-			createMapView(map, map.GetFieldList().Count, map.GetFieldList().First.Value.Length, Vector3.zero, DEFAULT_FIELD_DISTANCE, Vector3.one, null);
-		}
 	}
 
 	/// <summary>
