@@ -30,12 +30,12 @@ public class ButtonBehaviour : MonoBehaviour
 	
 	void OnTouchDown()
 	{
-		mousedown();
+		mouseup();
 	}
 	
 	void OnTouchUp()
 	{
-		mouseup();
+		mousedown();
 	}
 	
 	void OnMouseDown()
