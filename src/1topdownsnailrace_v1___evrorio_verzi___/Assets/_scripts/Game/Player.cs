@@ -333,7 +333,7 @@ namespace AssemblyCSharp.Game
                             if (skill.Key == newSkill.SkillCode)
                             {
                                 --skill.Value.SkillCharge;
-                                var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(ownSnailName());
+                                var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(System.Linq.Enumerable.First(RaceSettings.getRaceSettingsInstance().SnailWithPlayerList, s => s.IngamePlayer == this).SnailObject.Name); // the saved charges of this player's own snail
                                 foreach (var savedSkill in savedSkills)
                                 {
                                     if (savedSkill.SkillCode == skillCode)
@@ -455,7 +455,7 @@ namespace AssemblyCSharp.Game
                             if (skill.Key == newSkill.SkillCode)
                             {
                                 --skill.Value.SkillCharge;
-                                var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(ownSnailName());
+                                var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(System.Linq.Enumerable.First(RaceSettings.getRaceSettingsInstance().SnailWithPlayerList, s => s.IngamePlayer == this).SnailObject.Name); // the saved charges of this player's own snail
                                 foreach (var savedSkill in savedSkills)
                                 {
                                     if (savedSkill.SkillCode == skillCode)
@@ -579,12 +579,6 @@ namespace AssemblyCSharp.Game
 
                 }
             }
-        }
-
-        /// <summary>The name of the snail this player races with: its saved skills hold this player's charges.</summary>
-        private string ownSnailName()
-        {
-            return System.Linq.Enumerable.First(RaceSettings.getRaceSettingsInstance().SnailWithPlayerList, s => s.IngamePlayer == this).SnailObject.Name;
         }
 
         public void StepTime(float dt)
