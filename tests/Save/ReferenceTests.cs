@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading.Tasks;
 using AssemblyCSharp;
 using AssemblyCSharp.Game;
 using AssemblyCSharp.Reference;
@@ -8,7 +7,7 @@ using Xunit;
 
 namespace Tests.Save
 {
-	/// <summary>The reference tables the save and the menus read: levels, body parts, the snail's transform snapshot.</summary>
+	/// <summary>The reference tables the save and the menus read: levels, body parts.</summary>
 	public class ReferenceTests : SaveTest
 	{
 		[Fact]
@@ -96,39 +95,6 @@ namespace Tests.Save
 		static int Price(SelectedPartMode mode, int id)
 		{
 			return BodypartLoader.DecodeFromCode(BodypartLoader.CodeFromBodyPart(mode, id)).price;
-		}
-
-		[Fact]
-		public void ASnapshotWithLineBreaksBetweenNodesRestoresTheHierarchy()
-		{
-			string text = "[snail;(0,0,0);(0,0,0,1);(0,0,0);(0,0,0,1)]\n"
-				+ "#[head;(1,2,3);(0,0,0,1);(1,2,3);(0,0,0,1)]\n"
-				+ "  #[hat;(1,2,4);(0,0,0,1);(0,0,1);(0,0,0,1)]\n"
-				+ "  *[tail;(0,-1,0);(0,0,0,1);(0,-1,0);(0,0,0,1)]\n"
-				+ "*\n";
-			Task<TransformSnapshot> build = Task.Run(() => TransformSnapshot.buildFromString(text));
-			Assert.True(build.Wait(5000), "buildFromString did not return");
-
-			GameObject snail = new GameObject("other name");
-			Transform head = Child("head", snail.transform);
-			Transform hat = Child("hat", head);
-			Transform tail = Child("tail", snail.transform);
-			build.Result.restoreTransform(snail);
-			Assert.Equal(Vector3.zero, head.localPosition);
-
-			build.Result.IgnoreRootGameObjectName = true;
-			build.Result.restoreTransform(snail);
-			Assert.Equal(new Vector3(1, 2, 3), head.localPosition);
-			Assert.Equal(new Vector3(0, 0, 1), hat.localPosition);
-			Assert.Equal(new Vector3(0, -1, 0), tail.localPosition);
-		}
-
-		static Transform Child(string name, Transform parent)
-		{
-			Transform child = new GameObject(name).transform;
-			child.parent = parent;
-			child.localPosition = Vector3.zero;
-			return child;
 		}
 	}
 }

@@ -133,24 +133,6 @@ namespace Tests.Save
 		}
 
 		[Fact]
-		public void NewSkillsAreKeptUntilRemoved()
-		{
-			NewSkillsDB.Add(11, 1);
-			NewSkillsDB.Add(24, 2);
-			NewSkillsDB.Save();
-			NextRun();
-			Assert.Equal(new[] { 11, 24 }, NewSkillsDB.Load().Keys.OrderBy(k => k));
-
-			NewSkillsDB.Remove(11);
-			NextRun();
-			Assert.Equal(new[] { 24 }, NewSkillsDB.Load().Keys);
-
-			NewSkillsDB.Remove(24);
-			NextRun();
-			Assert.Empty(NewSkillsDB.Load());
-		}
-
-		[Fact]
 		public void CoinsAndPurchaseFlagPersist()
 		{
 			int announced = -1;

@@ -138,9 +138,6 @@ public class TransformSnapshot
                 //going back to current parent's parent node
                 remainingText = remainingText.Remove(0, 1);
                 parentNode = parentNode.Parent;
-            } else
-            {
-                remainingText = remainingText.Remove(0, 1);
             }
         }
 

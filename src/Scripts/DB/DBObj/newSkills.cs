@@ -87,10 +87,7 @@ namespace AssemblyCSharp.DBObj
 
 		public static void Remove (int skillCode)
 		{
-			Load ();
 			newSkills.Remove (skillCode);
-			DbUtils.SetDbString (NEWSKILLS_SAVE_PATH, string.Empty);
-			Save ();
 		}
 		
 		public static void Clear() {
