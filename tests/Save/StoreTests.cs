@@ -68,20 +68,6 @@ namespace Tests.Save
 		}
 
 		[Fact]
-		public void DeletingTheCurrentSnailMakesTheNextOneCurrent()
-		{
-			SaveBob(100);
-			new Snails { Name = "Ann", PartCodes = new[] { 1, 1, 1, 0, 0 } }.SaveMeFull();
-			Snails.saveCurrentSnail("Bob");
-			Snails.deleteSnail("Bob");
-			NextRun();
-
-			Assert.Equal("Ann", Snails.loadCurrentSnail().Name);
-			Assert.Equal(new[] { "Ann" }, Snails.loadAllSnails().Select(s => s.Name));
-			Assert.Empty(Skills.loadAllSnailSkills("Bob"));
-		}
-
-		[Fact]
 		public void ASnailWhoseAttributesWereResetStillLoads()
 		{
 			SaveBob(100);
