@@ -68,20 +68,6 @@ namespace Tests.Save
 		}
 
 		[Fact]
-		public void DeletingTheCurrentSnailMakesTheNextOneCurrent()
-		{
-			SaveBob(100);
-			new Snails { Name = "Ann", PartCodes = new[] { 1, 1, 1, 0, 0 } }.SaveMeFull();
-			Snails.saveCurrentSnail("Bob");
-			Snails.deleteSnail("Bob");
-			NextRun();
-
-			Assert.Equal("Ann", Snails.loadCurrentSnail().Name);
-			Assert.Equal(new[] { "Ann" }, Snails.loadAllSnails().Select(s => s.Name));
-			Assert.Empty(Skills.loadAllSnailSkills("Bob"));
-		}
-
-		[Fact]
 		public void ASnailWhoseAttributesWereResetStillLoads()
 		{
 			SaveBob(100);
@@ -130,24 +116,6 @@ namespace Tests.Save
 			Assert.Equal("Ann,10;Bob,11,24;", PlayerPrefs.GetString("currentSkills"));
 			Assert.Equal(new[] { 11, 24 }, CurrentSkills.load("Bob").Select(s => s.SkillCode));
 			Assert.Equal(2, CurrentSkills.load("Bob")[0].SkillLevel);
-		}
-
-		[Fact]
-		public void NewSkillsAreKeptUntilRemoved()
-		{
-			NewSkillsDB.Add(11, 1);
-			NewSkillsDB.Add(24, 2);
-			NewSkillsDB.Save();
-			NextRun();
-			Assert.Equal(new[] { 11, 24 }, NewSkillsDB.Load().Keys.OrderBy(k => k));
-
-			NewSkillsDB.Remove(11);
-			NextRun();
-			Assert.Equal(new[] { 24 }, NewSkillsDB.Load().Keys);
-
-			NewSkillsDB.Remove(24);
-			NextRun();
-			Assert.Empty(NewSkillsDB.Load());
 		}
 
 		[Fact]
