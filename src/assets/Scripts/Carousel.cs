@@ -253,7 +253,7 @@ public class Carousel : MonoBehaviour {
 		foreach (Snails s in buffer) {
 			snails [snailCount++] = s;
 			if (MenuPlayer.getMenuPlayerInstance ().CurrentSnail.Name == s.Name) {
-				firstVisibleSnail = (snailCount-2) % buffer.Count;
+				firstVisibleSnail = Mathf.Abs((snailCount-2) % buffer.Count);
 			}
 		}
 		if (firstVisibleSnail < 0) {
@@ -539,7 +539,7 @@ public class Carousel : MonoBehaviour {
 	private void RefreshVisibleSnails() {
 		int [] newClips = CollectVisibleSnails();
 		if (visibleSnails != null && visibleSnails[1] != newClips[0]) {
-			if (actualPositions[newClips[1]] > 90) {
+			if (actualPositions[newClips[1]] < 90) {
 				firstVisibleSnail = (firstVisibleSnail + 1) % snailCount;
 			} else {
 				firstVisibleSnail = (firstVisibleSnail - 1) % snailCount;
