@@ -1,12 +1,7 @@
 using UnityEngine;
 
-/// <summary>
-/// The switchboard of the native plugins this build carries: which are active (in-app purchasing, the "more games"
-/// link, Flurry analytics), and their start-up at boot.
-/// </summary>
 public class PluginManager
 {
-	/// <summary>Which plugins a build has switched on.</summary>
 	[System.Serializable]
 	public class ActivePlugins
 	{
@@ -18,7 +13,6 @@ public class PluginManager
 	private static PluginManager instance;
 	private static ActivePlugins active = new ActivePlugins();
 
-	/// <summary>The one plugin manager.</summary>
 	public static PluginManager Instance
 	{
 		get
@@ -31,13 +25,11 @@ public class PluginManager
 		}
 	}
 
-	/// <summary>The plugins switched on in this build.</summary>
 	public static ActivePlugins activePlugins
 	{
 		get { return active; }
 	}
 
-	/// <summary>Starts the active plugins: the analytics session with MenuPlayer's key, the billing handler.</summary>
 	public void InitializePlugins()
 	{
 		if (active.flurry)
@@ -48,6 +40,7 @@ public class PluginManager
 		}
 		if (active.inAppPurchasing)
 		{
+			// its first use starts listening to the store
 			StoreKitHandler handler = StoreKitHandler.Instance;
 		}
 	}
