@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Root of the coin store scene: registers its camera with the MenuHandler and checks the scene in; shows the store
-/// with the footer's coin count refreshed (again after each purchase).
-/// </summary>
 public class CoinStoreMenu : MonoBehaviour
 {
 	public Camera coinStoreCamera;
@@ -31,13 +27,11 @@ public class CoinStoreMenu : MonoBehaviour
 		coinStoreCamera.enabled = false;
 	}
 
-	/// <summary>Shows the store.</summary>
 	public void Initialize()
 	{
 		Activate();
 	}
 
-	/// <summary>Refreshes what depends on the coin count (the footer).</summary>
 	public void Activate()
 	{
 		Handler.footerProto.Refresh();

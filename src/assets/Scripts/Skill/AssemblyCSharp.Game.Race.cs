@@ -1,4 +1,4 @@
-// The namespace Map.cs imports (using AssemblyCSharp.Game.Race); the race's classes stand in AssemblyCSharp.Game, so it holds none.
+// the namespace Map imports (the race's classes stand in AssemblyCSharp.Game)
 namespace AssemblyCSharp.Game.Race
 {
 }

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using AssemblyCSharp;
 using AssemblyCSharp.DBObj;
 
-/// <summary>
-/// Builds the row of part icons of the Upgrade Pit for one tab (body, shell, adornment or extension): one radio button
-/// per part of the catalogue, named after the part's code, in the <see cref="RadioButtonGroupContainer"/> beside it.
-/// </summary>
 [RequireComponent(typeof(RadioButtonGroupContainer))]
 public class BuildPartSelectorBar : MonoBehaviour
 {
@@ -16,19 +12,16 @@ public class BuildPartSelectorBar : MonoBehaviour
 
 	private List<BaseRadioButtonGroup> buttons = new List<BaseRadioButtonGroup>();
 
-	/// <summary>The icons' radio group; its selected button's name is the code of the selected part.</summary>
 	public RadioButtonGroupContainer radioButtonGroup
 	{
 		get { return GetComponent<RadioButtonGroupContainer>(); }
 	}
 
-	/// <summary>Builds the icons of the parts of <paramref name="mode"/>, selecting part number <paramref name="selectedPart"/>.</summary>
 	public void Initialize(SelectedPartMode mode, int selectedPart)
 	{
 		Build(mode, selectedPart);
 	}
 
-	/// <summary>Rebuilds the icons (after a part was bought or chosen), selecting part number <paramref name="selectedPart"/>.</summary>
 	public void Refresh(SelectedPartMode mode, int selectedPart)
 	{
 		Build(mode, selectedPart);
