@@ -5,13 +5,8 @@ using AssemblyCSharp;
 using AssemblyCSharp.Game;
 using AssemblyCSharp.Reference;
 
-/// <summary>
-/// One lane of the race board: its snail's view, and a skill view (a *View component on its own GameObject) for
-/// every skill that lands on the field or on the snail, made from the model's events.
-/// </summary>
 public class ViewFieldSkirmish : MonoBehaviour
 {
-	/// <summary>The view class of each skill code.</summary>
 	private static readonly Dictionary<int, Type> skillViewTypes = new Dictionary<int, Type>
 	{
 		{ 10, typeof(ChewingGumView) }, { 11, typeof(BombView) }, { 12, typeof(StoneSkinView) }, { 13, typeof(TurnBackView) },
@@ -26,19 +21,16 @@ public class ViewFieldSkirmish : MonoBehaviour
 	private Field myField;
 	private ViewPlayerSkirmish player_view;
 
-	/// <summary>The field (model) shown.</summary>
 	public Field MyField
 	{
 		get { return myField; }
 	}
 
-	/// <summary>The view of the field's snail.</summary>
 	public ViewPlayerSkirmish Player_view
 	{
 		get { return player_view; }
 	}
 
-	/// <summary>Makes the snail's view at startPos with the given size and follows the field's skill events.</summary>
 	public void createFieldView(Field field, Vector3 startPos, Vector3 size)
 	{
 		myField = field;

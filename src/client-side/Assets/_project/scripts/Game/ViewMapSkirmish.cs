@@ -2,32 +2,22 @@ using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp.Game;
 
-/// <summary>
-/// The race board on screen: one ViewFieldSkirmish (lane) with its ViewPlayerSkirmish (snail) per field of the map.
-/// The tournament race builds it with createMapView.
-/// </summary>
 public class ViewMapSkirmish : MonoBehaviour
 {
 	private static float myModelToWorldScale = 1f;
 
 	private List<ViewFieldSkirmish> myFields = new List<ViewFieldSkirmish>();
 
-	/// <summary>World units per field (model) unit along the track.</summary>
 	public static float MyModelToWorldScale
 	{
 		get { return myModelToWorldScale; }
 	}
 
-	/// <summary>The lane views, in the map's field order.</summary>
 	public List<ViewFieldSkirmish> MyFields
 	{
 		get { return myFields; }
 	}
 
-	/// <summary>
-	/// Builds the lanes and snails: lane i starts at startPos moved i * fieldDistance sideways; a field of the map is
-	/// fieldLengthInWorldCoord long on screen. The owner's snail gets playerSize, the others enemySizes in turn.
-	/// </summary>
 	public void createMapView(Map map, int numberOfFields, float fieldLengthInWorldCoord, Vector3 startPos, float fieldDistance, Vector3 playerSize, List<Vector3> enemySizes)
 	{
 		exit();
@@ -63,7 +53,7 @@ public class ViewMapSkirmish : MonoBehaviour
 		}
 	}
 
-	/// <summary>Lets go of the lane views (their GameObjects are destroyed by whoever ends the race).</summary>
+	// the lanes' GameObjects are destroyed by whoever ends the race
 	public void exit()
 	{
 		myFields.Clear();

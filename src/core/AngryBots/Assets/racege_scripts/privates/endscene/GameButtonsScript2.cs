@@ -4,11 +4,6 @@ using AssemblyCSharp;
 using AssemblyCSharp.Game;
 using AssemblyCSharp.Reference;
 
-/// <summary>
-/// The tournament race's skill bar: once the race is set up, each skill button gets one of the human's skills (its
-/// icon, its code as the button's name); a click fires that skill, a thrown one at the snail just ahead (or, when
-/// the human leads, the one just behind). The buttons show the skills' cooldowns.
-/// </summary>
 public class GameButtonsScript2 : MonoBehaviour
 {
 	public List<RaceSkillButton> skillButtons;
@@ -85,7 +80,7 @@ public class GameButtonsScript2 : MonoBehaviour
 		}
 	}
 
-	/// <summary>The field of the nearest snail ahead still racing, else of the nearest one behind; 0 if none.</summary>
+	// the nearest snail ahead still racing, else the nearest one behind
 	private int chooseTarget()
 	{
 		Map map = Map.getGlobalReference();

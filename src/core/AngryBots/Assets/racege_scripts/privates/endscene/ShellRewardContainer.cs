@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The end screen's row of star shells (its children, in order): a shell pops (grows) when its star is won, and all
-/// go back to their original sizes when the end screen starts.
-/// </summary>
 public class ShellRewardContainer : MonoBehaviour
 {
 	public float popScale = 1.3f;
@@ -19,7 +15,6 @@ public class ShellRewardContainer : MonoBehaviour
 		}
 	}
 
-	/// <summary>Puts every shell back to its original size.</summary>
 	public void RestoreOriginalScales()
 	{
 		for (int i = 0; i < originalScales.Length && i < transform.childCount; i++)
@@ -28,7 +23,6 @@ public class ShellRewardContainer : MonoBehaviour
 		}
 	}
 
-	/// <summary>Pops the shell of star number index (0 = the first).</summary>
 	public void PlayShellEffect(int index)
 	{
 		if (index >= 0 && index < originalScales.Length && index < transform.childCount)
