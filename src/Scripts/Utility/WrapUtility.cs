@@ -105,7 +105,7 @@ public static class WrapUtility
             if (currentLineWidth + word.Width <= lineWidth) //Fits in the current line.
             {
                 if (line.Count > 0)
-                line.Add(new TCharacter(' ', word.Characters[0].FontType, word.Characters[0].MeshBuilderId));
+                    line.Add(new TCharacter(' ', word.Characters[0].FontType, word.Characters[0].MeshBuilderId));
                 foreach(TCharacter c in word.Characters)
                 {                   
                     line.Add(c);

@@ -1,3 +1,4 @@
+using System.Linq;
 using AssemblyCSharp.Game;
 using AssemblyCSharp.Debug;
 
@@ -164,7 +165,7 @@ namespace AssemblyCSharp.DBObj
 					return;
 				}
 				
-				if (isSnailAlreadySaved && System.Linq.Enumerable.Any (loadAttributesForAllSnails (), a => a.Name == name)) {
+				if (isSnailAlreadySaved && loadAttributesForAllSnails ().Any (a => a.Name == name)) {
 					string newSavedAttribute = null;
 					
 					foreach (Attributes attribute in loadAttributesForAllSnails()) {

@@ -1,6 +1,6 @@
 using AssemblyCSharp.Debug;
-using static AssemblyCSharp.Debug.LogInterface;
 using Console = AssemblyCSharp.Debug.LogInterface.Console;
+using Log = AssemblyCSharp.Debug.LogInterface.Log;
 
 namespace AssemblyCSharp.Game
 {
