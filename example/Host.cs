@@ -16,10 +16,14 @@ namespace Example
 		/// <summary>Frames a host drag takes to move the finger (a press frame before, a release frame after).</summary>
 		public const int DragSteps = 10;
 
+		/// <summary>The objects made as placeholders.</summary>
+		static readonly HashSet<GameObject> placeholders = new HashSet<GameObject>();
+
 		/// <summary>Registers the tables and loads scene 0; the first frame runs it.</summary>
 		public static void Start()
 		{
 			StandIn.Reset();
+			placeholders.Clear();
 			StandIn.BeforeAwake = FillPlaceholders;
 			RegisterScenes();
 			RegisterPrefabs();
@@ -89,7 +93,7 @@ namespace Example
 		/// <summary>
 		/// Gives every still-null serialized field of the components just loaded what Unity's inspector and
 		/// serializer would: strings "", lists and arrays empty, a blank placeholder for a reference (a GameObject
-		/// named after the field, carrying a component of the field's type, each type once per root; a blank asset).
+		/// named after the field, carrying a component of the field's type, each field its own; a blank asset).
 		/// </summary>
 		static void FillPlaceholders(IList<Component> components)
 		{
@@ -106,7 +110,7 @@ namespace Example
 							FillData(value, 0);
 						if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)
 							continue;
-						object placeholder = Placeholder(field.FieldType, field.Name, component.transform.root);
+						object placeholder = Placeholder(field.FieldType, field.Name, component.transform);
 						if (placeholder != null)
 							field.SetValue(component, placeholder);
 					}
@@ -114,20 +118,28 @@ namespace Example
 			}
 		}
 
-		static object Placeholder(Type type, string name, Transform root)
+		/// <summary>
+		/// A new object named after the field, a child of the component's own object. A placeholder's own fields take
+		/// a component of their type from the placeholder chain they hang on, if it has one (a field of the type that
+		/// made the placeholder points back at it, instead of making placeholders without end).
+		/// </summary>
+		static object Placeholder(Type type, string name, Transform owner)
 		{
 			if (type.IsAbstract || type.IsInterface)
 				return null;
 			if (type == typeof(GameObject))
-				return Child(name, root).gameObject;
+				return Child(name, owner).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				foreach (Component existing in root.GetComponentsInChildren(type))
+				for (Transform t = owner; t != null && placeholders.Contains(t.gameObject); t = t.parent)
 				{
-					if (existing.name == name || existing.GetType() == type)
+					Component existing = t.GetComponent(type);
+					if (existing != null)
 						return existing;
 				}
-				return Child(name, root).gameObject.AddComponent(type);
+				GameObject go = Child(name, owner).gameObject;
+				placeholders.Add(go);
+				return go.GetComponent(type) ?? go.AddComponent(type);
 			}
 			if (typeof(UnityEngine.Object).IsAssignableFrom(type))
 			{
@@ -186,10 +198,10 @@ namespace Example
 			return data;
 		}
 
-		static Transform Child(string name, Transform root)
+		static Transform Child(string name, Transform parent)
 		{
 			GameObject go = new GameObject(name);
-			go.transform.parent = root;
+			go.transform.parent = parent;
 			return go.transform;
 		}
 	}

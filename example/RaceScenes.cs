@@ -99,7 +99,7 @@ namespace Example
 			Camera camera = cameraObject.AddComponent<Camera>();
 			cameraObject.AddComponent<AudioListener>();
 			Component shake = Script(cameraObject, "ShakeCameraScript");
-			Script(cameraObject, "CameraMoveForTest");
+			Script(cameraObject, "CameraMoveForTest", "shakeScript", shake);
 			Script(cameraObject, "InterpolateCameraScript");
 			Script(cameraObject, "VortexEffect");
 			GameObject flashbang = Node(cameraObject, "FlashbangAnimation");

@@ -194,9 +194,9 @@ namespace Example
 			GameObject cards = Node(root, "RaceCards");
 			Component slider = Script(Touchable(Node(root, "RaceSlider")), "DraggableSlider");
 			Set(slider, "movableTransform", cards.transform);
-			Script(cards, "TableLayout");
+			Component table = Script(cards, "TableLayout");
 			Component raceCard = ((GameObject)Resources.Load("Prefabs/RaceCard")).GetComponent(GameType("RaceCard"));
-			Component container = Script(cards, "RaceCardContainer", "raceCardPrefab", raceCard, "slider", slider,
+			Component container = Script(cards, "RaceCardContainer", "raceCardPrefab", raceCard, "slider", slider, "table", table,
 				"raceCardSpawnPosition", Node(root, "RaceCardSpawn").transform);
 			Fill(container, "cardUVsOfTournament", 4);
 			Script(root, "RaceMenu", "raceMenuCamera", camera, "cardContainer", container);
