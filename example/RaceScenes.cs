@@ -124,8 +124,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The race console: HUD camera and countdown, three skill buttons (SkillButton1-3), the defence button, the end
-		/// screen's labels, stars, rewards and its Replay, Next, Menu and Skills buttons.
+		/// The race console: HUD camera and countdown, three skill buttons (SkillButton1-3), the defence button, the pause
+		/// button and menu, the end screen's labels, stars, rewards and its Replay, Next, Menu and Skills buttons.
 		/// </summary>
 		static void RaceConsole(GameObject go)
 		{
@@ -159,8 +159,17 @@ namespace Example
 			Script(pulzing2, "SkillButtonPulze");
 			GameObject indicator = Node(go, "PulzingSkillIndicator");
 			Script(indicator, "ActiveSkillIndicatorManager");
+			// the pause button on the HUD and the pause menu it opens (PauseController; its children are shown on pause)
+			Script(camera.gameObject, "VortexEffect");
+			Component pauseButton = Button(go, "pauseButton");
+			pauseButton.gameObject.layer = 8;
+			GameObject pauseMenu = Node(go, "PauseMenu");
+			Component pause = Script(pauseMenu, "PauseController", "pauseButton", pauseButton,
+				"pauseButtonObject", pauseButton.gameObject, "menuButton", Button(pauseMenu, "menuButton"));
+			foreach (string name in new[] { "continueButton", "restartButton", "levelSelectedButton", "skillsButton", "moreGamesButton" })
+				Set(pause, name, Script(Visible(Touchable(Node(pauseMenu, name))), "TwoStateHideButton"));
 			Script(go, "EndscreenController", "myCamera", camera, "countDown", countDown, "buttons", buttons,
-				"defenseButton", Script(Visible(Touchable(Node(go, "DefenseButton"))), "BaseThreeStateButton"), "defenseButtonView", defenseView,
+				"pauseButton", pauseButton.gameObject, "defenseButton", Script(Visible(Touchable(Node(go, "DefenseButton"))), "BaseThreeStateButton"), "defenseButtonView", defenseView,
 				"replay", Button(go, "Replay"), "next", Button(go, "Next"), "menu", Button(go, "Menu"), "skills", Button(go, "Skills"),
 				"stars", stars, "starContainer", Script(shells, "ShellRewardContainer"), "rewardBackground", rewardBackground,
 				"rewardSkin", Visible(Node(go, "RewardSkin")), "rewardCoin", Visible(Node(go, "RewardCoin")), "rewardSkill", Visible(Node(go, "RewardSkill")),

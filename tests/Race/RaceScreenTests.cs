@@ -86,6 +86,22 @@ namespace Tests.Race
 		}
 
 		[Fact]
+		public void PauseStopsTheRaceAndContinueGoesOn()
+		{
+			LoadRace(2, 1);
+			Host.Run("click ContinueButton");
+			Host.Run("frames 200");
+			Host.Run("click pauseButton");
+			float pausedAt = Me.Position;
+			Host.Run("frames 60");
+			Assert.Equal(pausedAt, Me.Position);
+
+			Host.Run("click continueButton");
+			Host.Run("frames 60");
+			Assert.True(Me.Position > pausedAt);
+		}
+
+		[Fact]
 		public void BossRacePlaysItsCutSceneBeforeTheRace()
 		{
 			LoadRace(1, 3);
