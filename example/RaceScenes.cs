@@ -168,9 +168,20 @@ namespace Example
 				"pauseButtonObject", pauseButton.gameObject, "menuButton", Button(pauseMenu, "menuButton"));
 			foreach (string name in new[] { "continueButton", "restartButton", "levelSelectedButton", "skillsButton", "moreGamesButton" })
 				Set(pause, name, Script(Visible(Touchable(Node(pauseMenu, name))), "TwoStateHideButton"));
-			Script(go, "EndscreenController", "myCamera", camera, "countDown", countDown, "buttons", buttons,
+			// the end screen's buttons lie hidden until the end screen reveals them; Next is off until it turns it on
+			string[] endNames = { "Replay", "Next", "Menu", "Skills" };
+			Component[] ends = new Component[endNames.Length];
+			object[] reveal = new object[endNames.Length];
+			for (int i = 0; i < ends.Length; i++)
+			{
+				ends[i] = Button(go, endNames[i]);
+				ends[i].renderer.enabled = false;
+				reveal[i] = ends[i].gameObject;
+			}
+			Set(ends[1], "buttonState", AssemblyCSharp.ButtonState.Disabled);
+			Script(go, "EndscreenController", "myCamera", camera, "fadingOnButtons", reveal, "countDown", countDown, "buttons", buttons,
 				"pauseButton", pauseButton.gameObject, "defenseButton", Script(Visible(Touchable(Node(go, "DefenseButton"))), "BaseThreeStateButton"), "defenseButtonView", defenseView,
-				"replay", Button(go, "Replay"), "next", Button(go, "Next"), "menu", Button(go, "Menu"), "skills", Button(go, "Skills"),
+				"replay", ends[0], "next", ends[1], "menu", ends[2], "skills", ends[3],
 				"stars", stars, "starContainer", Script(shells, "ShellRewardContainer"), "rewardBackground", rewardBackground,
 				"rewardSkin", Visible(Node(go, "RewardSkin")), "rewardCoin", Visible(Node(go, "RewardCoin")), "rewardSkill", Visible(Node(go, "RewardSkill")),
 				"rewardSkillIcon", Visible(Node(go, "RewardSkillIcon")), "pulzingButton", pulzing, "pulzingButton2", pulzing2,

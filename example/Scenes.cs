@@ -80,7 +80,7 @@ namespace Example
 			};
 			StandIn.Prefabs["Prefabs/RaceCard"] = go =>
 			{
-				Script(go, "ThreeStateUVButton");
+				Script(Touchable(go), "ThreeStateUVButton");
 				Script(go, "RaceCard", "snail1", Button(go, "Star1"), "snail2", Button(go, "Star2"), "snail3", Button(go, "Star3"));
 			};
 			StandIn.Prefabs["Prefabs/SkillShelf"] = go =>
@@ -267,8 +267,11 @@ namespace Example
 			Script(root, "CoinStoreMenu", "coinStoreCamera", ScreenCamera(root, "CoinStoreCamera"));
 			GameObject bars = Node(root, "ProductBars");
 			Script(bars, "TableLayout");
-			// The bars' prototype lies beside the table; its buy button sends "BuyButtonClicked" to the container.
-			GameObject proto = Node(root, "ProductBarProto");
+			// The bars' prototype lies beside the table in a hidden holder (its copies are shown); its buy button sends
+			// "BuyButtonClicked" to the container.
+			GameObject prototypes = Node(root, "Prototypes");
+			prototypes.SetActive(false);
+			GameObject proto = Node(prototypes, "ProductBarProto");
 			Component buy = Button(proto, "BuyButton");
 			Set(buy, "buttonMessages.messageTarget", bars);
 			Set(buy, "buttonMessages.clicked", "BuyButtonClicked");

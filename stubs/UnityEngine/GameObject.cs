@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal bool m_activeSelf = true;
 		internal bool m_isAsset;
 		internal bool m_dontDestroyOnLoad;
-		internal Collider m_rayCollider;
 		private string m_tag = "Untagged";
 
 		public GameObject() : this("New Game Object")

@@ -2,7 +2,7 @@
 namespace UnityEngine
 {
 	/// The one rule: every ray hits StandIn.Pointed, whatever its direction and length, when that object is alive, active in the
-	/// hierarchy, on a layer in the mask, and has no Collider or at least one enabled Collider. Nothing else is ever hit.
+	/// hierarchy, on a layer in the mask, and has at least one enabled Collider (as Unity's ray). Nothing else is ever hit.
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
@@ -29,35 +29,20 @@ namespace UnityEngine
 		{
 			if (!go || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0)
 				return false;
-			bool hasCollider = false;
+			return (object)EnabledCollider(go) != null;
+		}
+
+		private static Collider EnabledCollider(GameObject go)
+		{
 			foreach (Component c in go.m_components)
-			{
-				Collider col = c as Collider;
-				if ((object)col == null)
-					continue;
-				if (col.enabled)
-					return true;
-				hasCollider = true;
-			}
-			return !hasCollider;
+				if (c is Collider && ((Collider)c).enabled)
+					return (Collider)c;
+			return null;
 		}
 
 		private static RaycastHit MakeHit(GameObject go, Ray ray)
 		{
-			Collider col = null;
-			foreach (Component c in go.m_components)
-				if (c is Collider && ((Collider)c).enabled)
-				{
-					col = (Collider)c;
-					break;
-				}
-			if ((object)col == null)
-			{
-				// No collider on it: a detached one that only names the object (not among its components).
-				if ((object)go.m_rayCollider == null)
-					go.m_rayCollider = new Collider { m_gameObject = go };
-				col = go.m_rayCollider;
-			}
+			Collider col = EnabledCollider(go);
 			Vector3 point = go.m_transform.position;
 			return new RaycastHit { m_Collider = col, m_Point = point, m_Distance = (point - ray.origin).magnitude };
 		}

@@ -102,6 +102,21 @@ namespace Tests.Race
 		}
 
 		[Fact]
+		public void NextDoesNothingMidRace()
+		{
+			LoadRace(2, 1);
+			Host.Run("click ContinueButton");
+			Host.Run("frames 200");
+			Player racing = Me;
+			FlurryAgent.Clear();
+			Host.Run("click Next");
+			Host.Run("frames 60");
+			Assert.Same(racing, Me);
+			Assert.DoesNotContain(FlurryAgent.Events, e => e.Key == "lvlend_next");
+			Assert.False(GameObject.Find("Next").renderer.enabled);
+		}
+
+		[Fact]
 		public void BossRacePlaysItsCutSceneBeforeTheRace()
 		{
 			LoadRace(1, 3);
