@@ -230,7 +230,7 @@ namespace Example
 			GameObject description = Node(root, "SkillDescription");
 			Component upgrade = Button(description, "UpgradeSkillButton");
 			Component desc = Script(description, "SkillDescription", "updateButton", upgrade, "skillName", Script(Node(description, "SkillName"), "TLabel"),
-				"skillDesc", Script(Node(description, "SkillText"), "TLabel"), "skillPrice", Script(Node(description, "SkillPrice"), "TLabel"));
+				"skillDesc", Script(Node(description, "SkillText"), "TLabel", "wrapMode", WrapMode.LENGTH, "wrapSize", 30), "skillPrice", Script(Node(description, "SkillPrice"), "TLabel"));
 			Script(root, "SkillSelectionMenu", "skillSelectionMenuCamera", camera, "selectedContainer", container, "skillPool", skillPool,
 				"backButton", Button(root, "SkillsBackButton"), "confirmButton", Button(root, "SkillsConfirmButton"),
 				"UpgradeButton", upgrade, "currentSkillDesc", desc, "dialog", Dialog(root, "SkillsDialog"));
