@@ -177,7 +177,7 @@ namespace Example
 			Component container = Script(cards, "TournamentCardContainer", "tournamentCardPrefab", Resources.Load("Prefabs/TournamentCard"),
 				"slider", slider, "trackerBar", PageTracker(root, "TournamentPages"));
 			Fill(container, "tournamentCards", 4);
-			Component popup = Script(Visible(Node(root, "LockedPopup")), "LockedPopup");
+			Component popup = Script(Visible(Node(root, "LockedPopup")), "LockedPopup", "tweenScale", Vector3.one, "scaleAnimationTime", 0.5f);
 			if (popup != null)
 			{
 				Set(popup, "leftButton", Button(popup.gameObject, "LockedPopupOK"));
