@@ -165,18 +165,29 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
-		/// The pointed object's screen point through Camera.main when both exist, else the screen centre; during a host drag, the press point moved by the drag so far.
+		/// The pointed object's screen point through the camera that shows it, else the screen centre; during a host drag, the press point moved by the drag so far.
 		public static Vector3 mousePosition
 		{
 			get
 			{
 				if (dragging)
 					return dragStart + new Vector3(dragDelta.x * dragStep / dragSteps, dragDelta.y * dragStep / dragSteps, 0f);
-				Camera cam = Camera.main;
-				if (m_pointed && cam)
+				Camera cam = m_pointed ? ShowingCamera(m_pointed) : null;
+				if (cam)
 					return cam.WorldToScreenPoint(m_pointed.m_transform.position);
 				return new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
 			}
+		}
+
+		/// The camera that shows an object: the first enabled camera of its scene's tree (a screen keeps its camera under its root), else Camera.main.
+		private static Camera ShowingCamera(GameObject go)
+		{
+			foreach (Camera camera in go.m_transform.root.GetComponentsInChildren<Camera>())
+			{
+				if (camera.enabled)
+					return camera;
+			}
+			return Camera.main;
 		}
 
 		public static int touchCount { get { return touchList.Count; } }

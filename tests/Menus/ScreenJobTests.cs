@@ -110,6 +110,9 @@ namespace Tests.Menus
 			Assert.InRange(percent, 1, 99);
 			Assert.Equal(percent / 100f, OtherOptions.getInstance().MusicVolume);
 			Assert.Equal((percent / 100f).ToString("0.000", System.Globalization.CultureInfo.InvariantCulture), PlayerPrefs.GetString("MusicVolume").Split(',')[1]);
+
+			Host.Run("drag VolumeKnob -100 0");	// the knob is pressed where it stands
+			Assert.InRange(GameObject.Find("VolumeKnob").GetComponent<VolumeControl>().percent, 0, percent - 1);
 		}
 
 		[Fact]
