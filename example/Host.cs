@@ -19,16 +19,30 @@ namespace Example
 		/// <summary>The objects made as placeholders.</summary>
 		static readonly HashSet<GameObject> placeholders = new HashSet<GameObject>();
 
+		/// <summary>The camera of the screen last shown (the one touches go through).</summary>
+		static Camera shown;
+
 		/// <summary>Registers the tables and loads scene 0; the first frame runs it.</summary>
 		public static void Start()
 		{
 			StandIn.Reset();
 			placeholders.Clear();
+			shown = null;
 			StandIn.BeforeAwake = FillPlaceholders;
 			RegisterScenes();
 			RegisterPrefabs();
 			Application.LoadLevel(0);
+			Frame();
+		}
+
+		/// <summary>Runs one frame; as the renderer's plain stand-in, says when the screen shown changes camera.</summary>
+		static void Frame()
+		{
 			StandIn.Frame();
+			Camera camera = TouchHandler.CurrentCamera;
+			if (camera != null && camera != shown)
+				Console.WriteLine("[Host] camera: " + camera.name);
+			shown = camera;
 		}
 
 		/// <summary>Runs one typed command; false once the game should stop.</summary>
@@ -43,7 +57,7 @@ namespace Example
 			case "frames":
 				int n = int.Parse(arg);
 				for (int i = 0; i < n && !StandIn.QuitRequested; i++)
-					StandIn.Frame();
+					Frame();
 				break;
 			case "click":
 				GameObject target = GameObject.Find(arg);
@@ -51,8 +65,10 @@ namespace Example
 					StandIn.Click(target);
 				else
 					StandIn.PressGuiButton(arg);
-				StandIn.Frame();
-				StandIn.Frame();
+				Frame();
+				Frame();
+				if ((object)target == null && !StandIn.GuiButtonPressed(arg))
+					Console.WriteLine("[Host] nothing named " + arg + " to click");
 				break;
 			case "drag":
 				string[] dragArgs = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -64,16 +80,16 @@ namespace Example
 				}
 				StandIn.Drag(dragged, new Vector2(float.Parse(dragArgs[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(dragArgs[2], System.Globalization.CultureInfo.InvariantCulture)), DragSteps);
 				for (int i = 0; i < DragSteps + 2; i++)
-					StandIn.Frame();
+					Frame();
 				break;
 			case "key":
 				StandIn.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
-				StandIn.Frame();
-				StandIn.Frame();
+				Frame();
+				Frame();
 				break;
 			case "shake":
 				StandIn.Shake();
-				StandIn.Frame();
+				Frame();
 				break;
 			case "quit":
 				return false;

@@ -7,6 +7,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<string> m_pendingLabels = new List<string>();
 		internal static readonly HashSet<string> m_pressedLabels = new HashSet<string>();
+		internal static readonly HashSet<string> m_answeredLabels = new HashSet<string>();
 
 		public static Color color { get; set; } = Color.white;
 		public static int depth { get; set; }
@@ -21,7 +22,10 @@ namespace UnityEngine
 		/// True during this frame's MouseUp event when the host pressed a button with that text.
 		public static bool Button(Rect position, string text)
 		{
-			return Event.current != null && Event.current.type == EventType.MouseUp && text != null && m_pressedLabels.Contains(text);
+			bool pressed = Event.current != null && Event.current.type == EventType.MouseUp && text != null && m_pressedLabels.Contains(text);
+			if (pressed)
+				m_answeredLabels.Add(text);
+			return pressed;
 		}
 
 		public static void DrawTexture(Rect position, Texture image)

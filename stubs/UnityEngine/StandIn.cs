@@ -44,7 +44,14 @@ namespace UnityEngine
 		/// GUI.Button with that text returns true during the next frame's OnGUI (its MouseUp event).
 		public static void PressGuiButton(string label)
 		{
+			GUI.m_answeredLabels.Remove(label);
 			GUI.m_pendingLabels.Add(label);
+		}
+
+		/// Whether a GUI.Button with that text took its last press.
+		public static bool GuiButtonPressed(string label)
+		{
+			return GUI.m_answeredLabels.Contains(label);
 		}
 
 		/// Key down in the next frame (GetKeyDown/GetKey, anyKey, Event.current KeyDown in OnGUI), up the frame after.
@@ -66,6 +73,7 @@ namespace UnityEngine
 			Resources.Reset();
 			Input.Reset();
 			GUI.m_pendingLabels.Clear();
+			GUI.m_answeredLabels.Clear();
 			Time.Reset();
 			PlayerPrefs.Reset();
 			Application.m_loadedLevel = 0;
