@@ -16,15 +16,33 @@ namespace Example
 		/// <summary>Frames a host drag takes to move the finger (a press frame before, a release frame after).</summary>
 		public const int DragSteps = 10;
 
+		/// <summary>The objects made as placeholders.</summary>
+		static readonly HashSet<GameObject> placeholders = new HashSet<GameObject>();
+
+		/// <summary>The camera of the screen last shown (the one touches go through).</summary>
+		static Camera shown;
+
 		/// <summary>Registers the tables and loads scene 0; the first frame runs it.</summary>
 		public static void Start()
 		{
 			StandIn.Reset();
+			placeholders.Clear();
+			shown = null;
 			StandIn.BeforeAwake = FillPlaceholders;
 			RegisterScenes();
 			RegisterPrefabs();
 			Application.LoadLevel(0);
+			Frame();
+		}
+
+		/// <summary>Runs one frame; as the renderer's plain stand-in, says when the screen shown changes camera.</summary>
+		static void Frame()
+		{
 			StandIn.Frame();
+			Camera camera = TouchHandler.CurrentCamera;
+			if (camera != null && camera != shown)
+				Console.WriteLine("[Host] camera: " + camera.name);
+			shown = camera;
 		}
 
 		/// <summary>Runs one typed command; false once the game should stop.</summary>
@@ -39,7 +57,7 @@ namespace Example
 			case "frames":
 				int n = int.Parse(arg);
 				for (int i = 0; i < n && !StandIn.QuitRequested; i++)
-					StandIn.Frame();
+					Frame();
 				break;
 			case "click":
 				GameObject target = GameObject.Find(arg);
@@ -47,8 +65,10 @@ namespace Example
 					StandIn.Click(target);
 				else
 					StandIn.PressGuiButton(arg);
-				StandIn.Frame();
-				StandIn.Frame();
+				Frame();
+				Frame();
+				if ((object)target == null && !StandIn.GuiButtonPressed(arg))
+					Console.WriteLine("[Host] nothing named " + arg + " to click");
 				break;
 			case "drag":
 				string[] dragArgs = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -60,16 +80,16 @@ namespace Example
 				}
 				StandIn.Drag(dragged, new Vector2(float.Parse(dragArgs[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(dragArgs[2], System.Globalization.CultureInfo.InvariantCulture)), DragSteps);
 				for (int i = 0; i < DragSteps + 2; i++)
-					StandIn.Frame();
+					Frame();
 				break;
 			case "key":
 				StandIn.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
-				StandIn.Frame();
-				StandIn.Frame();
+				Frame();
+				Frame();
 				break;
 			case "shake":
 				StandIn.Shake();
-				StandIn.Frame();
+				Frame();
 				break;
 			case "quit":
 				return false;
@@ -89,7 +109,7 @@ namespace Example
 		/// <summary>
 		/// Gives every still-null serialized field of the components just loaded what Unity's inspector and
 		/// serializer would: strings "", lists and arrays empty, a blank placeholder for a reference (a GameObject
-		/// named after the field, carrying a component of the field's type, each type once per root; a blank asset).
+		/// named after the field, carrying a component of the field's type, each field its own; a blank asset).
 		/// </summary>
 		static void FillPlaceholders(IList<Component> components)
 		{
@@ -106,7 +126,7 @@ namespace Example
 							FillData(value, 0);
 						if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)
 							continue;
-						object placeholder = Placeholder(field.FieldType, field.Name, component.transform.root);
+						object placeholder = Placeholder(field.FieldType, field.Name, component.transform);
 						if (placeholder != null)
 							field.SetValue(component, placeholder);
 					}
@@ -114,20 +134,28 @@ namespace Example
 			}
 		}
 
-		static object Placeholder(Type type, string name, Transform root)
+		/// <summary>
+		/// A new object named after the field, a child of the component's own object. A placeholder's own fields take
+		/// a component of their type from the placeholder chain they hang on, if it has one (a field of the type that
+		/// made the placeholder points back at it, instead of making placeholders without end).
+		/// </summary>
+		static object Placeholder(Type type, string name, Transform owner)
 		{
 			if (type.IsAbstract || type.IsInterface)
 				return null;
 			if (type == typeof(GameObject))
-				return Child(name, root).gameObject;
+				return Child(name, owner).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				foreach (Component existing in root.GetComponentsInChildren(type))
+				for (Transform t = owner; t != null && placeholders.Contains(t.gameObject); t = t.parent)
 				{
-					if (existing.name == name || existing.GetType() == type)
+					Component existing = t.GetComponent(type);
+					if (existing != null)
 						return existing;
 				}
-				return Child(name, root).gameObject.AddComponent(type);
+				GameObject go = Child(name, owner).gameObject;
+				placeholders.Add(go);
+				return go.GetComponent(type) ?? go.AddComponent(type);
 			}
 			if (typeof(UnityEngine.Object).IsAssignableFrom(type))
 			{
@@ -186,10 +214,10 @@ namespace Example
 			return data;
 		}
 
-		static Transform Child(string name, Transform root)
+		static Transform Child(string name, Transform parent)
 		{
 			GameObject go = new GameObject(name);
-			go.transform.parent = root;
+			go.transform.parent = parent;
 			return go.transform;
 		}
 	}

@@ -99,7 +99,7 @@ namespace Example
 			Camera camera = cameraObject.AddComponent<Camera>();
 			cameraObject.AddComponent<AudioListener>();
 			Component shake = Script(cameraObject, "ShakeCameraScript");
-			Script(cameraObject, "CameraMoveForTest");
+			Script(cameraObject, "CameraMoveForTest", "shakeScript", shake);
 			Script(cameraObject, "InterpolateCameraScript");
 			Script(cameraObject, "VortexEffect");
 			GameObject flashbang = Node(cameraObject, "FlashbangAnimation");
@@ -124,8 +124,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The race console: HUD camera and countdown, three skill buttons (SkillButton1-3), the defence button, the end
-		/// screen's labels, stars, rewards and its Replay, Next, Menu and Skills buttons.
+		/// The race console: HUD camera and countdown, three skill buttons (SkillButton1-3), the defence button, the pause
+		/// button and menu, the end screen's labels, stars, rewards and its Replay, Next, Menu and Skills buttons.
 		/// </summary>
 		static void RaceConsole(GameObject go)
 		{
@@ -159,9 +159,29 @@ namespace Example
 			Script(pulzing2, "SkillButtonPulze");
 			GameObject indicator = Node(go, "PulzingSkillIndicator");
 			Script(indicator, "ActiveSkillIndicatorManager");
-			Script(go, "EndscreenController", "myCamera", camera, "countDown", countDown, "buttons", buttons,
-				"defenseButton", Script(Visible(Touchable(Node(go, "DefenseButton"))), "BaseThreeStateButton"), "defenseButtonView", defenseView,
-				"replay", Button(go, "Replay"), "next", Button(go, "Next"), "menu", Button(go, "Menu"), "skills", Button(go, "Skills"),
+			// the pause button on the HUD and the pause menu it opens (PauseController; its children are shown on pause)
+			Script(camera.gameObject, "VortexEffect");
+			Component pauseButton = Button(go, "pauseButton");
+			pauseButton.gameObject.layer = 8;
+			GameObject pauseMenu = Node(go, "PauseMenu");
+			Component pause = Script(pauseMenu, "PauseController", "pauseButton", pauseButton,
+				"pauseButtonObject", pauseButton.gameObject, "menuButton", Button(pauseMenu, "menuButton"));
+			foreach (string name in new[] { "continueButton", "restartButton", "levelSelectedButton", "skillsButton", "moreGamesButton" })
+				Set(pause, name, Script(Visible(Touchable(Node(pauseMenu, name))), "TwoStateHideButton"));
+			// the end screen's buttons lie hidden until the end screen reveals them; Next is off until it turns it on
+			string[] endNames = { "Replay", "Next", "Menu", "Skills" };
+			Component[] ends = new Component[endNames.Length];
+			object[] reveal = new object[endNames.Length];
+			for (int i = 0; i < ends.Length; i++)
+			{
+				ends[i] = Button(go, endNames[i]);
+				ends[i].renderer.enabled = false;
+				reveal[i] = ends[i].gameObject;
+			}
+			Set(ends[1], "buttonState", AssemblyCSharp.ButtonState.Disabled);
+			Script(go, "EndscreenController", "myCamera", camera, "fadingOnButtons", reveal, "countDown", countDown, "buttons", buttons,
+				"pauseButton", pauseButton.gameObject, "defenseButton", Script(Visible(Touchable(Node(go, "DefenseButton"))), "BaseThreeStateButton"), "defenseButtonView", defenseView,
+				"replay", ends[0], "next", ends[1], "menu", ends[2], "skills", ends[3],
 				"stars", stars, "starContainer", Script(shells, "ShellRewardContainer"), "rewardBackground", rewardBackground,
 				"rewardSkin", Visible(Node(go, "RewardSkin")), "rewardCoin", Visible(Node(go, "RewardCoin")), "rewardSkill", Visible(Node(go, "RewardSkill")),
 				"rewardSkillIcon", Visible(Node(go, "RewardSkillIcon")), "pulzingButton", pulzing, "pulzingButton2", pulzing2,

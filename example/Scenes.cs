@@ -75,7 +75,7 @@ namespace Example
 			};
 			StandIn.Prefabs["Prefabs/RaceCard"] = go =>
 			{
-				Script(go, "ThreeStateUVButton");
+				Script(Touchable(go), "ThreeStateUVButton");
 				Script(go, "RaceCard", "snail1", Button(go, "Star1"), "snail2", Button(go, "Star2"), "snail3", Button(go, "Star3"));
 			};
 			StandIn.Prefabs["Prefabs/SkillShelf"] = go =>
@@ -172,7 +172,7 @@ namespace Example
 			Component container = Script(cards, "TournamentCardContainer", "tournamentCardPrefab", Resources.Load("Prefabs/TournamentCard"),
 				"slider", slider, "trackerBar", PageTracker(root, "TournamentPages"));
 			Fill(container, "tournamentCards", 4);
-			Component popup = Script(Visible(Node(root, "LockedPopup")), "LockedPopup");
+			Component popup = Script(Visible(Node(root, "LockedPopup")), "LockedPopup", "tweenScale", Vector3.one, "scaleAnimationTime", 0.5f);
 			if (popup != null)
 			{
 				Set(popup, "leftButton", Button(popup.gameObject, "LockedPopupOK"));
@@ -189,9 +189,9 @@ namespace Example
 			GameObject cards = Node(root, "RaceCards");
 			Component slider = Script(Touchable(Node(root, "RaceSlider")), "DraggableSlider");
 			Set(slider, "movableTransform", cards.transform);
-			Script(cards, "TableLayout");
+			Component table = Script(cards, "TableLayout");
 			Component raceCard = ((GameObject)Resources.Load("Prefabs/RaceCard")).GetComponent(GameType("RaceCard"));
-			Component container = Script(cards, "RaceCardContainer", "raceCardPrefab", raceCard, "slider", slider,
+			Component container = Script(cards, "RaceCardContainer", "raceCardPrefab", raceCard, "slider", slider, "table", table,
 				"raceCardSpawnPosition", Node(root, "RaceCardSpawn").transform);
 			Fill(container, "cardUVsOfTournament", 4);
 			Script(root, "RaceMenu", "raceMenuCamera", camera, "cardContainer", container);
@@ -225,7 +225,7 @@ namespace Example
 			GameObject description = Node(root, "SkillDescription");
 			Component upgrade = Button(description, "UpgradeSkillButton");
 			Component desc = Script(description, "SkillDescription", "updateButton", upgrade, "skillName", Script(Node(description, "SkillName"), "TLabel"),
-				"skillDesc", Script(Node(description, "SkillText"), "TLabel"), "skillPrice", Script(Node(description, "SkillPrice"), "TLabel"));
+				"skillDesc", Script(Node(description, "SkillText"), "TLabel", "wrapMode", WrapMode.LENGTH, "wrapSize", 30), "skillPrice", Script(Node(description, "SkillPrice"), "TLabel"));
 			Script(root, "SkillSelectionMenu", "skillSelectionMenuCamera", camera, "selectedContainer", container, "skillPool", skillPool,
 				"backButton", Button(root, "SkillsBackButton"), "confirmButton", Button(root, "SkillsConfirmButton"),
 				"UpgradeButton", upgrade, "currentSkillDesc", desc, "dialog", Dialog(root, "SkillsDialog"));
@@ -262,8 +262,11 @@ namespace Example
 			Script(root, "CoinStoreMenu", "coinStoreCamera", ScreenCamera(root, "CoinStoreCamera"));
 			GameObject bars = Node(root, "ProductBars");
 			Script(bars, "TableLayout");
-			// The bars' prototype lies beside the table; its buy button sends "BuyButtonClicked" to the container.
-			GameObject proto = Node(root, "ProductBarProto");
+			// The bars' prototype lies beside the table in a hidden holder (its copies are shown); its buy button sends
+			// "BuyButtonClicked" to the container.
+			GameObject prototypes = Node(root, "Prototypes");
+			prototypes.SetActive(false);
+			GameObject proto = Node(prototypes, "ProductBarProto");
 			Component buy = Button(proto, "BuyButton");
 			Set(buy, "buttonMessages.messageTarget", bars);
 			Set(buy, "buttonMessages.clicked", "BuyButtonClicked");
