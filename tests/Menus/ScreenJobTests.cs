@@ -1,3 +1,4 @@
+using System.Linq;
 using AssemblyCSharp.DBObj;
 using Example;
 using UnityEngine;
@@ -53,6 +54,24 @@ namespace Tests.Menus
 			Assert.Equal(1500, PlayerPrefs.GetInt("coins"));
 			Assert.Equal(0, MenuPlayer.getMenuPlayerInstance().CurrentSnail.PartCodes[4]);
 			Assert.Contains("E{0,}", PlayerPrefs.GetString("unlocked_skins"));
+		}
+
+		[Fact]
+		public void LeavingATooDearSpeedPackageLeavesNoCoinStoreOnTheNextPurchase()
+		{
+			ToTuning(4000);
+			Click("EXTENSION");
+			Click("403");
+			Click("DONE");
+			Click("TuningDialogRight");
+			Click("TuningButton");
+			Click("EXTENSION");
+			Click("401");
+			Click("DONE");
+			Click("TuningDialogLeft");
+			Assert.True(Showing("MainMenuCamera"));
+			Assert.Equal(3000, PlayerPrefs.GetInt("coins"));
+			Assert.Equal(2, FlurryAgent.Events.Count(e => e.Key == "tuning_done"));
 		}
 
 		/// <summary>The start, the first tuning, then the skill screen from the tournaments' footer.</summary>

@@ -682,6 +682,7 @@ public class CharacterCreateMenu : MonoBehaviour
 	{
 		//unhandle events
 		tutorialDialog.onLeftClicked -= HandlePopupLeftButtonClicked;
+		tutorialDialog.onLeftClicked -= HandlePopupBuyCoinLeftButtonClicked;
 		tutorialDialog.onRightClicked -= HandlePopupRightButtonClicked;
 
 		//this may be confusing, but you are skipping customization altogether by pressing the back btn
