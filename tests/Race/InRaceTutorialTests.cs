@@ -11,7 +11,7 @@ namespace Tests.Race
 	/// <summary>
 	/// The in-race tutorial of tournament 1's first races (TutorailHandler): from the race's load it pauses the race on
 	/// the bomb's pulsing button, then the sprint's, and goes on to its end on the expected presses; the second race
-	/// stops for a shake when an opponent's attack lands on the player's snail.
+	/// stops for the defence button when an opponent's ooze lands on the player's snail.
 	/// </summary>
 	public class InRaceTutorialTests : GameTest
 	{
@@ -81,7 +81,7 @@ namespace Tests.Race
 		}
 
 		[Fact]
-		public void TheSecondRaceStopsForTheShakeWhenAnAttackLandsOnThePlayer()
+		public void TheSecondRaceStopsForTheDefenceButtonWhenTheOozeLandsOnThePlayer()
 		{
 			StartRace(2);
 			Player me = RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer;
@@ -89,12 +89,12 @@ namespace Tests.Race
 			for (int i = 0; i < 3000 && turtle.layer != 8; i++)
 				Host.Run("frames 1");
 			Assert.Equal(8, turtle.layer);
-			Assert.Contains(me.SkillList, s => s.Type == SkillType.ATTACK && !s.IsExpired());
+			Assert.Contains(me.SkillList, s => s.SkillCode == 10 && !s.IsExpired());
 			float pausedAt = me.Position;
 			Host.Run("frames 30");
 			Assert.Equal(pausedAt, me.Position);
 
-			Host.Run("shake");
+			Host.Run("click DefenseButton");
 			Host.Run("frames 30");
 			Assert.True(Logged("tutorial_3"));
 			Assert.Equal(0, turtle.layer);
