@@ -57,7 +57,7 @@ namespace Tests.Race
 		{
 			new GameObject("RaceSettings").AddComponent<RaceSettings>(); // as RaceController adds one for each race
 			float[] enemyPump = enemies.Select(e => enemyPumping).ToArray();
-			CreateGame game = new CreateGame(myPumping, myPumping, new Statistics(), me, enemies.ToList(), ais.ToList(), 30, 70, 1, 15, 0.1f,
+			CreateGame game = new CreateGame(myPumping, myPumping, new Statistics(), me, enemies.ToList(), ais.ToList(), 35, 35, 1, 15, 0.1f,
 				1, 1, 1, enemies.Length + 1, 750, 50, 1, startCooldown, true, enemyPump, enemyPump, 0, 12, coinGroups, 5,
 				new List<float> { 200, 400, 600 });
 			game.createGameSettings();
@@ -110,14 +110,14 @@ namespace Tests.Race
 			CreateGame game = Race(Snail("Me"), new[] { Snail("Twin") }, new[] { Ai() });
 			Player me = PlayerOf(game, 1), twin = PlayerOf(game, 2);
 
-			for (int frame = 0; frame < 600; frame++) // 10 s at 60 frames a second (at 30 the drag's step overshoots)
+			for (int frame = 0; frame < 300; frame++)
 			{
 				me.Pump();
-				game.StepTime(1f / 60f);
+				game.StepTime(Dt);
 			}
 
 			Assert.True(me.TotalPushForce > twin.TotalPushForce + 10, me.TotalPushForce + " vs " + twin.TotalPushForce);
-			Assert.True(me.Position > twin.Position + 1, me.Position + " vs " + twin.Position);
+			Assert.True(me.Position > twin.Position + 20, me.Position + " vs " + twin.Position);
 		}
 
 		[Fact]
@@ -339,13 +339,13 @@ namespace Tests.Race
 		}
 
 		[Fact]
-		public void TheRacesPumperPumpsItsSnailWithTheStepsTime()
+		public void TheRacesPumperAtAHigherRateGainsMoreGround()
 		{
-			CreateGame game = Race(Snail("Me"), new[] { Snail("Pumped") }, new[] { Ai() }, enemyPumping: 10);
+			CreateGame game = Race(Snail("Me"), new[] { Snail("Pumped") }, new[] { Ai() }, 6, 12);
 
-			Step(game, 2.5f);
+			Step(game, 10);
 
-			Assert.True(PlayerOf(game, 2).TotalPushForce > PlayerOf(game, 1).TotalPushForce + 5);
+			Assert.True(PlayerOf(game, 2).Position > PlayerOf(game, 1).Position + 5, PlayerOf(game, 2).Position + " vs " + PlayerOf(game, 1).Position);
 		}
 
 		[Fact]

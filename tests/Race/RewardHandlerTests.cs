@@ -47,7 +47,7 @@ namespace Tests.Race
 			Snails rival = new Snails { Name = "Rival" };
 			AIProperties passive = new AIProperties { skillUsePreference = new int[3], targetSelectPreference = new int[3], enableSkillUse = false, enableDefense = false, enableArcadeMode = false };
 			game = new CreateGame(1, 1, new Statistics(), new Snails { Name = "Me" }, new List<Snails> { rival }, new List<SnailAI> { new AIBuilder(passive).buildAI() },
-				30, 70, 1, 15, 0.1f, 1, 1, 1, 2, race.FieldLength, race.SkillDistance, 1, 0, true, new[] { 1f }, new[] { 1f }, 0,
+				35, 35, 1, 15, 0.1f, 1, 1, 1, 2, race.FieldLength, race.SkillDistance, 1, 0, true, new[] { 1f }, new[] { 1f }, 0,
 				race.NumberOfCoins, race.NumberOfCoinGroups, race.DistanceBetweenCoins, race.PositionsOfStars);
 			game.createGameSettings();
 			me = game.MyMap.GetField(1).MyPlayer;
