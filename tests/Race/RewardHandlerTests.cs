@@ -25,14 +25,14 @@ namespace Tests.Race
 		RaceInfo race;
 
 		/// <summary>Race 1 of tournament 1 (12 coins in 3 groups, stars at 150, 350 and 550, 50 coins for a win), or another
-		/// race of the data in the same program; the player's snail "Me" has skill 11 (Bomb) at level 1.</summary>
-		void StartRace(float myHeadStart, int tournamentId = 1, int raceId = 1)
+		/// race of the data in the same program; the player's snail "Me" has the skill given (by default 11, Bomb) at level 1.</summary>
+		void StartRace(float myHeadStart, int tournamentId = 1, int raceId = 1, int skill = 11)
 		{
 			if (game == null)
 			{
 				Host.Start();
 				Snails mine = new Snails { Name = "Me", PartCodes = new[] { 1, 1, 1, 0, 0 } };
-				mine.SnailSkills.Add(new Skills("Me", 11, 1, SkillCode.Decode(11, 1).SkillCharge));
+				mine.SnailSkills.Add(new Skills("Me", skill, 1, SkillCode.Decode(skill, 1).SkillCharge));
 				mine.SaveMeFull();
 				GameObject.Find("MenuPlayer").GetComponent<MenuPlayer>().CurrentSnail = mine;
 				StandIn.Frame();
@@ -46,7 +46,7 @@ namespace Tests.Race
 			new GameObject("RaceSettings").AddComponent<RaceSettings>();
 			Snails rival = new Snails { Name = "Rival" };
 			AIProperties passive = new AIProperties { skillUsePreference = new int[3], targetSelectPreference = new int[3], enableSkillUse = false, enableDefense = false, enableArcadeMode = false };
-			game = new CreateGame(1, 1, new Statistics(), new Snails { Name = "Me" }, new List<Snails> { rival }, new List<SnailAI> { new AIBuilder(passive).buildAI() },
+			game = new CreateGame(1, 1, new Statistics(), MenuPlayer.getMenuPlayerInstance().CurrentSnail, new List<Snails> { rival }, new List<SnailAI> { new AIBuilder(passive).buildAI() },
 				35, 35, 1, 15, 0.1f, 1, 1, 1, 2, race.FieldLength, race.SkillDistance, 1, 0, true, new[] { 1f }, new[] { 1f }, 0,
 				race.NumberOfCoins, race.NumberOfCoinGroups, race.DistanceBetweenCoins, race.PositionsOfStars);
 			game.createGameSettings();
@@ -122,10 +122,12 @@ namespace Tests.Race
 		}
 
 		[Fact]
-		public void ALossSavesNoCoinsAndLeavesTheRaceOpen()
+		public void ALossSavesNoCoinsLeavesTheRaceOpenAndKeepsTheChargeSpent()
 		{
-			StartRace(0);
-			game.MyMap.GetField(2).MyPlayer.Position = 100;
+			StartRace(0, skill: 13);
+			game.StepTime(Dt);
+			me.Fire(13, 2);
+			game.MyMap.GetField(2).MyPlayer.Position = 100; // past the Turn Back laid before it
 			bool shown = false;
 			handler.showRewards += () => shown = true;
 
@@ -140,6 +142,9 @@ namespace Tests.Race
 			statistics.load();
 			Assert.Equal(1, statistics.getItem("number_of_races_finished"));
 			Assert.Equal(0, statistics.getItem("number_of_races_won"));
+			Snails snail = new Snails();
+			snail.LoadMeFull("Me");
+			Assert.Equal(SkillCode.Decode(13, 1).SkillCharge - 1, snail.SnailSkills.Single().SkillCharge);
 		}
 	}
 }

@@ -111,11 +111,11 @@ namespace AssemblyCSharp.Game
 
 			TournamentControl control = TournamentControl.getInstance();
 			RaceInfo race = control.Tournaments[control.SelectedTournament].Races[control.SelectedRace];
+			Snails snail = MenuPlayer.getMenuPlayerInstance().CurrentSnail;
+			snail.LoadMeFull(snail.Name); // the skills bought in the menus and the charges spent in the race since it was loaded
 			if (place == 1)
 			{
 				saveRace(control.SelectedTournament, control.SelectedRace, raceTime, stars);
-				Snails snail = MenuPlayer.getMenuPlayerInstance().CurrentSnail;
-				snail.LoadMeFull(snail.Name); // the skills bought in the menus since it was loaded
 				foreach (RewardInfo reward in race.Rewards)
 				{
 					coins += reward.Conv.Coins;
