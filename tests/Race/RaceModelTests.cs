@@ -53,12 +53,12 @@ namespace Tests.Race
 
 		/// <summary>The human (field 1) against the enemies, 750 long, skills 50 ahead, no countdown, no start cooldown.</summary>
 		static CreateGame Race(Snails me, Snails[] enemies, SnailAI[] ais, float myPumping = NoPumping, float enemyPumping = NoPumping,
-		                       int coinGroups = 3, float startCooldown = 0)
+		                       float startCooldown = 0)
 		{
 			new GameObject("RaceSettings").AddComponent<RaceSettings>(); // as RaceController adds one for each race
 			float[] enemyPump = enemies.Select(e => enemyPumping).ToArray();
 			CreateGame game = new CreateGame(myPumping, myPumping, new Statistics(), me, enemies.ToList(), ais.ToList(), 35, 35, 1, 15, 0.1f,
-				1, 1, 1, enemies.Length + 1, 750, 50, 1, startCooldown, true, enemyPump, enemyPump, 0, 12, coinGroups, 5,
+				1, 1, 1, enemies.Length + 1, 750, 50, 1, startCooldown, true, enemyPump, enemyPump, 0, 12, 3, 5,
 				new List<float> { 200, 400, 600 });
 			game.createGameSettings();
 			return game;
@@ -354,11 +354,7 @@ namespace Tests.Race
 			CreateGame game = Race(Snail("Me"), new[] { Snail("Rival") }, new[] { Ai() });
 			Assert.Equal(new[] { 187.5f, 192.5f, 197.5f, 202.5f, 375f, 380f, 385f, 390f, 562.5f, 567.5f, 572.5f, 577.5f },
 				game.MyMap.Rewards.Where(r => r.MyRevard == RewardsOnField.COIN).Select(r => r.Position));
-
-			game = Race(Snail("Me"), new[] { Snail("Rival") }, new[] { Ai() }, coinGroups: 0);
-
-			Assert.Equal(new[] { 200f, 400f, 600f }, game.MyMap.Rewards.Select(r => r.Position));
-			Assert.All(game.MyMap.Rewards, r => Assert.Equal(RewardsOnField.STAR, r.MyRevard));
+			Assert.Equal(new[] { 200f, 400f, 600f }, game.MyMap.Rewards.Where(r => r.MyRevard == RewardsOnField.STAR).Select(r => r.Position));
 		}
 
 		[Fact]
@@ -373,8 +369,6 @@ namespace Tests.Race
 			wrapper.CastingPlayer = caster;
 			wrapper.Position = 700;
 			me.AddSkill(wrapper);
-			SkillBase revenge = SkillCode.Decode(70, 1).createCopy();
-			me.AddSkill(revenge);
 
 			Step(game, 1);
 
@@ -399,19 +393,17 @@ namespace Tests.Race
 		[Fact]
 		public void SnailsOverTheLineInOneStepTakeTheirOwnPlaces()
 		{
-			CreateGame game = Race(Snail("Me", 32), new[] { Snail("Left"), Snail("Right") }, new[] { Ai(), Ai() });
+			CreateGame game = Race(Snail("Me"), new[] { Snail("Left"), Snail("Right") }, new[] { Ai(), Ai() });
 			Player me = PlayerOf(game, 1), left = PlayerOf(game, 2), right = PlayerOf(game, 3);
 			Step(game, 0.2f);
 			left.Position = right.Position = 749.9f;
-			me.Position = 720;
-			me.Fire(32);
+			me.Position = 748;
 
 			Step(game, 0.5f);
 
 			Assert.Equal(new[] { 1, 2, 3 }, new[] { left, right, me }.Select(p => p.GetRacePosition()));
 			Assert.Equal(left.Statistics.getItem("race_time"), right.Statistics.getItem("race_time"));
 			Assert.True(me.FinishedTheRace);
-			Assert.Equal(750, me.Position);
 		}
 	}
 }

@@ -8,7 +8,6 @@ namespace AssemblyCSharp.Game
         public void generateCoins(Map m, int numberOfCoins, int numberOfCoinGroups, float distanceBetweenCoins)
         {
             //rewardok generálása
-            if (numberOfCoinGroups == 0) return; // no coin groups: no coins
             int CoinInACoinGroup = numberOfCoins / numberOfCoinGroups;
             float mapLength = m.GetField(1).Length;
 

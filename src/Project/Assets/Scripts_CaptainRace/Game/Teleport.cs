@@ -142,9 +142,9 @@ namespace AssemblyCSharp.Game
                     nextPosition = player.Position - Distance;
                 }
 
-                if (nextPosition > player.Map.GetField(player.Id).Length)
+                if (nextPosition > RaceController.getGlobalReference().FieldLength)
                 {
-                    nextPosition = player.Map.GetField(player.Id).Length;
+                    nextPosition = RaceController.getGlobalReference().FieldLength;
                 }
 
                 if (nextPosition < 0)

@@ -69,9 +69,8 @@ namespace AssemblyCSharp.Game
 
         public override void Expire()
         {
-            if (!this.expired && this.p != null)
-                this.p.SlowDown /= (1f - this.slow);
             base.Expire();
+            this.p.SlowDown /= (1f - this.slow);
         }
 
         protected override void ExecuteOnStartOverload(Player player)
