@@ -8,8 +8,7 @@ namespace Example
 	/// <summary>
 	/// The host's scene and prefab tables: what Unity's scenes and prefabs hold that the code looks up by name.
 	/// Build indices follow MenuHandler.MenuSceneNames (0 root, 1 Main, 2 Options, 3 Tournaments, 4 Races, 5 LoadGame,
-	/// 6 Credits, 7 SkillSelection, 8 Tuning, 9 CoinStore, 10 Results), then the screens loaded on demand (11 Store,
-	/// 12 SkillTree, 13 SkillScreen, 14 CharacterSelect, 15 CharacterSheet, 16 Attributes).
+	/// 6 Credits, 7 SkillSelection, 8 Tuning, 9 CoinStore, 10 Results).
 	/// Game scripts are named as a scene names them, with the inspector values set by field name.
 	/// </summary>
 	public static partial class Host
@@ -37,12 +36,6 @@ namespace Example
 			StandIn.Scenes[8] = TuningScene;
 			StandIn.Scenes[9] = CoinStoreScene;
 			StandIn.Scenes[10] = ResultsScene;
-			StandIn.Scenes[11] = StoreScene;
-			StandIn.Scenes[12] = () => MenuScreen("SkillTreeMenu", "SkillTreeMenu", "skillTreeCamera", "SkillTreeBackButton");
-			StandIn.Scenes[13] = () => MenuScreen("SkillScreenMenu", "SkillScreenMenu", "skillScreenCamera", "SkillScreenBackButton");
-			StandIn.Scenes[14] = CharacterSelectScene;
-			StandIn.Scenes[15] = () => MenuScreen("CharacterSheetMenu", "CharacterSheetMenu", "characterSheetCamera", null);
-			StandIn.Scenes[16] = () => MenuScreen("AttributeMenu", "AttributeMenu", "attributesCamera", null);
 		}
 
 		static void RegisterPrefabs()
@@ -294,26 +287,6 @@ namespace Example
 			Script(root, "ResultScreenMenu", "resultScreenCamera", ScreenCamera(root, "ResultsCamera"),
 				"continueButton", Button(root, "ResultsContinueButton"), "showedSnail1", Snail(root, "ResultsSnail1"),
 				"showedSnail2", Snail(root, "ResultsSnail2"), "showedSnail3", Snail(root, "ResultsSnail3"));
-		}
-
-		static void StoreScene()
-		{
-			GameObject root = new GameObject("StoreMenu");
-			Camera camera = ScreenCamera(root, "StoreCamera");
-			GameObject cards = Node(root, "StoreCards");
-			Component slider = Script(Touchable(Node(root, "StoreSlider")), "HighlightingSlider", "highlighter.centerCalculatorCamera", camera);
-			Set(slider, "movableTransform", cards.transform);
-			Component container = Script(cards, "StoreCardContainer", "slider", slider, "trackerBar", PageTracker(root, "StorePages"), "coinButton", Button(cards, "StoreCoinsCard"),
-				"customizeButton", Button(cards, "StoreCustomizeCard"), "skillsButton", Button(cards, "StoreSkillsCard"));
-			Script(root, "StoreMenu", "storeCamera", camera, "cardContainer", container);
-			BackButton(root, "StoreBackButton");
-		}
-
-		static void CharacterSelectScene()
-		{
-			GameObject root = new GameObject("CharacterSelectMenu");
-			Component list = Script(Node(root, "SnailList"), "CaracterSheetSnail");
-			Script(root, "CharacterSelectMenu", "characterSelectCamera", ScreenCamera(root, "CharacterSelectCamera"), "snailList", list);
 		}
 
 		/// <summary>
