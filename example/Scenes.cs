@@ -31,7 +31,7 @@ namespace Example
 			StandIn.Scenes[3] = TournamentsScene;
 			StandIn.Scenes[4] = RacesScene;
 			StandIn.Scenes[5] = LoadGameScene;
-			StandIn.Scenes[6] = () => MenuScreen("CreditsMenu", "CreditsMenu", "creditsMenuCamera", "CreditsBackButton");
+			StandIn.Scenes[6] = CreditsScene;
 			StandIn.Scenes[7] = SkillSelectionScene;
 			StandIn.Scenes[8] = TuningScene;
 			StandIn.Scenes[9] = CoinStoreScene;
@@ -289,19 +289,11 @@ namespace Example
 				"showedSnail2", Snail(root, "ResultsSnail2"), "showedSnail3", Snail(root, "ResultsSnail3"));
 		}
 
-		/// <summary>
-		/// A screen that is a root script with its camera and a back button: the screen's own "backButton" when it has
-		/// that field, else a BackButton.
-		/// </summary>
-		static void MenuScreen(string rootName, string script, string cameraField, string backButton)
+		static void CreditsScene()
 		{
-			GameObject root = new GameObject(rootName);
-			Type type = GameType(script);
-			bool ownBack = type != null && type.GetField("backButton") != null;
-			Component back = backButton == null ? null : ownBack ? Button(root, backButton) : BackButton(root, backButton);
-			Component menu = Script(root, script, cameraField, ScreenCamera(root, rootName + "Camera"));
-			if (ownBack)
-				Set(menu, "backButton", back);
+			GameObject root = new GameObject("CreditsMenu");
+			BackButton(root, "CreditsBackButton");
+			Script(root, "CreditsMenu", "creditsMenuCamera", ScreenCamera(root, "CreditsMenuCamera"));
 		}
 
 		// ------------------------------------------------------------------ helpers
