@@ -117,6 +117,30 @@ namespace Tests.Race
 		}
 
 		[Fact]
+		public void ATurnBackReachedInTheStepItLandsTurnsTheSnailOnce()
+		{
+			LoadRace(2, 1);
+			Host.Run("click ContinueButton");
+			Host.Run("frames 200");
+			Map map = Map.getGlobalReference();
+			SkillBase turnBack = AssemblyCSharp.Reference.SkillCode.Decode(13, 1).createCopy();
+			turnBack.setParameters(map.GetField(2).MyPlayer.CurrentAttributes);
+			turnBack.CastingPlayerId = 2;
+			map.PublishTrap(turnBack, 2, Me.Id, Me.Position);
+			Host.Run("frames 1");
+			Assert.False(Me.FaceForward);
+			Assert.Empty(map.GetField(Me.Id).Skills);
+
+			for (int i = 0; i < 900 && !turnBack.IsExpired(); i++)
+				StandIn.Frame();
+			Assert.True(turnBack.IsExpired());
+			Assert.True(Me.FaceForward);
+			float turnedAt = Me.Position;
+			Host.Run("frames 60");
+			Assert.True(Me.Position > turnedAt);
+		}
+
+		[Fact]
 		public void BossRacePlaysItsCutSceneBeforeTheRace()
 		{
 			LoadRace(1, 3);

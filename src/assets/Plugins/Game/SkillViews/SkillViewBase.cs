@@ -52,11 +52,8 @@ namespace AssemblyCSharp
 
 		public virtual void refreshView(float positionOnField, SkillState state)
 		{
-			if (state == SkillState.ONFIELD)
-			{
-				InitFieldPrefab();
-				setGameObjectWorldPosition(fieldPrefab, positionOnField);
-			}
+			InitFieldPrefab();
+			setGameObjectWorldPosition(fieldPrefab, positionOnField);
 		}
 
 		public virtual void forceExpire()
