@@ -4,6 +4,7 @@ namespace AssemblyCSharp.Game
     {
         private Player p;
         private float slow = 1, speedDebuff = 0.1f;
+        private float slowDownBefore;
 
         public Intimidation_Revenge()
         {
@@ -70,13 +71,21 @@ namespace AssemblyCSharp.Game
         public override void Expire()
         {
             base.Expire();
-            this.p.SlowDown /= (1f - this.slow);
+            if (this.slow == 1f)
+            {
+                this.p.SlowDown = this.slowDownBefore;
+            }
+            else
+            {
+                this.p.SlowDown /= (1f - this.slow);
+            }
         }
 
         protected override void ExecuteOnStartOverload(Player player)
         {
             base.ExecuteOnStartOverload(player);
             this.p = player;
+            this.slowDownBefore = this.p.SlowDown;
             this.p.SlowDown *= (1f - this.slow);
             this.durationPush = this.originalDurationPush;
         }
