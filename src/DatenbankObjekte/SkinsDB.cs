@@ -404,7 +404,9 @@ namespace AssemblyCSharp.DBObj
                 }
             }
 
+            dataObject = new UnlockedSkinsDataObject();
             DbUtils.SetDbString(SKINS_PREF_KEY, String.Empty);
+            isChanged = true;
 
             foreach (int code in extensionCodes)
             {
