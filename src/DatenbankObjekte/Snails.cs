@@ -318,7 +318,8 @@ namespace AssemblyCSharp.DBObj
                         String.Format("   deleting snail: {0}", s.Name), AssemblyCSharp.Debug.Severity.NONE, new Color(1f, 0.5f, 0f, 1f));
                     }
 
-                    if (loadCurrentSnail().Name == snail_name)
+                    Snails currentSnail = loadCurrentSnail();
+                    if (currentSnail != null && currentSnail.Name == snail_name)
                     {
                         lookingForNewCurrentSnail = true;
                         if (AssemblyCSharp.Debug._DEBUG.logPlayerPrefSaves && AssemblyCSharp.Debug._DEBUG.detailedPlayerPrefSaves)
