@@ -42,6 +42,7 @@ public class HighlightingSlider : DraggableSlider
 
 	[NonSerialized]
 	private GameObject previousActiveObject;
+	private GameObject steppedFromItem;
 
 	public List< GameObject > Items
 	{
@@ -400,10 +401,13 @@ public class HighlightingSlider : DraggableSlider
 		if ( targetPos.y < minimumPosition.y + highlighter.verticalAlignOffset )
 		{
 			int activeObjectIndex = ItemsYSorted.IndexOf( activeItem.transform );
-			if ( activeObjectIndex != 0 )
+			if ( activeObjectIndex != 0 && ItemsYSorted.ElementAt( activeObjectIndex-1 ).gameObject != steppedFromItem )
 			{
+				steppedFromItem = activeItem;
 				activeItem = ItemsYSorted.ElementAt( activeObjectIndex-1 ).gameObject;
-				MoveActiveToVerticalCenter();
+				HandleActiveObjectChange();
+				steppedFromItem = null;
+				return;
 
 			}
 			else
@@ -415,9 +419,13 @@ public class HighlightingSlider : DraggableSlider
 		else if ( targetPos.y > maximumPosition.y - highlighter.verticalAlignOffset )
 		{
 			int activeObjectIndex = ItemsYSorted.IndexOf( activeItem.transform );
-			if ( activeObjectIndex + 1 < ItemsYSorted.Count )
+			if ( activeObjectIndex + 1 < ItemsYSorted.Count && ItemsYSorted.ElementAt( activeObjectIndex+1 ).gameObject != steppedFromItem )
 			{
+				steppedFromItem = activeItem;
 				activeItem = ItemsYSorted.ElementAt( activeObjectIndex+1 ).gameObject;
+				HandleActiveObjectChange();
+				steppedFromItem = null;
+				return;
 
 			}
 			else
