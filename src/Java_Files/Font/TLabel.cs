@@ -300,7 +300,7 @@ public class TLabel : MonoBehaviour
                     // Restore the text if its null.
                     if (string.IsNullOrEmpty(this.Text) == true)
                     {
-                        this.Text = textBeforeDeactivated;
+                        this.text = textBeforeDeactivated;
                     }
                 }
                 else
