@@ -297,6 +297,7 @@ public class BaseThreeStateButton : BaseButtonHandler
 				clickCanceled(this);
 			}
 			Reset();
+			SetActiveImage();
 		}
 	}
 	
