@@ -72,6 +72,11 @@ public class BaseTwoStateButton : BaseButtonHandler
 	
 	void OnSliderMouseUp()
 	{
+		if( !clickable )
+		{
+			return;
+		}
+		
 		switch(sliderMouseUpBehaviour)
 		{
 		case SliderClickThroughBehaviour.CallEventHandler:
@@ -91,6 +96,11 @@ public class BaseTwoStateButton : BaseButtonHandler
 	
 	void OnSliderMouseDown()
 	{
+		if( !clickable )
+		{
+			return;
+		}
+		
 		switch(sliderMouseDownBehaviour)
 		{
 		case SliderClickThroughBehaviour.CallEventHandler:
@@ -110,6 +120,11 @@ public class BaseTwoStateButton : BaseButtonHandler
 
 	void MouseDown(TouchInfo touch)
 	{
+		if( !clickable )
+		{
+			return;
+		}
+		
 		if( debugMode == true )
 		{
 			Debug.Log (string.Format("MouseDown called on button: \'{0}\'.",gameObject.name));	
@@ -132,6 +147,11 @@ public class BaseTwoStateButton : BaseButtonHandler
 
 	void MouseUp (TouchInfo touch)
 	{
+		if( !clickable )
+		{
+			return;
+		}
+		
 		if( debugMode == true )
 		{
 			Debug.Log (string.Format("MouseUp called on button: \'{0}\'.",gameObject.name));	
