@@ -110,9 +110,9 @@ public class RadioButtonGroupBehaviour : MonoBehaviour
     {
         foreach (ToggleButtonBehaviour button in buttons)
         {
-            button.SwitchOff();
+            if (null != button) { button.SwitchOff(); }
         }
-        if (selectedIndex != -1)
+        if (selectedIndex != -1 && null != buttons[selectedIndex])
         {
             buttons[selectedIndex].SwitchOn();
         }
@@ -128,7 +128,7 @@ public class RadioButtonGroupBehaviour : MonoBehaviour
     {
         for (int i = 0; i < buttons.Length; i++)
         {
-            buttons[i].SwitchOff();
+            if (null != buttons[i]) { buttons[i].SwitchOff(); }
             if (button == buttons[i])
             {
                 button.SwitchOn();
@@ -145,7 +145,7 @@ public class RadioButtonGroupBehaviour : MonoBehaviour
     {
         foreach (ToggleButtonBehaviour btn in buttons)
         {
-            btn.Inactivate();
+            if (null != btn) { btn.Inactivate(); }
         }
     }
 
@@ -156,7 +156,7 @@ public class RadioButtonGroupBehaviour : MonoBehaviour
 	{
 		foreach (ToggleButtonBehaviour btn in buttons)
         {
-            btn.Activate();
+            if (null != btn) { btn.Activate(); }
         }
 	}
 }
