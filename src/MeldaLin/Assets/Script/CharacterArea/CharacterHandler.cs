@@ -228,6 +228,10 @@ public class CharacterHandler : MonoBehaviour
         {
             visibleSnailCount = snailCount;
         }
+        else
+        {
+            visibleSnailCount = 5;
+        }
 
 
         //ha van legalabb egy csigankant, akkor azt be kell toltenunk
