@@ -60,7 +60,7 @@ public class CaracterSheetSnail : MonoBehaviour, GeneralInputInterface{
                         mp.CurrentSnail = s;
                         mp.CurrentSnail.LoadMeFull(s.Name);
                         mp.PreviousScreen = Application.loadedLevel;
-                        mouseup();
+                        isMove = false;
                         MenuHandler.GetInstance().LoadScene(MenuHandler.GetInstance().characterSheetSceneId);
                     }
                 }
