@@ -63,8 +63,8 @@ namespace AssemblyCSharp.Reference
         private static void FillValues()
         {
             parameters.Add(0,  new float[] {0, 0});
-            parameters.Add(1,  new float[] {30, 30});
-            parameters.Add(2,  new float[] {40, 40});
+            parameters.Add(1,  new float[] { 2f, 2f });
+            parameters.Add(2,  new float[] { 4f, 4f });
             parameters.Add(3,  new float[] { 6f, 6f });
             parameters.Add(4,  new float[] { 8f, 8f });
             parameters.Add(5,  new float[] { 10f, 10f });
