@@ -30,7 +30,7 @@ namespace AssemblyCSharp.Game
             level = 1;
             durationOnField = 20;
             durationPush = 5;
-            durationTime = 0;
+            durationTime = 0.5f;
             life = 1;
             instant = false;
             passive = false;
