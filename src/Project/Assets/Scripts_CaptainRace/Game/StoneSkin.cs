@@ -75,7 +75,7 @@ namespace AssemblyCSharp.Game
             p.ImmuneToDebuffs = true;
             durationPush--;
 
-            p.TotalPushForce -= (p.BasePushForce + p.PumpedPushForce) * (1 - decreasePushPercent);
+            p.TotalPushForce -= (p.BasePushForce + p.PumpedPushForce) * decreasePushPercent;
             if (durationPush == 0)
             {
                 this.Expire();
