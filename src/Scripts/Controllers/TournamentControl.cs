@@ -106,8 +106,11 @@ public class TournamentControl : MonoBehaviour {
 		selectedRace = tournamentInterpreter.SelectedRace;
 		selectedTournament = tournamentInterpreter.SelectedTournament;
 
-		AssemblyCSharp.StsParser.StsParser tournamentParser1 = new AssemblyCSharp.StsParser.StsParser(new TextAssetStream(Resources.Load("TournamentSettings/test") as TextAsset));
-		tournamentParser1.parse(tournamentInterpreter);
+		TextAsset testSettingsAsset = Resources.Load("TournamentSettings/test") as TextAsset;
+		if (testSettingsAsset != null) {
+			AssemblyCSharp.StsParser.StsParser tournamentParser1 = new AssemblyCSharp.StsParser.StsParser(new TextAssetStream(testSettingsAsset));
+			tournamentParser1.parse(tournamentInterpreter);
+		}
 	}
 	
 	public static bool IsCurrentRaceLastInTournament() {
