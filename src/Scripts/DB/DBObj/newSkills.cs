@@ -17,17 +17,19 @@ namespace AssemblyCSharp.DBObj
 	{
 		private const string NEWSKILLS_SAVE_PATH = "NewSkills";
 		private static Dictionary<int, int> newSkills = new Dictionary<int, int> ();
+		private static bool loaded = false;
 
 		/// <summary>
 		/// Saves the skills with the format: [skill code]:[level];
 		/// </summary>
 		public static void Save ()
 		{
+			Dictionary<int, int> savedSkills = Load();
+
 			if (newSkills.Count < 1) {
+				DbUtils.SetDbString (NEWSKILLS_SAVE_PATH, string.Empty);
 				return;
 			}
-
-			Dictionary<int, int> savedSkills = Load();
 
 			foreach (KeyValuePair<int, int> skill in savedSkills)
 			{
@@ -51,6 +53,10 @@ namespace AssemblyCSharp.DBObj
 
 		public static Dictionary<int, int> Load ()
 		{
+			if (loaded)
+				return newSkills;
+			loaded = true;
+
 			string serializedSkills = DbUtils.GetDbString (NEWSKILLS_SAVE_PATH);
 			
 			Regex rawSkillWithLevel = new Regex ("([0-9]|[0-9][0-9]):([0-9]|[0-9][0-9]);");
@@ -87,6 +93,7 @@ namespace AssemblyCSharp.DBObj
 
 		public static void Remove (int skillCode)
 		{
+			Load ();
 			newSkills.Remove (skillCode);
 		}
 		
