@@ -121,7 +121,7 @@ namespace AssemblyCSharp.Game
             }
 
             p.TotalPushForce = p.TotalPushForce - this.decreasePush;
-            this.decreasePush = this.decreasePush * (this.decreasePushPercent / 100.0f);
+            this.decreasePush = this.decreasePush * (1.0f - this.decreasePushPercent / 100.0f);
 
             if (this.debugMode)
             {
