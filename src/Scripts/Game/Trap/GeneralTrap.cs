@@ -122,6 +122,7 @@ namespace AssemblyCSharp.Game
             {
                 TrapSkillCode = this.trapSkillCode,
                 TrapTarget = this.trapTarget,
+                TrapLevel = this.trapLevel,
                 Duration = this.duration,
                 DurationOnField = this.durationOnField,
                 Cooldown = this.cooldown,
