@@ -202,12 +202,12 @@ public class DraggableSlider : BaseButtonHandler
 		if(Screen.width > Screen.height)
 		{
 			cameraToWorldTransform.x = camera_world_distance/Mathf.Sqrt(3)/Screen.width;
-			cameraToWorldTransform.y = cameraToWorldTransform.x * (Screen.width/Screen.height);
+			cameraToWorldTransform.y = cameraToWorldTransform.x * ((float)Screen.width/Screen.height);
 		}
 		else
 		{
 			cameraToWorldTransform.y = camera_world_distance/Mathf.Sqrt(3)/Screen.height;
-			cameraToWorldTransform.x = cameraToWorldTransform.y * (Screen.height/Screen.width);
+			cameraToWorldTransform.x = cameraToWorldTransform.y * ((float)Screen.height/Screen.width);
 		}
 		
 		endPositionMarker.EnableVerticalArrows(false, false);
