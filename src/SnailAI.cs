@@ -317,6 +317,7 @@ namespace AssemblyCSharp.Game
 
                                 int targetRange = UnityEngine.Random.Range(0, 100);
                                 target = 0;
+                                shouldIAttack = false;
 
                                 List<Player> targetPlayers = new List<Player>();
 

@@ -200,6 +200,23 @@ namespace Tests.Race
 		}
 
 		[Fact]
+		public void AnAIInTheLeadLaysNoTrapForTheSnailsBehindIt()
+		{
+			CreateGame game = Race(Snail("Me"), new[] { Snail("Bully", 28), Snail("Idle") }, new[] { Ai(skills: true), Ai() });
+			Player me = PlayerOf(game, 1), bully = PlayerOf(game, 2), idle = PlayerOf(game, 3);
+			me.Position = 100;
+			idle.Position = 90;
+			bully.Position = 60;
+			Step(game, 0.1f);
+			Assert.Equal(1, bully.Statistics.getItem("race_number_of_skills_used"));
+
+			bully.Position = 200;
+			Step(game, 15);
+
+			Assert.Equal(1, bully.Statistics.getItem("race_number_of_skills_used"));
+		}
+
+		[Fact]
 		public void AnAIShakesOffAStopSoonerThanOneThatDoesNotDefend()
 		{
 			CreateGame game = Race(Snail("Me"), new[] { Snail("Defender"), Snail("Sitter") }, new[] { Ai(defense: true), Ai() });
