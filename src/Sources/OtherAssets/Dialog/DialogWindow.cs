@@ -40,7 +40,9 @@ public class DialogWindow : MonoBehaviour
 	{
 		if (isShowing)
 		{
-			CloseDialog();
+			UnsubscribeEvents();
+			TouchHandler.getInstance().ClearWhiteList();
+			textLabel.getMeshBuilderObject().renderer.enabled = false;
 		}
 		isShowing = true;
 		dialogButtons = buttons;
@@ -67,19 +69,22 @@ public class DialogWindow : MonoBehaviour
 
 	public void ShowDialog(DialogEnded endedEventHandler, string text, DialogButtons buttons)
 	{
+		if (isShowing)
+			UnsubscribeEvents();
 		endEventHandler = endedEventHandler;
 		ShowDialog(text, buttons);
 	}
 
 	public void CloseDialog()
 	{
+		DialogEnded ended = dialogEnded;
 		UnsubscribeEvents();
 		TouchHandler.getInstance().ClearWhiteList();
 		EnableWindow(false);
 		textLabel.getMeshBuilderObject().renderer.enabled = false;
 		isShowing = false;
-		if (dialogEnded != null)
-			dialogEnded(dialogResult);
+		if (ended != null)
+			ended(dialogResult);
 	}
 
 	private void TweenScaleWindow()
