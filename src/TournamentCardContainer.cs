@@ -115,7 +115,7 @@ public class TournamentCardContainer : MonoBehaviour
 	{
 
 		// Delete all tournament cards and clear the slider
-		foreach (Transform child in transform)
+		foreach (Transform child in transform.Cast<Transform>().ToList())
 			Object.DestroyImmediate(child.gameObject);
 		cards.Clear();
 		slider.Items.Clear();
