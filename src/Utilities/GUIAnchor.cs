@@ -71,7 +71,7 @@ public class GUIAnchor : MonoBehaviour
 			viewPortMax.y += viewPortOffset.top * viewPortScale;
 
 			// Get the top left world position of the viewport
-			Vector3 topLeft = new Vector3(viewPortMin.x, viewPortMax.y, transform.position.z);
+			Vector3 topLeft = targetCamera.ViewportToWorldPoint(new Vector3(0, 1, transform.position.z));
 			topLeft.x += viewPortOffset.left * viewPortScale;
 			topLeft.y += viewPortOffset.top * viewPortScale;
 
