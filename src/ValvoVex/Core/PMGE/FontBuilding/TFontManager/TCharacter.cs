@@ -48,6 +48,7 @@ public class TCharacter : IManaged {
 		}
 		set { 
 			fontType = value; 
+			uvDatabase = TFontRepository.getFontDatabase(fontType);
 		}
 	}
 		
