@@ -108,6 +108,12 @@ public struct MeshData : ICloneable {
 		this.uvs.CopyTo(tempMeshData.uvs, 0);
 		this.triangleIndices.CopyTo(tempMeshData.triangleIndices, 0);
 		
+		if(this.vertexColors != null)
+		{
+			tempMeshData.vertexColors = new Color[this.vertexColors.Length];
+			this.vertexColors.CopyTo(tempMeshData.vertexColors, 0);
+		}
+		
 		return tempMeshData;
 	}
 	#endregion
