@@ -13,7 +13,7 @@ namespace AssemblyCSharp
 
             blur = Whirlwind.GetComponent<Animation>();
 
-            if (this.playerView.Player.Id == RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.Id)
+            if (RaceSettings.getRaceSettingsInstance().Owner != null && this.playerView.Player.Id == RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.Id)
 				RaceController.getGlobalReference().GameGUI.FieldControll.setPoisonSkill(true);
 			else
 			{
