@@ -65,7 +65,8 @@ public class GameController : MonoBehaviour
 		{
 			if(doItOnce)
 			{
-				this.shakeScript.DefaultCameraPosition = this.mainCamera.transform.position;
+				if(this.shakeScript != null)
+					this.shakeScript.DefaultCameraPosition = this.mainCamera.transform.position;
 				doItOnce = false;
 			}
 			else
