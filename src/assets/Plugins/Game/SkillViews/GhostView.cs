@@ -57,8 +57,11 @@ namespace AssemblyCSharp
 		
 		protected override void skillExpired(SkillBase sender)
 		{
-			semaphoreGhost.skillExpired();
-			GameObjectRepository.getInstance().returnObject(SkillPrefabLoader.getDefaultPrefabURI(this.Skill.SkillCode, SkillState.ONSNAIL), ghost);
+			if(amIActive)
+			{
+				semaphoreGhost.skillExpired();
+				GameObjectRepository.getInstance().returnObject(SkillPrefabLoader.getDefaultPrefabURI(this.Skill.SkillCode, SkillState.ONSNAIL), ghost);
+			}
 			amIActive = false;
 			ghost = null;
 			
