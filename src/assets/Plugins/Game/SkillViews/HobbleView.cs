@@ -12,6 +12,8 @@ namespace AssemblyCSharp
 	{
 		private static Dictionary<int, SkillSemaphore> ACTIVE_SKILLS;
 		private static GameObject hobble;
+		private static Dictionary<int, GameObject> HOBBLES = new Dictionary<int, GameObject>();
+		private bool amIActive;
 		
 		public HobbleView()
 		{
@@ -34,9 +36,11 @@ namespace AssemblyCSharp
 				hobble = GameObjectRepository.getInstance().lendObject(SkillPrefabLoader.getDefaultPrefabURI(sender.SkillCode, SkillState.ONSNAIL));
 				hobble.transform.parent = ((Component)playerView).transform.FindRecursively("CATRigNeck");
 				hobble.name = "HobbleObject";
+				HOBBLES[playerView.Player.Id] = hobble;
 			}
 
 			ACTIVE_SKILLS[playerView.Player.Id].skillStarted();
+			amIActive = true;
 
 			// skill sound effect
 			AudioClipRepository audioClipRepository = AudioClipRepository.getInstance();
@@ -54,13 +58,18 @@ namespace AssemblyCSharp
 		
 		protected override void skillExpired(SkillBase sender)
 		{
-			ACTIVE_SKILLS[playerView.Player.Id].skillExpired();
-
-			if (!ACTIVE_SKILLS[playerView.Player.Id].isViewActive())
+			if (amIActive)
 			{
-				GameObjectRepository.getInstance().returnObject(SkillPrefabLoader.getDefaultPrefabURI(sender.SkillCode, SkillState.ONSNAIL), hobble);
-				hobble = null;
+				ACTIVE_SKILLS[playerView.Player.Id].skillExpired();
+
+				if (!ACTIVE_SKILLS[playerView.Player.Id].isViewActive())
+				{
+					GameObjectRepository.getInstance().returnObject(SkillPrefabLoader.getDefaultPrefabURI(sender.SkillCode, SkillState.ONSNAIL), HOBBLES[playerView.Player.Id]);
+					HOBBLES.Remove(playerView.Player.Id);
+					hobble = null;
+				}
 			}
+			amIActive = false;
 
 			base.skillExpired(sender);
 		}
