@@ -43,9 +43,9 @@ public class EndController : MonoBehaviour
         #region model
         if (P1 != null)
         {
-            foreach (Animation anim in P1.animation)
+            foreach (AnimationState anim in P1.animation)
             {
-                anim.animation.enabled = false;
+                anim.enabled = false;
             }
 
             P1.particleSystem.Pause();
@@ -53,9 +53,9 @@ public class EndController : MonoBehaviour
 
         if (P2 != null)
         {
-            foreach (Animation anim in P2.animation)
+            foreach (AnimationState anim in P2.animation)
             {
-                anim.animation.enabled = false;
+                anim.enabled = false;
             }
 
             P2.particleSystem.Pause();
@@ -68,9 +68,9 @@ public class EndController : MonoBehaviour
         #region model
         if (P1 != null)
         {
-            foreach (Animation anim in P1.animation)
+            foreach (AnimationState anim in P1.animation)
             {
-                anim.animation.enabled = true;
+                anim.enabled = true;
             }
 
             P1.particleSystem.Play();
@@ -78,9 +78,9 @@ public class EndController : MonoBehaviour
 
         if (P2 != null)
         {
-            foreach (Animation anim in P2.animation)
+            foreach (AnimationState anim in P2.animation)
             {
-                anim.animation.enabled = true;
+                anim.enabled = true;
             }
 
             P2.particleSystem.Play();
