@@ -63,7 +63,8 @@ public class CameraMoveForTest : MonoBehaviour
 				script.totalTime = totalTimeOriginal;
 				totalTime = totalTimeOriginal;
 				
-				shakeScript.DefaultCameraPosition = moveTo;
+				if (shakeScript != null)
+					shakeScript.DefaultCameraPosition = moveTo;
 				
 				doItOnce = false;
 			} else if (shakeScript == null) {
