@@ -262,6 +262,10 @@ public class AudioClipRepository : MonoBehaviour
                 candidate.Play();
                 return;
             }
+            else if (candidate == null && startNewIfAlreadyPlaying)
+            {
+                createAudioSource(audioclip, true, aType);
+            }
 
         }
         //if doesn't exists, create new
