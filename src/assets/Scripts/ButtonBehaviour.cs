@@ -30,12 +30,12 @@ public class ButtonBehaviour : MonoBehaviour
 	
 	void OnTouchDown()
 	{
-		mouseup();
+		mousedown();
 	}
 	
 	void OnTouchUp()
 	{
-		mousedown();
+		mouseup();
 	}
 	
 	void OnMouseDown()
@@ -153,7 +153,8 @@ public class ButtonBehaviour : MonoBehaviour
 		Component[] comps = o.GetComponentsInChildren<Component>();
 		
 		for (int i = 0; i < comps.Length; i++)
-			comps[i].renderer.enabled=b;
+			if (comps[i].renderer != null)
+				comps[i].renderer.enabled=b;
 	}
 	
 	private void Switch(bool b)
