@@ -253,7 +253,7 @@ public class Carousel : MonoBehaviour {
 		foreach (Snails s in buffer) {
 			snails [snailCount++] = s;
 			if (MenuPlayer.getMenuPlayerInstance ().CurrentSnail.Name == s.Name) {
-				firstVisibleSnail = Mathf.Abs((snailCount-2) % buffer.Count);
+				firstVisibleSnail = (snailCount-2) % buffer.Count;
 			}
 		}
 		if (firstVisibleSnail < 0) {
@@ -324,7 +324,7 @@ public class Carousel : MonoBehaviour {
 		if(buffercount == 0) {
 			return;
 		}
-		firstVisibleSnail = Mathf.Abs((firstVisibleSnail-=1) % buffercount);
+		firstVisibleSnail = (firstVisibleSnail-1) % buffercount;
 		Initialize();
 	}
 	
