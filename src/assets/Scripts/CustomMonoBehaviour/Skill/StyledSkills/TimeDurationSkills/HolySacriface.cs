@@ -164,7 +164,7 @@ namespace AssemblyCSharp.Game
 
             if (dt < catchUpTime)
             {
-                speed = distance / dt;
+                speed = distance / catchUpTime;
             }
             else
             {
