@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 namespace AssemblyCSharp.DBObj
@@ -25,6 +26,7 @@ namespace AssemblyCSharp.DBObj
 				return this.masterVolume;
 			}
 			set {
+				this.load ();
 				this.masterVolume = Mathf.Clamp (value, 0f, 1f);
 				this.isSaved = false;
 				
@@ -38,6 +40,7 @@ namespace AssemblyCSharp.DBObj
 				return this.musicVolume;
 			}
 			set {
+				this.load ();
 				this.musicVolume = value;
 				this.isSaved = false;
 				
@@ -51,6 +54,7 @@ namespace AssemblyCSharp.DBObj
 				return this.effectsVolume;
 			}
 			set {
+				this.load ();
 				this.effectsVolume = Mathf.Clamp (value, 0f, 1f);
 				this.isSaved = false;
 				
@@ -89,9 +93,9 @@ namespace AssemblyCSharp.DBObj
 			String[] loadedVolumeSplit = loadedVolume.Split (',');
 
 			try {
-				masterVolume = float.Parse (loadedVolumeSplit [0]);
-				musicVolume = float.Parse (loadedVolumeSplit [1]);
-				effectsVolume = float.Parse (loadedVolumeSplit [2]);
+				masterVolume = float.Parse (loadedVolumeSplit [0], CultureInfo.InvariantCulture);
+				musicVolume = float.Parse (loadedVolumeSplit [1], CultureInfo.InvariantCulture);
+				effectsVolume = float.Parse (loadedVolumeSplit [2], CultureInfo.InvariantCulture);
 				
 			} catch (FormatException) {
 				// This means one or some of the float.Parse() calls
@@ -111,7 +115,7 @@ namespace AssemblyCSharp.DBObj
 		
 		private String formatVolume ()
 		{
-			return string.Format ("{0:F3},{1:F3},{2:F3}", masterVolume, musicVolume, effectsVolume);
+			return string.Format (CultureInfo.InvariantCulture, "{0:F3},{1:F3},{2:F3}", masterVolume, musicVolume, effectsVolume);
 		}
 	}
 }
