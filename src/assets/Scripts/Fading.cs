@@ -31,7 +31,7 @@ public class Fading : MonoBehaviour {
 		{
 			updater += Time.deltaTime;
 			if(updater >= updaterOriginal){
-			updater = 0;
+			updater = updaterOriginal;
 			currentFading += Time.deltaTime;
 			if(currentFading >= speadOfFading)
 			{
@@ -55,6 +55,7 @@ public class Fading : MonoBehaviour {
 	
 	public void SetToOriginal()
 	{
-		gameObject.transform.renderer.material.color = new Color(0,0,0,originalAlpha);
+		Color currentColor = gameObject.transform.renderer.material.color;
+		gameObject.transform.renderer.material.color = new Color(currentColor.r,currentColor.g,currentColor.b,originalAlpha);
 	}
 }
