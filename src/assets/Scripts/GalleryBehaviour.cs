@@ -25,17 +25,18 @@ public class GalleryBehaviour : MonoBehaviour {
 	
 	void SetPlaneVisibility(GameObject p, bool visible)
 	{
-		Component[] comps = p.GetComponentsInChildren<Component>();
+		Renderer[] comps = p.GetComponentsInChildren<Renderer>();
 		
 		for (int i = 0; i < comps.Length; i++)
-			comps[i].renderer.enabled = visible;
+			comps[i].enabled = visible;
 	}
 	
 	public void ShowPicture(int i)
 	{
 		if (0 <= i && i < planes.Count)
 		{
-			SetPlaneVisibility(planes[selectedIndex], false);
+			if (0 <= selectedIndex && selectedIndex < planes.Count)
+				SetPlaneVisibility(planes[selectedIndex], false);
 			SetPlaneVisibility(planes[i], true);
 		
 			selectedIndex = i;
