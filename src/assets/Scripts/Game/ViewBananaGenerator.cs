@@ -7,7 +7,7 @@ namespace AssemblyCSharp.Game
         public void CreateBananasView(Banana banana)
         {
             GameObject view = new GameObject("BananaView");
-            view.transform.position = new Vector3(banana.Position.x, 0, banana.Position.y * ViewMapSkirmish.MyModelToWorldScale);
+            view.transform.position = new Vector3(banana.Position.x * ViewMapSkirmish.MyModelToWorldScale, 0, banana.Position.y * ViewMapSkirmish.MyModelToWorldScale);
             view.transform.localScale = Vector3.one * banana.Size;
         }
     }
