@@ -112,7 +112,11 @@ public class GameObjectCache {
 		while(this.Count < maximum_number_of_objects)
 		{
 			if ( this.prototype == null ) {
-				this.prototype = Object.Instantiate(Resources.Load(this.name)) as GameObject;
+				Object source = Resources.Load(this.name);
+				if ( source == null ) {
+					source = this.findSurvivingObject();
+				}
+				this.prototype = Object.Instantiate(source) as GameObject;
 
 			}
 			GameObject created;
@@ -126,6 +130,20 @@ public class GameObjectCache {
 			created.SetActiveRecursively(false);
 			this.availableObjects.Add(created);
 		}
+	}
+
+	private GameObject findSurvivingObject() {
+		foreach (GameObject go in this.availableObjects) {
+			if ( go != null ) {
+				return go;
+			}
+		}
+		foreach (GameObject go in this.usedObjects) {
+			if ( go != null ) {
+				return go;
+			}
+		}
+		return null;
 	}
 
 }
