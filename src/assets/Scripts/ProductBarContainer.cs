@@ -249,6 +249,7 @@ public class ProductBarContainer : MonoBehaviour
 	
 	private void StoreKit_FailLoadProductInfo(string error)
 	{
+		AfterTransaction();
 		dialogWindow.ShowDialog("There was an error with the transaction. Please try again!", DialogWindow.DialogButtons.OK);	
 	}
 	
