@@ -36,6 +36,10 @@ public class PumpButton : MonoBehaviour
 			else
 			{
 				playerID = initGame.fieldOfPlayerFromMenu;
+				GameObject viewer = GameObject.Find("ViewPlayer"+playerID);
+				if (viewer == null)
+					return;
+				myPlayer = viewer.GetComponent<ViewPlayerSkirmish>().Player;
 			}
 		}
 			
