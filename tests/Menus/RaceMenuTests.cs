@@ -41,6 +41,16 @@ namespace Tests.Menus
 		}
 
 		[Fact]
+		public void ALockedRaceCardLeavesTheScreenUnfaded()
+		{
+			ToForestCupRaces();
+			Click("RaceCard_2");
+			Host.Run("frames 90");
+			Assert.True(Showing("RaceMenuCamera"));
+			Assert.Equal(0f, iTween.CameraFadeAlpha);
+		}
+
+		[Fact]
 		public void TheTournamentsLastRaceWonShowsTheResultsThenTheSkills()
 		{
 			ToForestCupRaces(1, 2);

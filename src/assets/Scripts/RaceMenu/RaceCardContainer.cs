@@ -81,7 +81,7 @@ public class RaceCardContainer : MonoBehaviour {
         }
         RaceCardContainer.levelFontMeshBuilder = null;
         RaceCardContainer.doInitMeshBuilder = true;
-        foreach (Transform card in this.transform)
+        foreach (Transform card in this.transform.Cast<Transform>().ToList())
         {
             DestroyImmediate(card.gameObject);
         }
@@ -241,13 +241,14 @@ public class RaceCardContainer : MonoBehaviour {
 
     private void SetSliderSize()
     {
-        var rows = this.cards.Count / this.GetComponent<TableLayout>().columns + 1;
+        var columns = this.GetComponent<TableLayout>().columns;
+        var rows = (this.cards.Count + columns - 1) / columns;
         // The initial positions are for two row cards;
         // Extend with one card region height when more than two rows are present.
         for (int i = 0; i < rows; i++)
         {
             // Do not set the first two because they aren't scrolled
-            if (i <= 2)
+            if (i < 2)
                 continue;
 
             this.slider.GetComponent<DraggableSlider>().maximumPosition.y += this.cardRowHeight;
@@ -259,11 +260,11 @@ public class RaceCardContainer : MonoBehaviour {
         if (this.exiting)
             return;
 
-        ScreenFader.FadeTo(1, 3);
         var clickedCard = button.gameObject.GetComponent<RaceCard>();
         if (clickedCard.Locked) {
 			return;
 		}
+        ScreenFader.FadeTo(1, 3);
         
         TournamentControl.getInstance().SelectedRace = Enumerable.FirstOrDefault(tournament.Races,
 			r => r.Value == clickedCard.raceInfo).Key;
