@@ -20,7 +20,7 @@ namespace AssemblyCSharp.StsParser
 		/// <param name="args">Arguments.</param>
 		public override void execute (string[] args)
 		{
-			this.WorkInfo.CurrentAIInfo.LostPumpByDefense = float.Parse (args [0]);
+			this.WorkInfo.CurrentAIInfo.LostPumpByDefense = float.Parse (args [0], System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 }
