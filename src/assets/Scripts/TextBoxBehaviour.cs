@@ -112,7 +112,7 @@ public class TextBoxBehaviour : MonoBehaviour
                 }
                 currentPlanes.Clear();
             }
-            this.Text = this.Text;
+            this.SetText(this.text);
         }
     }
 
@@ -151,6 +151,7 @@ public class TextBoxBehaviour : MonoBehaviour
         this.CurrentFont = this.font;
 
         this.SetText(InitialText);
+        tempText = this.text;
     }
 
     /**
