@@ -222,6 +222,7 @@ public class TournamentInfo: ICloneable
 		newTournamentInfo.OriginalIsOpen = originalIsOpen;
 		
 		newTournamentInfo.PictureUrl = pictureUrl;
+		newTournamentInfo.LockedPictureUrl = lockedPictureUrl;
 		newTournamentInfo.DefaultOpenRacePictureUrl = defaultOpenRacePicture;
 		newTournamentInfo.DefaultLockedRacePictureUrl = defaultLockedRacePicture;
 		newTournamentInfo.DefaultBossRacePictureUrl = defaultBossPicture;
