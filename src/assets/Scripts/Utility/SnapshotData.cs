@@ -88,6 +88,6 @@ public class SnapshotData
     /// <returns>The string</returns>
     public override string ToString()
     {
-        return string.Format("[{0};{1};{2};{3};{4}]", GameObjectName, Position, Rotation, LocalPosition, LocalRotation).Replace(" ",string.Empty);
+        return string.Format("[{0};{1};{2};{3};{4}]", GameObjectName, Position.ToString("G9"), Rotation.ToString("G9"), LocalPosition.ToString("G9"), LocalRotation.ToString("G9")).Replace(" ",string.Empty);
     }
 }
