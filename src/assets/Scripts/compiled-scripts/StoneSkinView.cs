@@ -46,6 +46,7 @@ public class StoneSkinView : SkillViewBase {
 	}
 	
 	private void blendFinished(SetSnailPartsScript sender) {
+		sender.BackwardsMaterialBlendFinished -= new SetSnailPartsScript.basicSetSnailPartsDelegate(blendFinished);
 		sender.UseCustomMaterial = false;
 		sender.UseMaterialBlend = false;
 		base.skillExpired(null);
