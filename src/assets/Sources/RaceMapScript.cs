@@ -23,8 +23,8 @@ public class RaceMapScript : MonoBehaviour {
 	void Update () {
 		if (MenuHandler.GetInstance () != null && MenuHandler.GetInstance ().LoadedScene != MenuHandler.GetInstance ().protoLevelSceneId && MenuHandler.GetInstance ().LoadedScene != MenuHandler.GetInstance ().tutorialSceneId)
 			return;
-		if (InitGame2.raceStartMode == RaceStartMode.RESTART || MenuHandler.GetInstance().LoadedScene == MenuHandler.GetInstance().protoLevelSceneId ||
-			    InitGameTutorial.raceStartMode == RaceStartMode.RESTART || MenuHandler.GetInstance().LoadedScene == MenuHandler.GetInstance().tutorialSceneId) {
+		if (InitGame2.raceStartMode == RaceStartMode.RESTART || InitGameTutorial.raceStartMode == RaceStartMode.RESTART ||
+			    (MenuHandler.GetInstance() != null && (MenuHandler.GetInstance().LoadedScene == MenuHandler.GetInstance().protoLevelSceneId || MenuHandler.GetInstance().LoadedScene == MenuHandler.GetInstance().tutorialSceneId))) {
 				updater += Time.deltaTime;
 				if (updater >= updaterOriginal) {
 						updater = 0;
