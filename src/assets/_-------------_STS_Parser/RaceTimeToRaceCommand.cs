@@ -8,7 +8,7 @@ namespace AssemblyCSharp.StsParser
 
 		public override void execute (string[] args)
 		{
-			WorkInfo.CurrentRaceInfo.TimeToRace = float.Parse(args[0]);
+			WorkInfo.CurrentRaceInfo.TimeToRace = float.Parse(args[0], System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 	}
