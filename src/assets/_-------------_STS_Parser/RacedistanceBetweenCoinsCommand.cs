@@ -8,7 +8,7 @@ namespace AssemblyCSharp.StsParser
 
 		public override void execute (string[] args)
 		{
-			WorkInfo.CurrentRaceInfo.DistanceBetweenCoins = float.Parse(args[0]);
+			WorkInfo.CurrentRaceInfo.DistanceBetweenCoins = float.Parse(args[0], System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 	}
