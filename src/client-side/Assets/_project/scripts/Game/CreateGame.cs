@@ -367,7 +367,7 @@ namespace AssemblyCSharp
 			}
 			else
 			{
-				player_model.AI_Instance = enemyAIPropertys[0];
+				player_model.AI_Instance = null;
 			}
 		}	
 		
