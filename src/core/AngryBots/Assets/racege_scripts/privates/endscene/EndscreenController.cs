@@ -710,10 +710,10 @@ public class EndscreenController : UnityEngine.MonoBehaviour
 			{
 				if(doItOnceCoin)
 				{
-					RewardInfo reward = currentTournamentControl.Tournaments[selectedTournament].Races[selectedRace].Rewards[0];
-					if(reward.RewardType == RewardType.COINS && RaceSettings.getRaceSettingsInstance ().Owner.IngamePlayer.Statistics.getItem("race_position") == 1)
+					var raceRewards = currentTournamentControl.Tournaments[selectedTournament].Races[selectedRace].Rewards;
+					if(raceRewards.Count > 0 && raceRewards[0].RewardType == RewardType.COINS && RaceSettings.getRaceSettingsInstance ().Owner.IngamePlayer.Statistics.getItem("race_position") == 1)
 					{
-						coinEpsilon = DBObj.CoinsDB.getInstance().load() - playerRewardCoin.Count - reward.Conv.Coins;
+						coinEpsilon = DBObj.CoinsDB.getInstance().load() - playerRewardCoin.Count - raceRewards[0].Conv.Coins;
 					}
 					else
 					{
@@ -750,10 +750,10 @@ public class EndscreenController : UnityEngine.MonoBehaviour
 					{
 						if(doItOnceCoinShell)
 						{
-							RewardInfo reward = currentTournamentControl.Tournaments[selectedTournament].Races[selectedRace].Rewards[0];
-							if(reward.RewardType == RewardType.COINS)
+							var raceRewards = currentTournamentControl.Tournaments[selectedTournament].Races[selectedRace].Rewards;
+							if(raceRewards.Count > 0 && raceRewards[0].RewardType == RewardType.COINS)
 							{
-								coin.Text = "Eye Candy:" + (DBObj.CoinsDB.getInstance().load() - reward.Conv.Coins).ToString();
+								coin.Text = "Eye Candy:" + (DBObj.CoinsDB.getInstance().load() - raceRewards[0].Conv.Coins).ToString();
 							}
 							else
 							{
