@@ -168,7 +168,7 @@ public class InitGameTutorial : MonoBehaviour {
 			DBObj.Snails snail;
 
 			if(i == 3){
-				snail = MenuPlayer.getMenuPlayerInstance().CurrentSnail;
+				snail = MenuPlayer.getMenuPlayerInstance() != null ? MenuPlayer.getMenuPlayerInstance().CurrentSnail : randomizeSnail();
 			}
 
 			else{
@@ -305,7 +305,7 @@ public class InitGameTutorial : MonoBehaviour {
     {
 		if (timeToRace <= 0) {
 			map.StepTime (dt);
-			if(isThereBanana){
+			if(isThereBanana && generator != null){
 				generator.StepTime(dt);
 			}
 		}
