@@ -110,10 +110,10 @@ public class slider : MonoBehaviour, GeneralInputInterface {
     }
     if (Screen.width > Screen.height) {
       cameraToWorldTransform.x = (camera_world_distance / Mathf.Sqrt(3.0f)) / (float)Screen.width;
-      cameraToWorldTransform.y = cameraToWorldTransform.x * (Screen.width / Screen.height);
+      cameraToWorldTransform.y = cameraToWorldTransform.x * ((float)Screen.width / Screen.height);
     } else {
       cameraToWorldTransform.y = (camera_world_distance / Mathf.Sqrt(3.0f)) / (float)Screen.height;
-      cameraToWorldTransform.x = cameraToWorldTransform.y * (Screen.height / Screen.width);
+      cameraToWorldTransform.x = cameraToWorldTransform.y * ((float)Screen.height / Screen.width);
     }
   }
 
