@@ -52,6 +52,7 @@ namespace AssemblyCSharp
 		
 		private void blendFinished(SetSnailPartsScript ssp)
 		{
+			ssp.BackwardsMaterialBlendFinished -= new SetSnailPartsScript.basicSetSnailPartsDelegate(blendFinished);
 			ssp.UseCustomMaterial = false;
 			ssp.UseMaterialBlend = false;
 			
