@@ -109,7 +109,7 @@ public class InitGameTutorial : MonoBehaviour {
 	void Update () {
 		if (goTime) { //wait for signal
 			if (InitGame2.raceStartMode == RaceStartMode.TUTORIAL
-			    || MenuHandler.GetInstance ().LoadedScene == MenuHandler.GetInstance ().tutorialSceneId) {
+			    || (MenuHandler.GetInstance () != null && MenuHandler.GetInstance ().LoadedScene == MenuHandler.GetInstance ().tutorialSceneId)) {
 					StepTime (Time.deltaTime);
 			}
 		}
