@@ -130,7 +130,8 @@ public class ToggleButtonBehaviour : MonoBehaviour
         Component[] sub = o.GetComponentsInChildren<Component>();
         for (int i = 0; i < sub.Length; i++)
         {
-            sub[i].renderer.enabled = b;
+            if (sub[i].renderer != null)
+                sub[i].renderer.enabled = b;
         }
     }
 
