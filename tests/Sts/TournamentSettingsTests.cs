@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using AssemblyCSharp;
 using AssemblyCSharp.DBObj;
@@ -49,6 +50,26 @@ namespace Tests.Sts
 			Assert.Equal(new Dictionary<int, int> { { 11, 1 }, { 10, 1 }, { 13, 1 } }, boss.SkillsWithLevels);
 			IEnumerable<RewardType> kinds = tournaments.Values.SelectMany(t => t.Races.Values).SelectMany(r => r.Rewards).Select(r => r.RewardType);
 			Assert.Equal(Enum.GetValues(typeof(RewardType)).Cast<RewardType>().OrderBy(k => k), kinds.Distinct().OrderBy(k => k));
+		}
+
+		[Fact]
+		public void DecimalsReadTheSameOnACommaDecimalDevice()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Host.Start();
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+			RaceInfo race = TournamentControl.getInstance().Tournaments[1].Races[1];
+
+			Assert.Equal(0.5f, race.FadingTime);
+			Assert.Equal(0.1f, race.Players[1].PumpIncrementValue);
+			Assert.Equal(0.8f, race.Players[2].AiInfo.ArcadeModeSpeedModifier);
 		}
 
 		[Fact]

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace AssemblyCSharp.StsParser
 {
     public class AIReactionTimeMeanwhileDefense : CommandBase
@@ -9,7 +11,7 @@ namespace AssemblyCSharp.StsParser
 
         public override void execute(string[] args)
         {
-            base.WorkInfo.CurrentAIInfo.ReactionTimeMeanwhileDefense = float.Parse(args[0]);
+            base.WorkInfo.CurrentAIInfo.ReactionTimeMeanwhileDefense = float.Parse(args[0], CultureInfo.InvariantCulture);
         }
     }
 }

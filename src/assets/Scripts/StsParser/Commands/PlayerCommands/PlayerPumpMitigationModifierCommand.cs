@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace AssemblyCSharp.StsParser
 {
     public class PlayerPumpMitigationModifierCommand : CommandBase
@@ -9,7 +11,7 @@ namespace AssemblyCSharp.StsParser
 
         public override void execute(string[] args)
         {
-            base.WorkInfo.CurrentPlayerInfo.PumpMitigationModifier = float.Parse(args[0]);
+            base.WorkInfo.CurrentPlayerInfo.PumpMitigationModifier = float.Parse(args[0], CultureInfo.InvariantCulture);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 namespace AssemblyCSharp.StsParser
@@ -11,7 +12,7 @@ namespace AssemblyCSharp.StsParser
 
         public override void execute(string[] args)
         {
-            base.WorkInfo.CurrentRaceInfo.CameraOnStartMoveTo = new Vector3(float.Parse(args[0]), float.Parse(args[1]), float.Parse(args[2]));
+            base.WorkInfo.CurrentRaceInfo.CameraOnStartMoveTo = new Vector3(float.Parse(args[0], CultureInfo.InvariantCulture), float.Parse(args[1], CultureInfo.InvariantCulture), float.Parse(args[2], CultureInfo.InvariantCulture));
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace AssemblyCSharp.StsParser
 {
     public class RacePositionsOfStarsCommand : CommandBase
@@ -10,9 +12,9 @@ namespace AssemblyCSharp.StsParser
         public override void execute(string[] args)
         {
             base.WorkInfo.CurrentRaceInfo.PositionsOfStars.Clear();
-            base.WorkInfo.CurrentRaceInfo.PositionsOfStars.Add(float.Parse(args[0]));
-            base.WorkInfo.CurrentRaceInfo.PositionsOfStars.Add(float.Parse(args[1]));
-            base.WorkInfo.CurrentRaceInfo.PositionsOfStars.Add(float.Parse(args[2]));
+            base.WorkInfo.CurrentRaceInfo.PositionsOfStars.Add(float.Parse(args[0], CultureInfo.InvariantCulture));
+            base.WorkInfo.CurrentRaceInfo.PositionsOfStars.Add(float.Parse(args[1], CultureInfo.InvariantCulture));
+            base.WorkInfo.CurrentRaceInfo.PositionsOfStars.Add(float.Parse(args[2], CultureInfo.InvariantCulture));
         }
     }
 }
