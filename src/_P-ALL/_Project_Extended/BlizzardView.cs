@@ -16,6 +16,7 @@ namespace AssemblyCSharp
         private float timeToPowerOff;
 
         private static SkillSemaphore semaphore = new SkillSemaphore();
+        private bool amIActive;
         
         
         
@@ -45,6 +46,7 @@ namespace AssemblyCSharp
             {
                 RaceController.getGlobalReference().GameGUI.ConsoleControll.setBlizzardSkillScreen(true);
                 semaphore.skillStarted();
+                amIActive = true;
             }
 
             AudioClipRepository audioClipRepository = AudioClipRepository.getInstance();
@@ -63,8 +65,9 @@ namespace AssemblyCSharp
             this.peSump.emit = false;
 
             this.powerOff = true;
-            if (Field.MyPlayer.AI_Instance == null)
+            if (amIActive)
             {
+                amIActive = false;
                 semaphore.skillExpired();
                 if (!semaphore.isViewActive())
                 {

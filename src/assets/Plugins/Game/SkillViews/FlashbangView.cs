@@ -31,6 +31,7 @@ namespace AssemblyCSharp
 		private Camera gameCamera;	// necessary to attach flashbang animation in the local players camera
 		private GameObject goFlashbang;	// child object of the game camera
 		private static SkillSemaphore semaphore = new SkillSemaphore();
+		private bool amIActive;
 		
 		private float alpha;
 		private float time;
@@ -60,6 +61,7 @@ namespace AssemblyCSharp
 				time = 0.0f;
 				goFlashbang.renderer.enabled = true;
 				semaphore.skillStarted();
+				amIActive = true;
 			}
 
 			// skill sound effect
@@ -78,10 +80,11 @@ namespace AssemblyCSharp
 		{
 			base.skillExpired(sender);
 			
-			if (playerView != null && playerView.Player.Id == RaceSettings.getRaceSettingsInstance().Owner.IngamePlayer.Id)
+			if (amIActive)
 			{
 				semaphore.skillExpired();
 			}
+			amIActive = false;
 			
 			if (!semaphore.isViewActive() && goFlashbang != null)
 			{
