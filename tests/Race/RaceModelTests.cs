@@ -255,6 +255,20 @@ namespace Tests.Race
 		}
 
 		[Fact]
+		public void ASkillCastOnItselfDoesNotFightItself()
+		{
+			CreateGame game = Race(Snail("Me", 24), new[] { Snail("Rival") }, new[] { Ai() });
+			Player me = PlayerOf(game, 1);
+			int changes = 0;
+			me.Statistics.OnChanged += () => changes++;
+
+			me.Fire(24);
+
+			Assert.Equal(1, changes); // SkillUsed only; no fight won against itself
+			Assert.False(me.SkillList.Single().IsExpired());
+		}
+
+		[Fact]
 		public void CooldownsHoldTheSkillFiredAndBrieflyTheOthers()
 		{
 			CreateGame game = Race(Snail("Me", 28, 10), new[] { Snail("Target") }, new[] { Ai() }, startCooldown: 2);

@@ -703,7 +703,7 @@ namespace AssemblyCSharp.Game
 
             foreach (SkillBase item in activeSkillList)
             {
-                if (item.IsExpired())
+                if (item.IsExpired() || item == skill)
                 {
                     continue;
                 }
