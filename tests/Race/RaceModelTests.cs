@@ -255,6 +255,25 @@ namespace Tests.Race
 		}
 
 		[Fact]
+		public void AChargedSkillThatFindsNoPlaceOnTheFieldKeepsItsCharge()
+		{
+			Snails mine = Snail("Me", 13);
+			mine.SnailSkills[0].SkillCharge = 3;
+			mine.PartCodes = new[] { 1, 1, 1, 0, 0 };
+			mine.SaveMeFull();
+			CreateGame game = Race(mine, new[] { Snail("Target") }, new[] { Ai() });
+			Player me = PlayerOf(game, 1), target = PlayerOf(game, 2);
+			target.Position = 720; // the trap would land 50 ahead, past the finish
+
+			me.Fire(13, target.Id);
+
+			Assert.Empty(game.MyMap.GetField(target.Id).Skills);
+			Assert.Equal(3, Skills.loadAllSnailSkills("Me").Single().SkillCharge);
+			Assert.Equal(3, me.DefaultAttributes.SkillList[13].SkillCharge);
+			Assert.Equal(0, me.Statistics.getItem("race_number_of_skills_used"));
+		}
+
+		[Fact]
 		public void ASkillCastOnItselfDoesNotFightItself()
 		{
 			CreateGame game = Race(Snail("Me", 24), new[] { Snail("Rival") }, new[] { Ai() });

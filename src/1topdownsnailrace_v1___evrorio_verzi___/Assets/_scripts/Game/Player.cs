@@ -326,25 +326,6 @@ namespace AssemblyCSharp.Game
             {
                 if (newSkill.SkillCharge == -1 || newSkill.SkillCharge > 0)
                 { //Amennyiben infi vagy még nem ürült ki a töltésben.
-                    if (newSkill.SkillCharge != -1)
-                    {
-                        foreach (var skill in this.defaultAttributes.SkillList)
-                        {
-                            if (skill.Key == newSkill.SkillCode)
-                            {
-                                --skill.Value.SkillCharge;
-                                var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(System.Linq.Enumerable.First(RaceSettings.getRaceSettingsInstance().SnailWithPlayerList, s => s.IngamePlayer == this).SnailObject.Name); // the saved charges of this player's own snail
-                                foreach (var savedSkill in savedSkills)
-                                {
-                                    if (savedSkill.SkillCode == skillCode)
-                                    {
-                                        --savedSkill.SkillCharge;
-                                        savedSkill.save(true);
-                                    }
-                                }
-                            }
-                        }
-                    }
                     #region Cast
                     if (newSkill.CanCastOther)
                     {
@@ -399,6 +380,25 @@ namespace AssemblyCSharp.Game
                         successfulSkillCast = true;
                     }
                     #endregion
+                    if (successfulSkillCast && newSkill.SkillCharge != -1)
+                    {
+                        foreach (var skill in this.defaultAttributes.SkillList)
+                        {
+                            if (skill.Key == newSkill.SkillCode)
+                            {
+                                --skill.Value.SkillCharge;
+                                var savedSkills = AssemblyCSharp.DBObj.Skills.loadAllSnailSkills(System.Linq.Enumerable.First(RaceSettings.getRaceSettingsInstance().SnailWithPlayerList, s => s.IngamePlayer == this).SnailObject.Name); // the saved charges of this player's own snail
+                                foreach (var savedSkill in savedSkills)
+                                {
+                                    if (savedSkill.SkillCode == skillCode)
+                                    {
+                                        --savedSkill.SkillCharge;
+                                        savedSkill.save(true);
+                                    }
+                                }
+                            }
+                        }
+                    }
 
                     var dexModifier = (100 - CurrentAttributes.Dexterity) / 100;
 
@@ -420,8 +420,8 @@ namespace AssemblyCSharp.Game
                                 }
                             }
                         }
+                        statistics.SkillUsed(newSkill);
                     }
-                    statistics.SkillUsed(newSkill);
                 }
             }
         }
