@@ -274,6 +274,19 @@ namespace Tests.Race
 		}
 
 		[Fact]
+		public void ASkillFiredAtAFieldWithATrapFarAheadLandsBeforeIt()
+		{
+			CreateGame game = Race(Snail("Me", 28), new[] { Snail("Target") }, new[] { Ai() });
+			Player me = PlayerOf(game, 1), target = PlayerOf(game, 2);
+			Step(game, 0.5f);
+			LayTrap(game, 25, 1, target.Id, target.Position + 300);
+
+			me.Fire(28, target.Id);
+
+			Assert.Equal(new[] { target.Position + 50, target.Position + 300 }, game.MyMap.GetField(target.Id).Skills.Select(s => s.position).OrderBy(p => p));
+		}
+
+		[Fact]
 		public void ASkillCastOnItselfDoesNotFightItself()
 		{
 			CreateGame game = Race(Snail("Me", 24), new[] { Snail("Rival") }, new[] { Ai() });

@@ -134,7 +134,7 @@ namespace AssemblyCSharp
                     {
                         bool found = false;
 
-                        float minPos = player.Position; // < ez lesz minPos
+                        float minPos = float.MaxValue; // < ez lesz minPos
                         float maxPos = player.Position;
                         foreach (SkillPosition tmp in skills)
                         {
