@@ -287,6 +287,33 @@ namespace Tests.Race
 		}
 
 		[Fact]
+		public void ASkillBroadcastToTheMapReachesEveryOtherSnailAsItsOwnCopy()
+		{
+			CreateGame game = Race(Snail("Me"), new[] { Snail("Left"), Snail("Right") }, new[] { Ai(), Ai() });
+			Player me = PlayerOf(game, 1);
+			Step(game, 0.2f);
+			SkillBase stop = SkillCode.Decode(28, 1).createCopy(), stun = SkillCode.Decode(25, 1).createCopy();
+			foreach (SkillBase skill in new[] { stop, stun })
+			{
+				skill.CanBroadcast = true;
+				skill.CastingPlayerId = me.Id;
+			}
+
+			Assert.True(game.MyMap.Publish(stop, me.Id));
+			Assert.True(game.MyMap.PublishInstant(stun, me.Id));
+
+			Assert.Empty(game.MyMap.GetField(me.Id).Skills);
+			foreach (int id in new[] { 2, 3 })
+			{
+				List<SkillBase> landed = game.MyMap.GetField(id).Skills.Select(s => s.skill).ToList();
+				Assert.Equal(new[] { "Stop", "Stun" }, landed.Select(s => s.GetType().Name));
+				Assert.All(landed, s => Assert.Equal(me.Id, s.CastingPlayerId));
+				Assert.Equal(PlayerOf(game, id).Position + 50, landed[0].Position, 3);
+			}
+			Assert.NotSame(game.MyMap.GetField(2).Skills.First.Value.skill, game.MyMap.GetField(3).Skills.First.Value.skill);
+		}
+
+		[Fact]
 		public void ASkillCastOnItselfDoesNotFightItself()
 		{
 			CreateGame game = Race(Snail("Me", 24), new[] { Snail("Rival") }, new[] { Ai() });

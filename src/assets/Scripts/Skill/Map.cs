@@ -117,8 +117,10 @@ namespace AssemblyCSharp
                 bool itFired = false;
                 foreach (Field tmp in fieldList)
                 {
+                    SkillBase copy = sb.createCopy();
+                    copy.CastingPlayerId = sb.CastingPlayerId;
                     if (tmp.IsActive)
-                        if (tmp.AddSkill(sb, player_id))
+                        if (tmp.AddSkill(copy, player_id))
                             itFired = true;
                 }
 
@@ -151,15 +153,19 @@ namespace AssemblyCSharp
 
             public bool PublishInstant(SkillBase sb, int player_id)
             {
+                bool itFired = false;
                 foreach (Field tmp in fieldList)
                 {
+                    SkillBase copy = sb.createCopy();
+                    copy.CastingPlayerId = sb.CastingPlayerId;
                     if (tmp.IsActive)
                     {
-                        return tmp.AddSkill(sb, player_id);
+                        if (tmp.AddSkill(copy, player_id))
+                            itFired = true;
                     }
                 }
 
-                return false;
+                return itFired;
             }
 
             public bool PublishInstant(SkillBase sb, int player_id, int target_id)
