@@ -66,6 +66,14 @@ namespace Tests.Gui
 			Host.Run("click StartGame");
 			Host.Run("click StartGame");
 			Assert.Equal(new[] { "clicking", "clicked", "double", "clicking", "clicked" }, events);
+
+			// two quick clicks far apart are two clicks
+			events.Clear();
+			Host.Run("frames 30");
+			Host.Run("click StartGame");
+			button.transform.position += new Vector3(1f, 1f, 0f);
+			Host.Run("click StartGame");
+			Assert.Equal(new[] { "clicking", "clicked", "clicking", "clicked" }, events);
 		}
 
 		[Fact]

@@ -151,11 +151,11 @@ public class BaseThreeStateButton : BaseButtonHandler
 		float currentTime = Time.timeSinceLevelLoad;
 		bool isClickWithinTimeWindow = currentTime <= lastClickTime + doubleClickWaitTime;
 		Mathf mathf = new Mathf();
-		Vector2 currentPosition = MathfExtensions.Abs(mathf, t.position) + MathfExtensions.Abs(mathf, doubleClickPositionOffset);
+		Vector2 currentPosition = MathfExtensions.Abs(mathf, t.position - lastClickPosition);
         
 		bool isClickWithinMaxTravel = 
-            currentPosition.x >= MathfExtensions.Abs(mathf, lastClickPosition).x &&
-            currentPosition.y >= MathfExtensions.Abs(mathf, lastClickPosition).y;
+            currentPosition.x <= MathfExtensions.Abs(mathf, doubleClickPositionOffset).x &&
+            currentPosition.y <= MathfExtensions.Abs(mathf, doubleClickPositionOffset).y;
 			
 		// Check if double-click should be triggered.
 		if( isClickWithinTimeWindow && isClickWithinMaxTravel )
