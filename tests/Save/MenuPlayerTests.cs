@@ -86,6 +86,27 @@ namespace Tests.Save
 		}
 
 		[Fact]
+		public void SkillPointsSpentInTheSkillTreeAreSavedAndTheChargesStay()
+		{
+			Snails bob = new Snails { Name = "Bob", PartCodes = new[] { 1, 1, 1, 0, 0 }, UnUsedSkillPoints = 2 };
+			bob.SnailSkills.Add(new Skills("Bob", 24, 1, -1));
+			bob.SnailSkills.Add(new Skills("Bob", 36, 1, 2));
+			bob.SaveMeFull();
+			TemporarySkillTree tree = TemporarySkillTree.createNewInstance(bob);
+			tree.LevelUpSkill(24);
+			tree.LevelUpSkill(25);
+
+			tree.saveChanges();
+
+			NextRun();
+			Snails loaded = new Snails();
+			loaded.LoadMeFull("Bob");
+			Assert.Equal(0, loaded.UnUsedSkillPoints);
+			Assert.Equal(new[] { "24:2:-1", "25:1:-1", "36:1:2" },
+				loaded.SnailSkills.Select(s => s.SkillCode + ":" + s.SkillLevel + ":" + s.SkillCharge).OrderBy(s => s));
+		}
+
+		[Fact]
 		public void TheRaceAchievementCompletesFromTheMenuStatisticsAndStaysCompleted()
 		{
 			MenuPlayer menuPlayer = StartMenu();

@@ -166,9 +166,15 @@ public class TemporarySkillTree
             return;
         owner.UnUsedSkillPoints = this.remainingUsableSkillPoints;
 
+        List<Skills> savedSkills = new List<Skills>(owner.SnailSkills);
         owner.SnailSkills.Clear();
         foreach (var kvp in skillList)
         {
+            if (kvp.Value.Level == 0)
+                continue;
+            Skills skill = savedSkills.Find(s => s.SkillCode == kvp.Key) ?? new Skills(owner.Name, kvp.Key, 0, SkillCode.Decode(kvp.Key, 1).SkillCharge);
+            skill.SkillLevel = kvp.Value.Level;
+            owner.SnailSkills.Add(skill);
         }
         owner.SaveMeFull();
     }
