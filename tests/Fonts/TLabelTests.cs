@@ -96,6 +96,15 @@ namespace Tests.Fonts
 		}
 
 		[Fact]
+		public void AWrappedLineCountsTheSpaceBetweenItsWords()
+		{
+			List<TCharacter> text = "ab cd".Select(c => new TCharacter(c, TFontType.White)).ToList();
+
+			// ab (0.98) and cd (0.96) fit in 2 only without the space (0.5) between them
+			Assert.Equal(new[] { "ab", "cd" }, WrapUtility.wrapByTextWidth(text, 2).Select(line => new string(line.Select(c => c.Character).ToArray())));
+		}
+
+		[Fact]
 		public void DeletedMeshBuilderTakesItsTextAwayAndTheNextDrawMakesAFreshOne()
 		{
 			TLabel label = Label("card 1", Vector3.zero);

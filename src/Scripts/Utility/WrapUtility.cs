@@ -102,15 +102,17 @@ public static class WrapUtility
                 LogInterface.Console.writeToConsole("Processing word: " + word.ToString() + " - Width: " + word.Width);
             }
 
-            if (currentLineWidth + word.Width <= lineWidth) //Fits in the current line.
+            TCharacter space = line.Count > 0 ? new TCharacter(' ', word.Characters[0].FontType, word.Characters[0].MeshBuilderId) : null;
+            float spaceWidth = space != null ? space.Width : 0;
+            if (currentLineWidth + spaceWidth + word.Width <= lineWidth) //Fits in the current line.
             {
-                if (line.Count > 0)
-                    line.Add(new TCharacter(' ', word.Characters[0].FontType, word.Characters[0].MeshBuilderId));
+                if (space != null)
+                    line.Add(space);
                 foreach(TCharacter c in word.Characters)
                 {                   
                     line.Add(c);
                 }
-                currentLineWidth += word.Width;
+                currentLineWidth += spaceWidth + word.Width;
                 if(_DEBUG.logLengthWrapping)
                 {
                     LogInterface.Console.writeToConsole("  Word fits in current line. New line length is " + currentLineWidth);
@@ -118,6 +120,8 @@ public static class WrapUtility
             }
             else //Does not fits in the current line, must be overflowed to a next line.
             {
+                if (space != null)
+                    space.destroy();
                 if (word.Width > lineWidth)
                 {
                     Debug.LogWarning((String.Format("Word is wider ({0}) than maximum line width! ({1})", word.Width, lineWidth)));
