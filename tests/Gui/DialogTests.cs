@@ -81,6 +81,21 @@ namespace Tests.Gui
 			confirm.showConfirmDialog();
 			Host.Run("click cancel_button");
 			Assert.Equal(new[] { true, false }, answers);
+
+			// With one window at a time, the answer may open the next: the answered one is closed by then.
+			ConfirmWindow.allowMultipleInstances(false);
+			try
+			{
+				ConfirmWindow next = new ConfirmWindow("The game has been reset.");
+				confirm.OnButtonClick += (window, result) => next.showConfirmDialog();
+				confirm.showConfirmDialog();
+				Host.Run("click ok_button");
+				Assert.NotNull(GameObject.Find("ok_button"));
+			}
+			finally
+			{
+				ConfirmWindow.allowMultipleInstances(true);
+			}
 		}
 
 		[Fact]

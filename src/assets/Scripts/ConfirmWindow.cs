@@ -233,12 +233,11 @@ public class ConfirmWindow
                                                          window_object.transform.localScale.z / Scale);
         textBox.size /= Scale;
         GameObjectRepository.getInstance().returnObject(PREFAB_URI, window_object);
+        instancesList.Remove(this);
         
         if (_onButtonClick != null)
         {
             _onButtonClick(this, dialogResult);
         }
-        
-        instancesList.Remove(this);
     }
 }
