@@ -36,6 +36,12 @@ namespace Tests.Gui
 			Assert.True(content.localPosition.x > 2.5f, "dragged past the maximum: " + content.localPosition.x);
 			Host.Run("frames 60");
 			Assert.Equal(2f, content.localPosition.x, 4);
+
+			// limits moved at run time (as the skirmish map slider's are): Reset goes back to the first ones and their minimum
+			slider.minimumPosition = new Vector2(1f, 0f);
+			slider.Reset();
+			Assert.Equal(0f, content.localPosition.x);
+			Assert.Equal(0f, slider.minimumPosition.x);
 		}
 
 		[Fact]

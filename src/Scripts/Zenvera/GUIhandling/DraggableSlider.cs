@@ -478,9 +478,9 @@ public class DraggableSlider : BaseButtonHandler
 	
 	public void Reset()
 	{
-		movableTransform.localPosition = new Vector3(minimumPosition.x, minimumPosition.y, movableTransform.localPosition.z);
 		minimumPosition = initialMinimumPosition;
 		maximumPosition = initialMaximumPosition;
+		movableTransform.localPosition = new Vector3(minimumPosition.x, minimumPosition.y, movableTransform.localPosition.z);
 	}
 
 	protected virtual void RestoreLastValidPosition()
