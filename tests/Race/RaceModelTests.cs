@@ -38,6 +38,16 @@ namespace Tests.Race
 			return snail;
 		}
 
+		/// <summary>"Me" with one skill of three charges, saved as the menu saves the player's snail.</summary>
+		static Snails SavedWithThreeCharges(int code)
+		{
+			Snails mine = Snail("Me", code);
+			mine.SnailSkills[0].SkillCharge = 3;
+			mine.PartCodes = new[] { 1, 1, 1, 0, 0 };
+			mine.SaveMeFull();
+			return mine;
+		}
+
 		/// <summary>An AI as RaceController builds it from a tournament's AIInfo; by default it does nothing.</summary>
 		static SnailAI Ai(bool skills = false, bool defense = false, bool arcade = false, Mentality mentality = Mentality.BALSZ, int[] targets = null)
 		{
@@ -237,10 +247,7 @@ namespace Tests.Race
 		[Fact]
 		public void AChargedSkillSpendsTheSavedChargesOfTheFiringSnailOnly()
 		{
-			Snails mine = Snail("Me", 38);
-			mine.SnailSkills[0].SkillCharge = 3;
-			mine.PartCodes = new[] { 1, 1, 1, 0, 0 };
-			mine.SaveMeFull();
+			Snails mine = SavedWithThreeCharges(38);
 			CreateGame game = Race(mine, new[] { Snail("Roper", 38) }, new[] { Ai(skills: true) });
 			Player me = PlayerOf(game, 1), roper = PlayerOf(game, 2);
 			me.Position = 100; // Lasso is for the snail behind, more than its reach (40) behind
@@ -257,10 +264,7 @@ namespace Tests.Race
 		[Fact]
 		public void AChargedSkillThatFindsNoPlaceOnTheFieldKeepsItsCharge()
 		{
-			Snails mine = Snail("Me", 13);
-			mine.SnailSkills[0].SkillCharge = 3;
-			mine.PartCodes = new[] { 1, 1, 1, 0, 0 };
-			mine.SaveMeFull();
+			Snails mine = SavedWithThreeCharges(13);
 			CreateGame game = Race(mine, new[] { Snail("Target") }, new[] { Ai() });
 			Player me = PlayerOf(game, 1), target = PlayerOf(game, 2);
 			target.Position = 720; // the trap would land 50 ahead, past the finish
