@@ -117,10 +117,8 @@ namespace AssemblyCSharp
                 bool itFired = false;
                 foreach (Field tmp in fieldList)
                 {
-                    SkillBase copy = sb.createCopy();
-                    copy.CastingPlayerId = sb.CastingPlayerId;
                     if (tmp.IsActive)
-                        if (tmp.AddSkill(copy, player_id))
+                        if (tmp.AddSkill(CopyWithCaster(sb), player_id))
                             itFired = true;
                 }
 
@@ -156,16 +154,21 @@ namespace AssemblyCSharp
                 bool itFired = false;
                 foreach (Field tmp in fieldList)
                 {
-                    SkillBase copy = sb.createCopy();
-                    copy.CastingPlayerId = sb.CastingPlayerId;
                     if (tmp.IsActive)
                     {
-                        if (tmp.AddSkill(copy, player_id))
+                        if (tmp.AddSkill(CopyWithCaster(sb), player_id))
                             itFired = true;
                     }
                 }
 
                 return itFired;
+            }
+
+            private static SkillBase CopyWithCaster(SkillBase sb)
+            {
+                SkillBase copy = sb.createCopy();
+                copy.CastingPlayerId = sb.CastingPlayerId;
+                return copy;
             }
 
             public bool PublishInstant(SkillBase sb, int player_id, int target_id)
